@@ -1,0 +1,118 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// The GuiObject blinks by toggling visible on Interval timers. It is hidden at Start.
+/// </summary>
+public class AnimIntermitence : MonoBehaviour
+{
+    public float fadeDuration = .5f;
+    public float fadeFPS = 30f;
+    public bool playOnStart = false;
+    public float playFPS = 0f;
+    private GuiObject obj;
+    private bool currentlyVisible;
+    private int playIntervalId;
+    private int inIntervalId;
+    private int outIntervalId;
+
+    public AnimIntermitence() // This is a constructor
+    {
+    }
+
+    // Use this for initialization
+    void Start()
+    {
+        obj = (GuiObject)gameObject.GetComponent("GuiObject");
+        currentlyVisible = false;
+        obj.visible = currentlyVisible;
+        if (playOnStart)
+            startIntermitence();
+    }
+
+    public void StartIn()
+    {
+        this.intermitenceIn(name);
+    }
+
+    public void StartOut()
+    {
+        this.intermitenceOut(name);
+    }
+    private void startIntermitence()
+    {
+        // A playFPS of 0 means no continuous blinking. A playFPS of 2 toggles every 0.5 s.
+        if (playFPS != 0)
+        {
+            float refreshRate = 1f/playFPS;
+            playIntervalId = Interval.SetInterval(refreshRate, changeVisibility, true);
+        }
+    }
+
+    private void skipIntermitenceIn(string id)
+    {
+        if (id != name)
+        {
+            return;
+        }
+        cancelIntermitenceIn();
+    }
+    private void intermitenceIn(string id)
+    {
+        if (id == name && fadeFPS != 0)
+        {
+            float refreshRate = 1 / fadeFPS;
+            inIntervalId = Interval.SetInterval(refreshRate, changeVisibility, true);
+            // The blink-in lasts fadeDuration. After that the object is shown and continuous
+            // blinking begins.
+            Invoke("cancelIntermitenceIn", fadeDuration);
+        }
+    }
+    private void cancelIntermitenceIn()
+    {
+        Interval.ClearInterval(inIntervalId);
+        obj.visible = true;
+        startIntermitence();
+    }
+    private void intermitenceOut(string id)
+    {
+        if (id == transform.name && fadeFPS != 0)
+        {
+            float refreshRate = 1 / fadeFPS;
+            // Continuous blinking stops first, so only the blink-out timer toggles, and the object
+            // ends hidden.
+            Interval.ClearInterval(playIntervalId);
+            outIntervalId = Interval.SetInterval(refreshRate, changeVisibility, true);
+            Invoke("cancelIntermitenceOut", fadeDuration);
+        }
+    }
+    private void cancelIntermitenceOut()
+    {
+        Interval.ClearInterval(outIntervalId);
+        obj.visible = false;
+    }
+    private void changeVisibility(object source, System.EventArgs e)
+    {
+        // The stored state is applied and then flipped, so successive ticks alternate between
+        // shown and hidden.
+        obj.visible = currentlyVisible;
+        if (!currentlyVisible)
+        {
+            currentlyVisible = true;
+        }
+        else
+        {
+            currentlyVisible = false;
+        }
+    }
+
+    /// <summary>
+    /// Every timer is cleared so that no callback touches the object while it is disabled.
+    /// </summary>
+    void OnDisable()
+    {
+        Interval.ClearInterval(playIntervalId);
+        Interval.ClearInterval(inIntervalId);
+        Interval.ClearInterval(outIntervalId);
+    }
+}

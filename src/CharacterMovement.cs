@@ -1,0 +1,81 @@
+using UnityEngine;
+
+public class CharacterMovement : MonoBehaviour {
+
+	private CharacterController controller;
+	private Vector3 temp = Vector3.zero;
+	private Vector3 forward;
+	public float speed = 10.0f;
+	
+	private float currentSpeed;
+	
+	public float rotateSpeed = 2.0f;
+	
+	public float jumpSpeed = 5.0f;
+	
+	public float val;
+	
+	private InputType.Type inputType;
+
+	// Use this for initialization
+	void Start () {
+		controller = (CharacterController)GetComponent(typeof(CharacterController));
+	}
+	
+	public InputType.Type GetInput()
+	{
+		return inputType;
+	}
+
+	void FixedUpdate () {
+		forward = transform.TransformDirection(Vector3.forward);
+		
+		if(Input.GetButtonDown("Jump")){
+			forward.y = jumpSpeed;
+		}
+		
+		currentSpeed = speed;
+		
+		controller.SimpleMove(forward * currentSpeed);
+		
+		temp.x = 0;
+		temp.y = Input.GetAxis("Horizontal") * rotateSpeed;
+		temp.z = 0;
+		
+		transform.Rotate(temp);
+		
+		inputType = DetectInput();
+	}
+	
+	private InputType.Type DetectInput()
+	{
+		int inputList = 0;
+		
+		if(Input.GetAxis("Horizontal") > 0)
+		{
+			// Left and right are exclusive here, and at most one of boost, brake and jump is set,
+			// in that order of priority.
+			inputList |= (int)InputType.Type.TURN_RIGHT;
+		}
+		else if(Input.GetAxis("Horizontal") < 0)
+		{
+			inputList |= (int)InputType.Type.TURN_LEFT;
+		}
+		
+		if(Input.GetButton("Fire1"))
+		{
+			inputList |= (int)InputType.Type.BOOST;
+		}
+		else if(Input.GetButton("Fire2"))
+		{
+			inputList |= (int)InputType.Type.BRAKE;
+		}
+		else if(Input.GetButton("Jump"))
+		{
+			inputList |= (int)InputType.Type.JUMP;
+		}
+
+		// The combined bits are cast back to Type, so the value may not match any named member.
+		return (InputType.Type)inputList;
+	}
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+using System;
+
+// Easing Delegate
+public delegate float easing(float t, float b, float c, float d);

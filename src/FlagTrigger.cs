@@ -1,0 +1,36 @@
+using UnityEngine;
+
+[ExecuteInEditMode]
+public class FlagTrigger : MonoBehaviour {
+
+	void OnTriggerEnter(Collider other)
+	{
+		PlayerStateMaster p = (PlayerStateMaster) other.GetComponent(typeof(PlayerStateMaster));
+
+		if (p)
+		{
+			// Integer RandomRange excludes the max, so i is 0 or 1, giving each flag state an even
+			// chance.
+			int i = Random.RandomRange(0,2);
+
+			if (i < 1)
+			{
+				p.currentState.SwapState(StateID.FLAG_A);
+
+			}
+
+			else
+			{
+				p.currentState.SwapState(StateID.FLAG_B);
+
+			}
+
+			// Only counted after a player component was found, so objects without one never add
+			// failures.
+			if (other.gameObject.layer == 8)
+			{
+				WrongSideTrigger.instance.AddFailCount();
+			}
+		}
+	}
+}

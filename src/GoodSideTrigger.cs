@@ -1,0 +1,41 @@
+using UnityEngine;
+
+public class GoodSideTrigger : MonoBehaviour {
+	
+	public GameObject feedback;
+	
+	Hud hud;
+	void Start()
+	{
+		Collider c;
+		Object[] cs = GameObject.FindObjectsOfType(typeof(Collider));
+		
+		foreach(Collider col in cs)
+		{
+			c = col;
+			// Only layer 8 can trigger this flag, so enemies passing through it have no effect.
+			if(c.gameObject.layer != 8 && c != collider)
+			{
+				UnityEngine.Physics.IgnoreCollision(c, this.collider);
+			}
+		}
+		
+		hud = GameObject.Find("HUD").GetComponent<Hud>();
+	}
+	
+	void OnTriggerEnter(Collider c)
+	{
+		if(c.gameObject.layer == 8)
+		{
+			
+			GameObject go = (GameObject)Object.Instantiate(feedback);
+			go.transform.position = c.transform.position + c.transform.forward * 2;
+			CheckpointMaster.instance.ShowSign();
+			
+			Score.instance.GoodSide();
+			// In time attack mode a good flag also gives time back to the clock.
+			if(GameInfo.currentGameMode == GameInfo.GameMode.TimeAttack)
+				TimeCount.instance.AddTime();
+		}
+	}
+}

@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class JumpTrigger : MonoBehaviour {
+	
+	public float jumpForce;
+	
+	// Use this for initialization
+	void Start () {
+		
+		Collider c;
+		Object[] cs = GameObject.FindObjectsOfType(typeof(Collider));
+		
+		foreach(Collider col in cs)
+		{
+			c = col;
+			if(c.gameObject.layer != 8 && c.gameObject.layer != 9 && c != collider)
+			{
+				UnityEngine.Physics.IgnoreCollision(c, this.collider);
+			}
+		}
+	}
+	
+	/// <summary>
+	/// The jump starts on exit, when the player leaves the ramp volume, and uses this trigger's
+	/// force.
+	/// </summary>
+	void OnTriggerExit(Collider other)
+	{
+		PlayerStateMaster psm = other.gameObject.GetComponent(typeof(PlayerStateMaster)) as PlayerStateMaster;
+		
+		if(psm != null)
+		{
+			psm.jumpForce = jumpForce;
+			psm.currentState.SwapState(PlayerState.StateName.JUMP);
+		}
+	}
+}

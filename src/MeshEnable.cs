@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows the mesh when the main character enters this trigger.
+/// </summary>
+public class MeshEnable : MonoBehaviour {
+	public GameObject mesh;
+	
+	public void OnTriggerEnter(Collider c) {
+		if(c.gameObject.layer == (int)Constants.Layers.MainCharacter) {
+			mesh.active = true;
+		}
+	}
+}

@@ -1,0 +1,4 @@
+using System;
+
+// Delegate Def.
+public delegate void MouseEventHandler(object sender, MouseEventArgs e);

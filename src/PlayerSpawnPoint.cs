@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class PlayerSpawnPoint : MonoBehaviour
+{
+	/// <summary>
+	/// Runs in Awake so the car is moved before any Start reads its position.
+	/// </summary>
+	private void Awake()
+	{
+        // Only the first object tagged MainCharacter is moved.
+        GameObject mainCar = GameObject.FindGameObjectWithTag("MainCharacter");
+		if (mainCar)
+		{
+			mainCar.transform.position = gameObject.transform.position;
+		}
+        else
+        {
+            Debug.LogWarning("Spawn Point can't find player (@Awake)");
+        }
+	}
+}

@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class ResultsNext : MonoBehaviour 
+{
+	GuiButton resume;
+	
+	// Use this for initialization
+	void Start () 
+	{
+		resume = GetComponent<GuiButton>();
+		resume.MouseEvent += OnNext;
+		
+	} 
+	
+	void OnNext(object sender, MouseEventArgs me)
+	{
+		if(me.Type == MouseInteraction.MouseDown)
+		{
+			//Envío el score
+			if(!Application.isEditor && !IsCytera.instance.isCytera && !WrongSideTrigger.raceOver)
+			{
+				// The score is sent only in a built player, outside isCytera, and when
+				// WrongSideTrigger.raceOver is false.
+				NORROVIOBackend.sendScore(Score.OverallScore(),Score.OverallScore() - Score.GetBestScore(GameInfo.currentGameMode, TrackLoader.currentLevel) + Score.instance.totalScore);
+			}
+			// Scene 1 is the same scene that the quit popup and the splash load.
+			Application.LoadLevel(1);
+			
+		}
+		
+	}
+}

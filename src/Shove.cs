@@ -1,0 +1,72 @@
+using UnityEngine;
+
+/// <summary>
+/// Shove in the direction of the horizontal input; returns to a riding state once its animation
+/// stops playing.
+/// </summary>
+public class Shove : BaseState {
+    Transform rhand, lhand;
+	
+	
+	public Shove() {
+	}
+	
+	public override void Awake() {
+		base.Awake();
+		GetSpeedStats();
+		
+		name = 7;
+		
+		Transform item;
+		// Finds the index-finger joints by name; lhand and rhand stay null if the rig lacks those
+		// names, and the next lines would then throw.
+		Component[] child = player.gameObject.GetComponentsInChildren(typeof(Transform));
+		foreach(var c in child) {
+			item = (Transform)c;
+			if(item.name == "player_lf_index_a_jnt")
+				lhand = item;
+			if(item.name == "player_rt_index_a_jnt")
+				rhand = item;
+		}
+		lhand.active = false;
+		rhand.active = false;
+	}
+	
+	public override void Wake() {
+		// With zero horizontal input neither cap is added and no hand is enabled.
+		if(horizontalAxis > 0) {
+			actionMatcher.matchCaps.Add(9);
+			rhand.active = true;
+		} else if(horizontalAxis < 0) {
+			actionMatcher.matchCaps.Add(8);
+			lhand.active = true;
+		}
+	}
+	
+	public override void Sleep() {
+		base.Sleep();
+		actionMatcher.matchCaps.Remove(9);
+		actionMatcher.matchCaps.Remove(8);
+
+		lhand.active = false;
+		rhand.active = false;
+	}
+	
+	public override void FixedUpdate() {
+		movement.x = horizontalAxis * ss.minTurn;
+	}
+	
+	public override void LateUpdate () {
+		// Leaves only after the shove animation finishes, choosing state 3, 6 or 2 from the
+		// vertical and turbo input.
+		if(!actionMatcher.avatarAnimation.IsPlaying(actionMatcher.currentAnimName)) {
+			if(verticalAxis > 0) {
+				SwapState(3);
+			} else if(turboAxis > 0) {
+				SwapState(6);
+			} else {
+				SwapState(2);
+			}
+		}
+	}
+}

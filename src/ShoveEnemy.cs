@@ -1,0 +1,95 @@
+using UnityEngine;
+
+/// <summary>
+/// Shove variant whose side comes from the rival closest to the main character rather than from
+/// input.
+/// </summary>
+public class ShoveEnemy : BaseState {
+    Transform rhand, lhand;
+	
+	GameObject enemyClosest;
+	Vector3 enemyLocalPosition;
+	
+	
+	public ShoveEnemy() {
+	}
+	
+	public override void Awake() {
+		base.Awake();
+		GetSpeedStats();
+		
+		name = 7;
+		
+		Transform item;
+		Component[] child = player.gameObject.GetComponentsInChildren(typeof(Transform));
+		foreach(var c in child) {
+			item = (Transform)c;
+			if(item.name == "player_lf_index_a_jnt")
+				lhand = item;
+			if(item.name == "player_rt_index_a_jnt")
+				rhand = item;
+		}
+		lhand.active = false;
+		rhand.active = false;
+	}
+	
+	Direction SelectDirection() {
+		// With no rival found, the shove defaults to the left.
+		enemyClosest = PositionManager.instance.FindEnemyClosestToMC();
+		
+		Transform mainPlayerTransform = PositionManager.instance.MainCharacter.go.transform;
+		
+		if(enemyClosest == null) {
+			return Direction.LEFT;
+		} else {
+			// Converts the rival's position to the main character's local space, so positive x
+			// means the rival is on its right.
+			enemyLocalPosition = mainPlayerTransform.InverseTransformPoint(enemyClosest.transform.position);
+			if(enemyLocalPosition.x > 0)
+				return Direction.RIGHT;
+		}
+		return Direction.LEFT;
+	}
+	
+	public override void Wake() {
+		Direction side = SelectDirection();
+		if(side == ShoveEnemy.Direction.RIGHT) {
+			actionMatcher.matchCaps.Add(9);
+			rhand.active = true;
+		} else {
+			actionMatcher.matchCaps.Add(8);
+			lhand.active = true;
+		}
+	}
+	
+	public override void Sleep() {
+		base.Sleep();
+		actionMatcher.matchCaps.Remove(9);
+		actionMatcher.matchCaps.Remove(8);
+
+		lhand.active = false;
+		rhand.active = false;
+	}
+	
+	public override void FixedUpdate() {
+		movement.x = horizontalAxis * ss.minTurn;
+	}
+	
+	public override void LateUpdate () {
+		if(!actionMatcher.avatarAnimation.IsPlaying(actionMatcher.currentAnimName)) {
+			// The shove sound plays when the animation ends, not when it starts.
+			SoundEngine.Play(SoundEngine.SoundID.SFX_SHOVE);
+			if(verticalAxis > 0) {
+				SwapState(3);
+			} else if(turboAxis > 0) {
+				SwapState(6);
+			} else {
+				SwapState(2);
+			}
+		}
+	}
+	
+	enum Direction {
+		RIGHT, LEFT
+	}
+}

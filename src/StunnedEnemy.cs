@@ -1,0 +1,91 @@
+using UnityEngine;
+
+/// <summary>
+/// Rival stun: no input, it sways every 0.4 s and falls after more than 0.8 s.
+/// </summary>
+public class StunnedEnemy : BaseState {
+	public enum StunnedDirection {
+		RIGHT, LEFT
+	}
+	
+	public StunnedDirection currentDir;
+	
+	public StunnedEnemy() {
+	}
+	
+	float balanceInterval = 0.4f;
+	float balanceTime = 0.8f;
+	float time = 0;
+	/// <summary>
+	/// intervalTime is not cleared in Reset, so leftover time from an earlier stun carries over.
+	/// </summary>
+	float intervalTime = 0;
+	int idx;
+	
+	public override void Awake() {
+		base.Awake();
+		name = 11;
+	}
+	
+	public override void Wake() {
+		base.Wake();
+		Reset();	
+		
+		SoundEngine.Play(SoundEngine.SoundID.SFX_SHOVING_HIT);
+	}
+	
+	public override void Sleep() {
+		base.Sleep();
+		actionMatcher.matchCaps.Remove(7);
+		actionMatcher.matchCaps.Remove(6);
+	}
+	
+	public override void FixedUpdate() {
+		StunnedAction();
+	}
+	
+	void Reset() {
+		time = 0;
+		if(rightHand) {
+			currentDir = StunnedDirection.RIGHT;
+			actionMatcher.matchCaps.Add(7);
+			actionMatcher.matchCaps.Remove(6);
+		} else {
+			currentDir = StunnedDirection.LEFT;
+			actionMatcher.matchCaps.Add(6);
+			actionMatcher.matchCaps.Remove(7);
+		}
+	}
+	
+	protected void StunnedAction() {
+		intervalTime += Time.deltaTime;
+		
+		if(intervalTime > balanceInterval) {
+			time += intervalTime;
+			intervalTime = 0;
+			idx++;
+			
+			if(currentDir == StunnedDirection.LEFT) {
+				currentDir = StunnedDirection.RIGHT;
+				actionMatcher.matchCaps.Add(7);
+				actionMatcher.matchCaps.Remove(6);
+			} else {
+				currentDir = StunnedDirection.LEFT;
+				actionMatcher.matchCaps.Add(6);
+				actionMatcher.matchCaps.Remove(7);
+			}
+			
+			// The first swing that brings the total above 0.8 s ends the stun, usually the third
+			// at 0.4 s spacing.
+			if(time > balanceTime) {
+				actionMatcher.matchCaps.Remove(7);
+				actionMatcher.matchCaps.Remove(6);
+				if(rightHand) {
+					SwapState(10);
+				} else {
+					SwapState(9);
+				}
+			}
+		}
+	}
+}
