@@ -161,7 +161,7 @@ public class AnimColorFromToChild : Tweenable
     {
         if (name == id)
         {
-            goToColor(id);
+            comeFromColor(id);
             t.fforward();
         }
     }

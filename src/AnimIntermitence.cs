@@ -12,9 +12,10 @@ public class AnimIntermitence : MonoBehaviour
     public float playFPS = 0f;
     private GuiObject obj;
     private bool currentlyVisible;
-    private int playIntervalId;
-    private int inIntervalId;
-    private int outIntervalId;
+    // -1 until a timer is set, and again once it is cleared, so no clear hits another component's slot.
+    private int playIntervalId = -1;
+    private int inIntervalId = -1;
+    private int outIntervalId = -1;
 
     public AnimIntermitence() // This is a constructor
     {
@@ -71,6 +72,7 @@ public class AnimIntermitence : MonoBehaviour
     private void cancelIntermitenceIn()
     {
         Interval.ClearInterval(inIntervalId);
+        inIntervalId = -1;
         obj.visible = true;
         startIntermitence();
     }
@@ -82,6 +84,7 @@ public class AnimIntermitence : MonoBehaviour
             // Continuous blinking stops first, so only the blink-out timer toggles, and the object
             // ends hidden.
             Interval.ClearInterval(playIntervalId);
+            playIntervalId = -1;
             outIntervalId = Interval.SetInterval(refreshRate, changeVisibility, true);
             Invoke("cancelIntermitenceOut", fadeDuration);
         }
@@ -89,6 +92,7 @@ public class AnimIntermitence : MonoBehaviour
     private void cancelIntermitenceOut()
     {
         Interval.ClearInterval(outIntervalId);
+        outIntervalId = -1;
         obj.visible = false;
     }
     private void changeVisibility(object source, System.EventArgs e)
@@ -114,5 +118,6 @@ public class AnimIntermitence : MonoBehaviour
         Interval.ClearInterval(playIntervalId);
         Interval.ClearInterval(inIntervalId);
         Interval.ClearInterval(outIntervalId);
+        playIntervalId = inIntervalId = outIntervalId = -1;
     }
 }

@@ -7,7 +7,8 @@ public class AnimLabelTextType : MonoBehaviour
     private GuiLabel obj;
     private string currentText;
     private int currentCharNum;
-    private int playIntervalId;
+    // -1 until a timer is set, and again once it is cleared, so no clear hits another component's slot.
+    private int playIntervalId = -1;
 
     public AnimLabelTextType() // This is a constructor
     {
@@ -59,7 +60,9 @@ public class AnimLabelTextType : MonoBehaviour
         }
         // Skipping stops typing and shows the full text at once.
         Interval.ClearInterval(playIntervalId);
+        playIntervalId = -1;
         obj.text = currentText;
+        obj.SetText(obj.text);
     }
 
     private void typeChar(object source, System.EventArgs e)
@@ -67,17 +70,21 @@ public class AnimLabelTextType : MonoBehaviour
         if (currentCharNum < currentText.Length)
         {
             obj.text += currentText[currentCharNum];
+            // GuiLabel draws only what SetText built.
+            obj.SetText(obj.text);
             currentCharNum++;
         }
         else
         {
             // The timer clears itself after the last character.
             Interval.ClearInterval(playIntervalId);
+            playIntervalId = -1;
         }
     }
 
     void OnDisable()
     {
         Interval.ClearInterval(playIntervalId);
+        playIntervalId = -1;
     }
 }

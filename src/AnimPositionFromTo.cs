@@ -22,6 +22,15 @@ public class AnimPositionFromTo : Tweenable
 
 	private GuiObject obj;
 
+	void Awake (){
+		obj = (GuiObject)gameObject.GetComponent(typeof(GuiObject));
+		t = new Tween(this);
+		// Rests at positionFrom when modifiedOnStart, otherwise where the object was placed.
+		positionOriginal = modifiedOnStart ? positionFrom : new Vector3(obj.x, obj.y, 0);
+		originalStart = originalEnd = positionOriginal;
+		Reset();
+	}
+
 	// Update is called once per frame
 	void Update (){
 		

@@ -34,7 +34,7 @@ public class BalanceArrows : MonoBehaviour {
 		
 			// While stunned, the timer also drops in Update, so it falls by both frame and physics
 			// steps and the 0.5 s blink runs faster than real time.
-			if(psm.currentState.Name == PlayerStateMaster.PlayerState.S_Stunned)
+			if(psm.currentState.Name == BaseState.STUNNED)
 			{
 				timer -= Time.deltaTime;
 			}
@@ -52,7 +52,7 @@ public class BalanceArrows : MonoBehaviour {
 			}
 		}
 		
-		if(psm.currentState.Name == PlayerStateMaster.PlayerState.S_Stunned)
+		if(psm.currentState.Name == BaseState.STUNNED)
 		{
 			rightArrowBack.visible = true;
 			leftArrowBack.visible = true;

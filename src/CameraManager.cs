@@ -131,14 +131,14 @@ public class CameraManager : MonoBehaviour {
 		state = playerStateMaster.currentState;
 
 		// At round over the camera is left exactly where it is.
-		if(state.Name == PlayerStateMaster.PlayerState.S_RoundOver)
+		if(state.Name == BaseState.RACEOVER)
 		{
 			return;
 		}
 		
 		// The speed effect only shows while turbo still has gauge. Checking active first avoids
 		// toggling the whole hierarchy every frame.
-		if(state.Name == PlayerStateMaster.PlayerState.S_Turbo && playerSpeedStats.turboGauge > 0)
+		if(state.Name == BaseState.TURBO && playerSpeedStats.turboGauge > 0)
 		{
 			if(!speedEffect.active)
 			{
@@ -157,7 +157,7 @@ public class CameraManager : MonoBehaviour {
 		vx = Input.GetAxis("MorphVertical");
 		tx = Input.GetAxis("MorphTurbo");
 		
-		// Every state except S_Awake uses the default smoothing. S_Awake swaps in the start
+		// Every state except START uses the default smoothing. START swaps in the start
 		// values.
 		currentSmoothPos = smoothSpeed;
 		currentSmoothRot = smoothRotSpeed;
@@ -166,7 +166,7 @@ public class CameraManager : MonoBehaviour {
 
 		switch(state.Name)
 		{
-			case PlayerStateMaster.PlayerState.S_Awake:
+			case BaseState.START:
 				nextPos = normalPosTransform.localPosition;
 				nextRot = normalPosTransform.localEulerAngles;
 				nextFOV = CameraStart.FieldOfView;
@@ -175,7 +175,7 @@ public class CameraManager : MonoBehaviour {
 				currentSmoothRot = startSmoothRot;
 				
 				// nextPos has just been set to this same position, so the check passes on the
-				// first S_Awake frame. startCountdown makes the countdown start only once.
+				// first START frame. startCountdown makes the countdown start only once.
 				if(Vector3.Distance(nextPos,normalPosTransform.localPosition) < 0.1f && startCountdown)
 				{
 					startCountdown = false;
@@ -183,7 +183,7 @@ public class CameraManager : MonoBehaviour {
 				}
 				
 				break;
-			case PlayerStateMaster.PlayerState.S_Normal:
+			case BaseState.IDLE:
 				if(hx > 0)
 				{
 					nextPos = normalTurnRightTransform.localPosition;
@@ -204,7 +204,7 @@ public class CameraManager : MonoBehaviour {
 				}
 				lerpForce = Mathf.Abs(hx);
 				break;
-			case PlayerStateMaster.PlayerState.S_Accel:
+			case BaseState.ACCEL:
 				if(hx > 0)
 				{
 					nextPos = accelTurnRightTransform.localPosition;
@@ -226,7 +226,7 @@ public class CameraManager : MonoBehaviour {
 					nextFOV = CameraAccel.FieldOfView;
 				}
 				break;
-			case PlayerStateMaster.PlayerState.S_Carve:
+			case BaseState.DECEL:
 				if(hx > 0)
 				{
 					nextPos = accelTurnRightTransform.localPosition;
@@ -248,7 +248,7 @@ public class CameraManager : MonoBehaviour {
 					nextFOV = CameraAccel.FieldOfView;
 				}
 				break;
-			case PlayerStateMaster.PlayerState.S_Turbo:
+			case BaseState.TURBO:
 				// With no turbo input, the targets from the previous state stay in place.
 				if(tx > 0)
 				{
@@ -258,19 +258,19 @@ public class CameraManager : MonoBehaviour {
 				}
 				lerpForce = tx;
 				break;
-			case PlayerStateMaster.PlayerState.S_Migawari:
+			case BaseState.JUMP:
 				nextPos = jumpTransform.localPosition;
 				nextRot = jumpTransform.localEulerAngles;
 				nextFOV = CameraJump.FieldOfView;
-				// Forcing vx to 0 holds the field of view during S_Migawari.
+				// Forcing vx to 0 holds the field of view during JUMP.
 				vx = 0;
 				break;
-			case PlayerStateMaster.PlayerState.S_Shoved:
+			case BaseState.KNOCKED_L:
 				nextPos = knockedTransform.localPosition;
 				nextRot = knockedTransform.localEulerAngles;
 				nextFOV = CameraKnocked.FieldOfView;
 				break;
-			case PlayerStateMaster.PlayerState.S_Knockdown:
+			case BaseState.KNOCKED_R:
 				nextPos = knockedTransform.localPosition;
 				nextRot = knockedTransform.localEulerAngles;
 				nextFOV = CameraKnocked.FieldOfView;

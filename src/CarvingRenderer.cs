@@ -36,7 +36,7 @@ public class CarvingRenderer : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(psm.currentState.Name == PlayerStateMaster.PlayerState.S_Migawari || psm.currentState.Name == PlayerStateMaster.PlayerState.S_RoundOver || psm.currentState.Name == PlayerStateMaster.PlayerState.S_Awake)
+		if(psm.currentState.Name == BaseState.JUMP || psm.currentState.Name == BaseState.RACEOVER || psm.currentState.Name == BaseState.START)
 		{
 			gameObject.renderer.enabled = false;
 			return;

@@ -47,7 +47,7 @@ public class CountdownManager : MonoBehaviour
 	
 	private void FixedUpdate()
     {
-        if (GameInfo.currentGameMode == GameInfo.GameMode.Race)
+        if (GameInfo.currentGameMode == GameInfo.GameMode.Normal)
         {
             // In Race mode the countdown waits until all three opponents are found by name; slots
             // 1 to 3 of sm are filled here, slot 0 is set elsewhere.
@@ -80,7 +80,7 @@ public class CountdownManager : MonoBehaviour
                  foreach (PlayerStateMaster p in sm)
                  {
                     if (p)
-                        p.currentState.SwapState(PlayerState.State.Default);
+                        p.currentState.SwapState(BaseState.INITIAL_THRUST);
                  }
                  return;
             }

@@ -298,8 +298,8 @@ public class Curve : MonoBehaviour {
 
         // Returns the origin until there are 4 children.
         if (gameObject.transform.childCount < 4) {
-            Vector3 pos = new Vector3(0, 0, 0);
-            return pos;
+            Vector3 origin = new Vector3(0, 0, 0);
+            return origin;
         }
 		// B-spline basis weights times 6, which sum to 6 for any t. With P0..P3 the points
 		// i-2..i+1, t=0 gives (P0+4P1+P2)/6 and t=1 gives (P1+4P2+P3)/6, the next segment's start.

@@ -22,12 +22,12 @@ public class EnemyShoveDetection : MonoBehaviour {
 	{
 		// Skips while the enemy is already shoving, shoved, falling, down or finished, so a new
 		// shove cannot cut into those states.
-		if( esm.currentState.Name == EnemyState.StateName.END ||
-			esm.currentState.Name == EnemyState.StateName.FALLEN ||
-			esm.currentState.Name == EnemyState.StateName.FALLING ||
-			esm.currentState.Name == EnemyState.StateName.SHOVED ||
-			esm.currentState.Name == EnemyState.StateName.GROUNDED ||
-			esm.currentState.Name == EnemyState.StateName.SHOVE)
+		if( esm.currentState.Name == BaseState.RACEOVER ||
+			esm.currentState.Name == BaseState.KNOCKED_R ||
+			esm.currentState.Name == BaseState.KNOCKED_L ||
+			esm.currentState.Name == BaseState.STUNNED ||
+			esm.currentState.Name == BaseState.KNOCKED_R ||
+			esm.currentState.Name == BaseState.SHOVE)
 			return;
 			
 		PlayerStateMaster psm = other.gameObject.GetComponent(typeof(PlayerStateMaster)) as PlayerStateMaster;
@@ -39,8 +39,8 @@ public class EnemyShoveDetection : MonoBehaviour {
 			{
 				// Only shoves when the path follower allows it and the player is not already
 				// falling or fallen.
-				if(follow.MustShoveAnotherEnemy() && psm.currentState.Name != PlayerState.StateName.FALLING && psm.currentState.Name != PlayerState.StateName.FALLEN)
-					esm.currentState.SwapState(EnemyState.StateName.SHOVE);
+				if(follow.MustShoveAnotherEnemy() && psm.currentState.Name != BaseState.KNOCKED_L && psm.currentState.Name != BaseState.KNOCKED_R)
+					esm.currentState.SwapState(BaseState.SHOVE);
 			}
 		}
 	}

@@ -78,7 +78,7 @@ public class FinishLineTrigger : MonoBehaviour {
 			if(p != null)
 			{ 
                 ft = false;
-                if(GameInfo.currentTrack == GameInfo.Unlock.First || GameInfo.currentTrack == GameInfo.Unlock.TimeAttackFirstRound)
+                if(GameInfo.currentTrack == GameInfo.Unlock.RaceFirstRound || GameInfo.currentTrack == GameInfo.Unlock.TimeAttackFirstRound)
                 {
                     fr.trackName.SetText(Strings.Get(StringConsts.TRACK1_NAME));
                 }
@@ -108,7 +108,7 @@ public class FinishLineTrigger : MonoBehaviour {
                 if (PositionManager.instance.MainCharacter.currentPosition == 0)
                 {
 					SoundEngine.Play(SoundEngine.SoundID.SFX_APLAUSOS_WIN);
-                    if (GameInfo.currentTrack == GameInfo.Unlock.First)
+                    if (GameInfo.currentTrack == GameInfo.Unlock.RaceFirstRound)
                     {
                         GameInfo.currentTrack = GameInfo.Unlock.RaceSemi;
                     } else if (GameInfo.currentTrack == GameInfo.Unlock.RaceSemi)
@@ -131,7 +131,7 @@ public class FinishLineTrigger : MonoBehaviour {
 		// raceEnded keeps the results screen and the score from being filled in twice.
 		if(!raceEnded)
 		{	
-			psm.currentState.SwapState(PlayerState.StateName.END);
+			psm.currentState.SwapState(BaseState.RACEOVER);
 			
 			raceEnded = true;
 			
@@ -149,7 +149,7 @@ public class FinishLineTrigger : MonoBehaviour {
 				Score.instance.FinishRace(3);
 				Score.instance.SetTimeLeft(0);
 				fr.timeLeftScore.SetText("" + 0);
-                if (GameInfo.currentTrack == GameInfo.Unlock.First || GameInfo.currentTrack == GameInfo.Unlock.TimeAttackFirstRound)
+                if (GameInfo.currentTrack == GameInfo.Unlock.RaceFirstRound || GameInfo.currentTrack == GameInfo.Unlock.TimeAttackFirstRound)
                 {
                     fr.trackName.SetText(Strings.Get(StringConsts.TRACK1_NAME));
                 }

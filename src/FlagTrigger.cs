@@ -15,13 +15,13 @@ public class FlagTrigger : MonoBehaviour {
 
 			if (i < 1)
 			{
-				p.currentState.SwapState(StateID.FLAG_A);
+				p.currentState.SwapState(BaseState.KNOCKED_L);
 
 			}
 
 			else
 			{
-				p.currentState.SwapState(StateID.FLAG_B);
+				p.currentState.SwapState(BaseState.KNOCKED_R);
 
 			}
 

@@ -55,9 +55,8 @@ public class GuiLabel : GuiObject {
 	}
 	
 	public override void GuiDraw() {
-		// Text is built lazily on the first draw; m_TextFinal is null before SetText, so Length
-		// would throw.
-		if(m_TextFinal.Length < 1)
+		// Text is built lazily on the first draw, from the text field while nothing has been set.
+		if(string.IsNullOrEmpty(m_TextFinal))
 			SetText(text);
 
 		base.GuiDraw();

@@ -99,7 +99,7 @@ public class Hud : MonoBehaviour {
 		doTurbo = false;
 		instance = this;
 		// Race mode shows position only; other modes show time only.
-		if(GameInfo.currentGameMode == GameInfo.GameModes.Race) {
+		if(GameInfo.currentGameMode == GameInfo.GameMode.Normal) {
 			HUDTime.visible = false;
 			HUDTimeLeftLabel.visible = false;
 		} else {
@@ -179,7 +179,7 @@ public class Hud : MonoBehaviour {
 		}
 		
 		if(!raceEnded) {
-			if(GameInfo.currentGameMode == GameInfo.GameModes.Race) {
+			if(GameInfo.currentGameMode == GameInfo.GameMode.Normal) {
 				// Clamps the index to the last ordinal suffix, so places past the table reuse it.
 				int ordIdx = positionManager.MainCharacter.currentPosition < Ordinals.instance.ordinals.Length ? positionManager.MainCharacter.currentPosition : Ordinals.instance.ordinals.Length - 1;
 				// currentPosition is zero-based; index 0 is shown as 1 with its suffix.
@@ -199,7 +199,7 @@ public class Hud : MonoBehaviour {
 		// Eases 10% per frame toward the real gauge fraction; e.g. 0.5 to 1.0 moves to 0.55.
 		turbo = Mathf.Lerp(current.value, speedStats.turboGauge/maxTurboGauge, 0.1f);
 		
-		if(GameInfo.currentGameMode == GameInfo.GameModes.Race && !GUITextAproachArrow.visible && psm.currentState.Name != 1 && psm.currentState.Name != 0 ) {
+		if(GameInfo.currentGameMode == GameInfo.GameMode.Normal && !GUITextAproachArrow.visible && psm.currentState.Name != 1 && psm.currentState.Name != 0 ) {
 			GUITextAproachArrow.visible = true;
 		}
 		

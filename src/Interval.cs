@@ -43,7 +43,7 @@ public class Interval : MonoBehaviour
 				return i;
 			}
 		}
-		// -1 means all 64 slots are taken; passing it to ClearInterval would throw.
+		// -1 means all 64 slots are taken; ClearInterval ignores it.
 		return -1;
 	}
 	
@@ -69,8 +69,8 @@ public class Interval : MonoBehaviour
     //Modify an interval.
     public static void ClearInterval(int intervalId)
     {
-        // Clearing an empty slot is a no-op, so the count is decremented only once per timer.
-        if(_timer[intervalId] != null)
+        // Clearing an empty slot or id -1 is a no-op, so the count is decremented only once per timer.
+        if(intervalId >= 0 && _timer[intervalId] != null)
         {
             _timer[intervalId].Sleep();
             _timer[intervalId] = null;

@@ -31,7 +31,7 @@ public class JumpTrigger : MonoBehaviour {
 		if(psm != null)
 		{
 			psm.jumpForce = jumpForce;
-			psm.currentState.SwapState(PlayerState.StateName.JUMP);
+			psm.currentState.SwapState(BaseState.JUMP);
 		}
 	}
 }

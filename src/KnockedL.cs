@@ -46,7 +46,7 @@ public class KnockedL : BaseState {
 				SpeedStats mainStats = PositionManager.instance.MainCharacter.go.gameObject.GetComponent(typeof(SpeedStats)) as SpeedStats;
 				
 				// add turbo
-				if(GameInfo.currentMainCharacter == GameInfo.MainCharacter.MAIN_CHARACTER_01)
+				if(GameInfo.currentMainCharacter == GameInfo.MainCharacterType.MainCharacter01)
 					mainStats.turboGauge += GameInfo.TurboIncreaseRewardForShoveMC01;
 				else 
 					mainStats.turboGauge += GameInfo.TurboIncreaseRewardForShoveMC02;

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 
-public delegate void OptionsHandler(System.Object sender);
 
 public class Options : MonoBehaviour
 {

@@ -190,12 +190,12 @@ public partial class PathFollower2 : MonoBehaviour
 				}
 				break;
 			case States.CheckingRotation:
-				if ( esm.currentState.Name != EnemyStateMaster.CarStates.DEFENDING &&
-					 esm.currentState.Name != EnemyStateMaster.CarStates.RECOVERING_VERTICAL &&
-					 esm.currentState.Name != EnemyStateMaster.CarStates.EVADING &&
-					 esm.currentState.Name != EnemyStateMaster.CarStates.RECOVERING &&
-					 esm.currentState.Name != EnemyStateMaster.CarStates.RECOVERING_HORIZONTAL &&
-					 esm.currentState.Name != EnemyStateMaster.CarStates.SHOVED ) {
+				if ( esm.currentState.Name != BaseState.STUNNED &&
+					 esm.currentState.Name != BaseState.KNOCKED_R &&
+					 esm.currentState.Name != BaseState.STUNNED &&
+					 esm.currentState.Name != BaseState.KNOCKED_L &&
+					 esm.currentState.Name != BaseState.KNOCKED_L &&
+					 esm.currentState.Name != BaseState.STUNNED ) {
 					// Steering is skipped while the state machine is reacting to a collision, so
 					// it does not fight the recovery.
 					Rotate( targetsPoints[ currentTargetPoint ]);
@@ -248,10 +248,10 @@ public partial class PathFollower2 : MonoBehaviour
 		if ( state == States.End ) {
 			return;
 		}
-		if ( esm.currentState.Name == EnemyStateMaster.CarStates.DEFENDING ||
-			esm.currentState.Name == EnemyStateMaster.CarStates.RECOVERING_VERTICAL ||
-			esm.currentState.Name == EnemyStateMaster.CarStates.RECOVERING ||
-			esm.currentState.Name == EnemyStateMaster.CarStates.RECOVERING_HORIZONTAL ) {
+		if ( esm.currentState.Name == BaseState.STUNNED ||
+			esm.currentState.Name == BaseState.KNOCKED_R ||
+			esm.currentState.Name == BaseState.KNOCKED_L ||
+			esm.currentState.Name == BaseState.KNOCKED_L ) {
 			return;
 		}
 		Quaternion i = transform.rotation;
@@ -321,7 +321,7 @@ public partial class PathFollower2 : MonoBehaviour
 	}
  
 	void CheckSpeed() {
-		if ( esm.currentState.Name == EnemyStateMaster.CarStates.COUNTERING ) {
+		if ( esm.currentState.Name == BaseState.SHOVE ) {
 			verticalAxis = 1;
 			return;
 		}
@@ -350,13 +350,13 @@ public partial class PathFollower2 : MonoBehaviour
 		if ( shoveTime < timeForNextShove ) {
 			return false;
 		}
-		if ( esm.currentState.Name == EnemyStateMaster.CarStates.SHOVED || 
-			esm.currentState.Name == EnemyStateMaster.CarStates.COUNTERING || 
-			esm.currentState.Name == EnemyStateMaster.CarStates.RECOVERING || 
-			esm.currentState.Name == EnemyStateMaster.CarStates.RECOVERING_HORIZONTAL || 
-			esm.currentState.Name == EnemyStateMaster.CarStates.RECOVERING_VERTICAL || 
-			esm.currentState.Name == EnemyStateMaster.CarStates.EVADING ||
-			esm.currentState.Name == EnemyStateMaster.CarStates.DEFENDING ) {
+		if ( esm.currentState.Name == BaseState.STUNNED || 
+			esm.currentState.Name == BaseState.SHOVE || 
+			esm.currentState.Name == BaseState.KNOCKED_L || 
+			esm.currentState.Name == BaseState.KNOCKED_L || 
+			esm.currentState.Name == BaseState.KNOCKED_R || 
+			esm.currentState.Name == BaseState.STUNNED ||
+			esm.currentState.Name == BaseState.STUNNED ) {
 			return false;
 		}
 		rnd = UnityEngine.Random.Range( 0, 1.0f );

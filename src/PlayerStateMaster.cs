@@ -409,8 +409,8 @@ public class PlayerStateMaster : MonoBehaviour {
 		if (ss.turboGauge <= 0)
 			currentState.Burnout();
 		
-		// Action (shove) input is only routed in time attack mode.
-		if(GameInfo.currentGameMode == GameMode.MODE_TIME_ATTACK && Input.GetAxisRaw("Action") > 0)
+		// Action (shove) input is only routed in race mode, where there are riders to shove.
+		if(GameInfo.currentGameMode == GameInfo.GameMode.Normal && Input.GetAxisRaw("Action") > 0)
 			currentState.DoAction();
 		
 		if(currentState.gravityDriven)

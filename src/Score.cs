@@ -112,7 +112,7 @@ public class Score : MonoBehaviour {
 		instance = this;
 		
 		
-		if(GameInfo.currentMainCharacter == GameInfo.MainCharacter.MC01)
+		if(GameInfo.currentMainCharacter == GameInfo.MainCharacterType.MainCharacter01)
 			coinBase = GameInfo.TokenScoreMC01;
 		else
 			coinBase = GameInfo.TokenScoreMC02;

@@ -28,7 +28,7 @@ public class ShoveTrigger : MonoBehaviour {
 		if(!this.active)
 			return;
 		
-		if(playerSM.currentState.Name != PlayerState.StateName.SHOVE)
+		if(playerSM.currentState.Name != BaseState.SHOVE)
 			return;
 		
 		// Layer 8 is the player and layer 9 an enemy. A shove needs a target on the other side or
@@ -40,7 +40,7 @@ public class ShoveTrigger : MonoBehaviour {
 			{
 				enemySM = t;
 				
-				if(t.currentState.Name != EnemyState.StateName.GROUNDED)
+				if(t.currentState.Name != BaseState.KNOCKED_R)
 				{
 					doAttack = true;
 					t.lastShovedBy = player.GetComponent(typeof(PlayerStateMaster)) as PlayerStateMaster;
@@ -57,7 +57,7 @@ public class ShoveTrigger : MonoBehaviour {
 				{
 					enemySM = t2;
 					
-					if(t2.currentState.Name != PlayerState.StateName.GROUNDED)
+					if(t2.currentState.Name != BaseState.KNOCKED_R)
 					{
 						doAttack = true;		
 						t2.lastShovedBy = player.GetComponent(typeof(PlayerStateMaster)) as PlayerStateMaster;
@@ -74,7 +74,7 @@ public class ShoveTrigger : MonoBehaviour {
 				{
 					enemySM = t3;
 					
-					if(t3.currentState.Name != EnemyState.StateName.GROUNDED)
+					if(t3.currentState.Name != BaseState.KNOCKED_R)
 					{
 						doAttack = true;
 						t3.lastShovedBy = player.GetComponent(typeof(PlayerStateMaster)) as PlayerStateMaster;

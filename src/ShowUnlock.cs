@@ -25,24 +25,24 @@ public class ShowUnlock : ShowMessage
             // Depends on enum order: Race1..Race3 first, then TimeAttack1..TimeAttack3, then the
             // boards. The offset from the group's first entry chooses a string after the base one,
             // so Race2 maps to UNLOCK_ROUTE plus 1.
-            if (GameInfo.lastUnlocked[i] <= UnlockableItem.UnlockableType.Race3)
+            if (GameInfo.lastUnlocked[i] <= GameInfo.Unlock.RaceFinal)
             {
                 nextRace = true;
                 // When several items in a group unlock, only the last one is named.
                 races = (StringConsts)((int)StringConsts.UNLOCK_ROUTE + 
-                            (GameInfo.lastUnlocked[i] - UnlockableItem.UnlockableType.Race1));
+                            (GameInfo.lastUnlocked[i] - GameInfo.Unlock.RaceFirstRound));
             }
-            else if (GameInfo.lastUnlocked[i] <= UnlockableItem.UnlockableType.TimeAttack3)
+            else if (GameInfo.lastUnlocked[i] <= GameInfo.Unlock.TimeAttackFinal)
             {
                 nextTA = true;
                 tas = (StringConsts)((int)StringConsts.UNLOCK_ROUTE + 
-                            (GameInfo.lastUnlocked[i]-UnlockableItem.UnlockableType.TimeAttack1));
+                            (GameInfo.lastUnlocked[i]-GameInfo.Unlock.TimeAttackFirstRound));
             }
             else
             {
                 nextBoard = true;
                 boards = (StringConsts)((int)StringConsts.COLOR_RED + 
-                                (GameInfo.lastUnlocked[i] - UnlockableItem.UnlockableType.Board1));
+                                (GameInfo.lastUnlocked[i] - GameInfo.Unlock.Board1));
             }
         }
 

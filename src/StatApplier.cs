@@ -25,7 +25,7 @@ public class StatApplier : MonoBehaviour
 	
 	void Awake() {
 		// Any difficulty other than Amateur uses the Pro aggressiveness.
-		if ( GameInfo.currentDifficultyLevel == GameInfo.DifficultyMode.Amateur ) {
+		if ( GameInfo.currentDifficultyLevel == GameInfo.DifficultyLevel.Amateur ) {
 			Agresivity = AgresivityAmateur;
 		} else {
 			Agresivity = AgresivityPro;

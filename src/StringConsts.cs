@@ -143,5 +143,14 @@ public enum StringConsts
 	BOARD4_NAME_CAMEL,
 	BOARD5_NAME_CAMEL,
 	BOARD6_NAME_CAMEL,
-	COURSE_SELECTION_NO_TIP
+	COURSE_SELECTION_NO_TIP,
+	UNLOCK_ROUTE,			//route of the first track; ShowUnlock adds the unlock index (3 in a row)
+	UNLOCK_ROUTE_2,
+	UNLOCK_ROUTE_3,
+	COLOR_RED,				//board colours; ShowUnlock adds the board index (6 in a row)
+	COLOR_BLUE,
+	COLOR_GREEN,
+	COLOR_YELLOW,
+	COLOR_ORANGE,
+	COLOR_BLACK
 };

@@ -9,7 +9,7 @@ public class SwapCharacterMaterial : MonoBehaviour {
 	public Material player2Skin;
 
 	void OnEnable () {
-		if(GameInfo.currentMainCharacter == GameInfo.MainCharacters.Gisele)
+		if(GameInfo.currentMainCharacter == GameInfo.MainCharacterType.MainCharacter01)
 			renderer.sharedMaterial = player1Skin;
 		else
 			renderer.sharedMaterial = player2Skin;

@@ -14,7 +14,7 @@ public class TokenTrigger : MonoBehaviour {
 			
 			if(ss)
 			{
-				if(GameInfo.currentMainCharacter == GameInfo.MainCharacter.MC01)
+				if(GameInfo.currentMainCharacter == GameInfo.MainCharacterType.MainCharacter01)
 				{
 					ss.turboGauge += GameInfo.TurboIncreaseForTokenMC01;
 				}

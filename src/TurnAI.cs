@@ -8,7 +8,7 @@ public class TurnAI : MonoBehaviour
     /// </summary>
     public void Awake()
     {
-        if (GameInfo.currentGameMode == GameInfo.GameMode.Race)
+        if (GameInfo.currentGameMode == GameInfo.GameMode.Normal)
         {
             gameObject.SetActiveRecursively(true);
         }

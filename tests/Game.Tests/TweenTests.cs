@@ -1,0 +1,158 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class TweenTests
+	{
+		GameObject root;
+
+		public TweenTests()
+		{
+			Host.Reset();
+			Host.ThrowErrors = true;
+			root = new GameObject("GUI");
+			root.AddComponent<GuiRoot>();
+			root.AddComponent<GuiParameters>();
+		}
+
+		T Widget<T>(string name, int x, int y, int w, int h) where T : GuiObject
+		{
+			GameObject go = new GameObject(name);
+			go.transform.parent = root.transform;
+			T o = go.AddComponent<T>();
+			o.x = x; o.y = y; o.width = w; o.height = h;
+			o.color = Color.white;
+			o.visible = true;
+			return o;
+		}
+
+		[Fact]
+		public void SizeAnimationGrowsFromOutToInScaleWithItsEasingAndFinishesOnce()
+		{
+			GuiBox box = Widget<GuiBox>("Panel", 100, 50, 200, 100);
+			box.pivot = new Vector2(100, 50);
+			AnimSizeFromTo anim = box.gameObject.AddComponent<AnimSizeFromTo>();
+			anim.OutScale = new Vector2(0, 0);
+			anim.InScale = new Vector2(1, 1);
+			anim.InDuration = 0.5f;
+			anim.InEasing = Tweenable.easings.regularEaseOut;
+			int finished = 0;
+			anim.MotionFinishedEvent += delegate { finished++; };
+			Host.Frame();
+			anim.In();
+			Host.Frame();
+			Rect r = Host.Drawn.Single(d => d.kind == "Box").rect;
+			Assert.True(r.width < 20 && r.x > 180, r.ToString());
+			Host.Frames(14);
+			// Regular ease out is three quarters of the way at half time, about the pivot.
+			Assert.InRange(box.width, 148, 151);
+			Assert.InRange(box.x, 124, 126);
+			Host.Frames(30);
+			Assert.Equal(new Rect(100, 50, 200, 100), Host.Drawn.Single(d => d.kind == "Box").rect);
+			Assert.Equal(1, finished);
+			Assert.True(anim.HasFinished());
+		}
+
+		[Fact]
+		public void EachEasingStartsAtBeginPassesItsMiddleAndEndsAtFinish()
+		{
+			Tweenable tw = Widget<GuiBox>("Box", 0, 0, 1, 1).gameObject.AddComponent<AnimScreenLights>();
+			float[] middles = { 5, 5, 5, 5, 2.5f, 7.5f, 5, 10 / 32f, 310 / 32f, 5 };
+			for (int e = 0; e < middles.Length; e++)
+			{
+				easing f = tw.getEasingFunction(e);
+				Assert.Equal(0, f(0, 0, 10, 1), 4);
+				Assert.Equal(middles[e], f(0.5f, 0, 10, 1), 4);
+				Assert.Equal(10, f(1, 0, 10, 1), 4);
+			}
+		}
+
+		[Fact]
+		public void ScreenLightsYoyoBetweenItsColoursOnLinearTime()
+		{
+			GuiBox box = Widget<GuiBox>("Lights", 0, 0, 10, 10);
+			AnimScreenLights lights = box.gameObject.AddComponent<AnimScreenLights>();
+			lights.maxColor = Color.white;
+			lights.minColor = Color.black;
+			lights.animDuration = 0.5f;
+			lights.StartIn();
+			Host.Frames(15);
+			Assert.InRange(box.color.r, 0.45f, 0.55f);
+			Host.Frames(16);
+			Assert.InRange(box.color.r, 0f, 0.1f);
+			Host.Frames(15);
+			Assert.InRange(box.color.r, 0.4f, 0.6f);
+			Host.Frames(16);
+			Assert.InRange(box.color.r, 0.9f, 1f);
+		}
+
+		[Fact]
+		public void ColourAutoOutRestartsOnceFromTheFinishAndSetColorFromJumpsBack()
+		{
+			GuiBox box = Widget<GuiBox>("Fade", 0, 0, 10, 10);
+			AnimColorFromTo fade = box.gameObject.AddComponent<AnimColorFromTo>();
+			fade.colorFrom = Color.black;
+			fade.colorTo = Color.white;
+			fade.AutoOut = true;
+			int started = 0, finished = 0;
+			fade.MotionStartedEvent += delegate { started++; };
+			fade.MotionFinishedEvent += delegate { finished++; };
+			fade.StartIn();
+			Host.Frames(31);
+			Assert.InRange(box.color.r, 0.9f, 1f);
+			Host.Frames(15);
+			Assert.InRange(box.color.r, 0.4f, 0.6f);
+			Host.Frames(60);
+			Assert.Equal(Color.black, box.color);
+			Assert.Equal(2, started);
+			Assert.Equal(2, finished);
+
+			fade.AutoOut = false;
+			fade.setColorTo("Fade");
+			Host.Frame();
+			Assert.Equal(Color.white, box.color);
+			fade.setColorFrom("Fade");
+			Host.Frame();
+			Assert.Equal(Color.black, box.color);
+		}
+
+		[Fact]
+		public void PositionAnimationRestsWherePlacedThenMovesToPositionTo()
+		{
+			GuiBox box = Widget<GuiBox>("Mover", 10, 20, 10, 10);
+			AnimPositionFromTo move = box.gameObject.AddComponent<AnimPositionFromTo>();
+			move.positionFrom = new Vector3(10, 20, 0);
+			move.positionTo = new Vector3(110, 70, 0);
+			move.positionToDuration = 0.5f;
+			Host.Frame();
+			Assert.Equal(10, box.x);
+			move.StartIn();
+			Host.Frames(40);
+			Assert.Equal(110, box.x);
+			Assert.Equal(70, box.y);
+		}
+
+		[Fact]
+		public void TimersFireAndTypingIsNotStoppedByAnotherComponentsClear()
+		{
+			new GameObject("Timers").AddComponent<Interval>();
+			GuiLabel label = Widget<GuiLabel>("Title", 0, 0, 100, 20);
+			label.text = "Hi!";
+			AnimLabelTextType typer = label.gameObject.AddComponent<AnimLabelTextType>();
+			AnimIntermitence idle = Widget<GuiBox>("Blink", 0, 0, 1, 1).gameObject.AddComponent<AnimIntermitence>();
+			Host.Frame();
+			typer.StartIn();
+			int once = 0;
+			Interval.SetInterval(0.1f, delegate { once++; });
+			Host.Frame();
+			Assert.Equal("H", Host.Drawn.Single(d => d.kind == "Label").text);
+			// A blinker that never set a timer is disabled: it must not clear the typing timer.
+			idle.gameObject.active = false;
+			Host.Frames(30);
+			Assert.Equal("Hi!", Host.Drawn.Single(d => d.kind == "Label").text);
+			Assert.Equal(1, once);
+		}
+	}
+}
