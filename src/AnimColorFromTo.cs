@@ -164,7 +164,7 @@ public class AnimColorFromTo : Tweenable
     {
         if (name == id)
         {
-            comeFromColor(id);
+            goToColor(id);
             t.fforward();
         }
     }

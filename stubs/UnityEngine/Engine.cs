@@ -93,9 +93,9 @@ namespace UnityEngine {
 
 		public static void LoadLevel(int level) { loadedLevel = level; Host.LoadLevel(level); }
 		public static void LoadLevelAdditive(int level) { Host.AdditiveLevels.Add(level); }
-		// every level counts as fully streamed
-		public static float GetStreamProgressForLevel(int level) { return 1f; }
-		public static bool CanStreamedLevelBeLoaded(int level) { return true; }
+		// every level counts as streamed as far as the host says (fully, unless set)
+		public static float GetStreamProgressForLevel(int level) { return Host.StreamProgress; }
+		public static bool CanStreamedLevelBeLoaded(int level) { return Host.StreamProgress >= 1f; }
 		// stands in for the hosting web page: each call is recorded for the host and logged
 		public static void ExternalCall(string functionName, params object[] args) {
 			Host.Calls.Add(new Host.Call { function = functionName, args = args });

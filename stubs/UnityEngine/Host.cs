@@ -36,6 +36,8 @@ namespace UnityEngine {
 		public static readonly List<Call> Calls = new List<Call>();
 		/// <summary>Every sound started by AudioSource.Play, by clip name (or the object's name).</summary>
 		public static readonly List<string> Sounds = new List<string>();
+		/// <summary>How far every level has streamed, 0 to 1, for Application.GetStreamProgressForLevel.</summary>
+		public static float StreamProgress = 1f;
 
 		public static void Reset() {
 			foreach (GameObject go in world.ToArray()) DestroyNow(go);
@@ -48,6 +50,7 @@ namespace UnityEngine {
 			Calls.Clear();
 			Sounds.Clear();
 			fixedTime = 0f;
+			StreamProgress = 1f;
 			Time.Reset();
 			Input.Reset();
 			GUI.Reset();

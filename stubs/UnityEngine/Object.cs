@@ -86,6 +86,8 @@ namespace UnityEngine {
 				if (m_Active == value) return;
 				m_Active = value;
 				foreach (Component c in components.ToArray()) {
+					// a component added while its object was inactive wakes when the object first activates
+					if (value && !c.awake) { c.awake = true; Host.Send(c, "Awake"); }
 					Behaviour b = c as Behaviour;
 					if (b != null && b.enabled) Host.Send(c, value ? "OnEnable" : "OnDisable");
 				}
@@ -106,6 +108,7 @@ namespace UnityEngine {
 			if (c is Transform) return c;
 			Host.Register(c);
 			if (m_Active) {
+				c.awake = true;
 				Host.Send(c, "Awake");
 				Behaviour b = c as Behaviour;
 				if (b != null && b.enabled) Host.Send(c, "OnEnable");
@@ -190,8 +193,10 @@ namespace UnityEngine {
 			}
 			foreach (KeyValuePair<Object, Object> pair in map) {
 				Component c = pair.Value as Component;
-				if (c == null || c is Transform || !c.gameObject.active) continue;
+				if (c == null || c is Transform) continue;
 				Host.Register(c);
+				if (!c.gameObject.active) continue;
+				c.awake = true;
 				Host.Send(c, "Awake");
 				if (c is Behaviour && ((Behaviour)c).enabled) Host.Send(c, "OnEnable");
 			}
@@ -222,6 +227,7 @@ namespace UnityEngine {
 	}
 
 	public class Component : Object {
+		internal bool awake;
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
 		public override string name { get { return gameObject == null ? base.name : gameObject.name; } set { if (gameObject == null) base.name = value; else gameObject.name = value; } }

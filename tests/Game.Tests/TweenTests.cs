@@ -13,7 +13,9 @@ namespace Game.Tests
 			Host.Reset();
 			Host.ThrowErrors = true;
 			root = new GameObject("GUI");
-			root.AddComponent<GuiRoot>();
+			GuiRoot gui = root.AddComponent<GuiRoot>();
+			gui.visible = true;
+			gui.color = Color.white;
 			root.AddComponent<GuiParameters>();
 		}
 
