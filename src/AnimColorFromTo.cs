@@ -164,7 +164,7 @@ public class AnimColorFromTo : Tweenable
     {
         if (name == id)
         {
-            goToColor(id);
+            comeFromColor(id);
             t.fforward();
         }
     }

@@ -251,8 +251,8 @@ namespace UnityEngine {
 		public void AddMixingTransform(Transform mix, bool recursive) { }
 	}
 
-	// Animation: named states that keep time while enabled; Play and CrossFade start one and stop the others
-	// of its layer.
+	// Animation: named states that keep time while enabled; Play and CrossFade start one (a clip already playing
+	// is not rewound) and stop the others of its layer.
 	public class Animation : Behaviour, IEnumerable {
 		readonly List<AnimationState> states = new List<AnimationState>();
 		public WrapMode wrapMode;
@@ -280,9 +280,10 @@ namespace UnityEngine {
 		public bool Play(string name, PlayMode mode) {
 			AnimationState s = State(name);
 			foreach (AnimationState o in states) if (o != s && (mode == PlayMode.StopAll || o.layer == s.layer)) { o.enabled = false; o.weight = 0f; }
+			// a clip already playing goes on from where it is
+			if (!s.enabled) s.time = 0f;
 			s.enabled = true;
 			s.weight = 1f;
-			s.time = 0f;
 			return true;
 		}
 		public void CrossFade(string name) { CrossFade(name, 0.3f); }

@@ -14,8 +14,7 @@ namespace Game.Tests
 			Host.ThrowErrors = true;
 			root = new GameObject("GUI");
 			GuiRoot gui = root.AddComponent<GuiRoot>();
-			gui.visible = true;
-			gui.color = Color.white;
+			gui.visible = true; gui.color = Color.white;
 			root.AddComponent<GuiParameters>();
 		}
 
@@ -36,10 +35,8 @@ namespace Game.Tests
 			GuiBox box = Widget<GuiBox>("Panel", 100, 50, 200, 100);
 			box.pivot = new Vector2(100, 50);
 			AnimSizeFromTo anim = box.gameObject.AddComponent<AnimSizeFromTo>();
-			anim.OutScale = new Vector2(0, 0);
-			anim.InScale = new Vector2(1, 1);
-			anim.InDuration = 0.5f;
-			anim.InEasing = Tweenable.easings.regularEaseOut;
+			anim.OutScale = new Vector2(0, 0); anim.InScale = new Vector2(1, 1);
+			anim.InDuration = 0.5f; anim.InEasing = Tweenable.easings.regularEaseOut;
 			int finished = 0;
 			anim.MotionFinishedEvent += delegate { finished++; };
 			Host.Frame();
@@ -76,8 +73,7 @@ namespace Game.Tests
 		{
 			GuiBox box = Widget<GuiBox>("Lights", 0, 0, 10, 10);
 			AnimScreenLights lights = box.gameObject.AddComponent<AnimScreenLights>();
-			lights.maxColor = Color.white;
-			lights.minColor = Color.black;
+			lights.maxColor = Color.white; lights.minColor = Color.black;
 			lights.animDuration = 0.5f;
 			lights.StartIn();
 			Host.Frames(15);
@@ -95,8 +91,7 @@ namespace Game.Tests
 		{
 			GuiBox box = Widget<GuiBox>("Fade", 0, 0, 10, 10);
 			AnimColorFromTo fade = box.gameObject.AddComponent<AnimColorFromTo>();
-			fade.colorFrom = Color.black;
-			fade.colorTo = Color.white;
+			fade.colorFrom = Color.black; fade.colorTo = Color.white;
 			fade.AutoOut = true;
 			int started = 0, finished = 0;
 			fade.MotionStartedEvent += delegate { started++; };
@@ -110,7 +105,6 @@ namespace Game.Tests
 			Assert.Equal(Color.black, box.color);
 			Assert.Equal(2, started);
 			Assert.Equal(2, finished);
-
 			fade.AutoOut = false;
 			fade.setColorTo("Fade");
 			Host.Frame();
@@ -125,8 +119,7 @@ namespace Game.Tests
 		{
 			GuiBox box = Widget<GuiBox>("Mover", 10, 20, 10, 10);
 			AnimPositionFromTo move = box.gameObject.AddComponent<AnimPositionFromTo>();
-			move.positionFrom = new Vector3(10, 20, 0);
-			move.positionTo = new Vector3(110, 70, 0);
+			move.positionFrom = new Vector3(10, 20, 0); move.positionTo = new Vector3(110, 70, 0);
 			move.positionToDuration = 0.5f;
 			Host.Frame();
 			Assert.Equal(10, box.x);
