@@ -91,9 +91,8 @@ public class FinishLineTrigger : MonoBehaviour {
                     fr.trackName.SetText(Strings.Get(StringConsts.TRACK3_NAME));
                 }
 
-                // The index falls back to the last ordinal only when the position is greater than
-                // the number of ordinals.
-                ordinalsIndex = PositionManager.instance.MainCharacter.currentPosition <= Ordinals.instance.ordinals.Length ? PositionManager.instance.MainCharacter.currentPosition : Ordinals.instance.ordinals.Length - 1;
+                // A position past the ordinals takes the last one.
+                ordinalsIndex = PositionManager.instance.MainCharacter.currentPosition < Ordinals.instance.ordinals.Length ? PositionManager.instance.MainCharacter.currentPosition : Ordinals.instance.ordinals.Length - 1;
                 
                 Hud.instance.raceEnded = true;
                 // Positions start at 0, so 1 is added to the shown place.

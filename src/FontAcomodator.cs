@@ -100,6 +100,8 @@ public class FontAcomodator : MonoBehaviour
             l.width = 170;
             l.height = 18;
             l.rotation = label.rotation;
+            l.visible = label.visible;
+            l.color = label.color;
             l.text = texts[i];
             labels.Add(l);
         }

@@ -47,9 +47,14 @@ public class GuiAnimatedTexture : GuiTexture
 
 	void swapTexture (System.Object source, EventArgs e)
     {
-    	// Guards both an unloaded folder and a PlayOnce sequence that already ran past its last
-    	// frame.
-    	if(textures == null || currentTextureNum >= textures.Length) return;
+    	if(textures == null) return;
+    	// A PlayOnce or Bounce sequence that ran past its last frame ends on the next tick, so that
+    	// frame is shown; with no frames loaded it ends at once.
+    	if(currentTextureNum >= textures.Length || currentTextureNum < 0) {
+    		texture = originalTexture;
+    		Interval.ClearInterval(playIntervalId);
+    		return;
+    	}
 		
         replacingTexture =  (Texture2D) textures[currentTextureNum]; 
 		texture = replacingTexture;
@@ -57,10 +62,6 @@ public class GuiAnimatedTexture : GuiTexture
 		{
 			case playModes.PlayOnce:
 				currentTextureNum = currentTextureNum + 1;
-				if(currentTextureNum == textures.Length) {
-					texture = originalTexture;
-					Interval.ClearInterval(playIntervalId);
-				}
 				return;
 			case playModes.Loop:
 				currentTextureNum = currentTextureNum + 1;
@@ -77,10 +78,6 @@ public class GuiAnimatedTexture : GuiTexture
 					}
 				} else {
 					currentTextureNum = currentTextureNum - 1;
-					if(currentTextureNum < 0) {
-            			texture = originalTexture;
-						Interval.ClearInterval(playIntervalId);
-					}
 				}
 				return;
 			// Like Bounce but turns around at frame 0 instead of stopping, so it never ends.

@@ -408,7 +408,7 @@ public class GuiObject : MonoBehaviour
 		{
 			MouseEvent(this, new MouseEventArgs(MouseInteraction.DragOver));
 		}
-		OnMouseDragOut();
+		OnMouseDragOver();
 	}
 
 	private void MouseDragOut()

@@ -175,7 +175,7 @@ public class Hud : MonoBehaviour {
 			
 			maxTurboGauge = speedStats.turboMaxGauge;
 			
-			turbo = speedStats.turboGauge;
+			turbo = speedStats.turboGauge/maxTurboGauge;
 		}
 		
 		if(!raceEnded) {

@@ -25,10 +25,11 @@ public class MusicManager : MonoBehaviour
             case States.None:
                 break;
             case States.Intro:
-                // The main track starts as the intro nears its end rather than after it stops.
+                // The main track starts once, as the intro nears its end rather than after it stops.
                 if (SoundEngine.IsNearEnding(SoundEngine.SoundID.BGM_INGAME_INTRO)) 
                 {
                     SoundEngine.Play(SoundEngine.SoundID.BGM_INGAME);
+                    state = States.MusicIngame;
                 }
                 break;
             case States.MusicIngame:

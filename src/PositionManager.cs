@@ -199,8 +199,8 @@ public class PositionManager : MonoBehaviour
 			for( long i=0; i < n; i++) {
 				valI = positions[ i ].currentPoint;
 				valJ = positions[ i + 1 ].currentPoint;
-				// Sorted descending by waypoint. Ties go to the car farther from that shared
-				// waypoint, since it has passed it by more.
+				// Sorted descending by waypoint. currentPoint is the next waypoint still ahead, so
+				// ties go to the car nearer to it.
 				if ( valI < valJ ) {
 					Player tempObject		= positions[ i ];
 					positions[ i ] 	= positions[ i + 1 ];
@@ -209,7 +209,7 @@ public class PositionManager : MonoBehaviour
 				} else if ( valI == valJ ) {
 					float Mdistance = Vector3.Distance( positions[ i ].go.transform.position, waypoints[ valI ].transform.position );
 					float Pdistance = Vector3.Distance( positions[ i + 1 ].go.transform.position, waypoints[ valJ ].transform.position );
-					if ( Mdistance < Pdistance ) {
+					if ( Mdistance > Pdistance ) {
 						Player tempObject		= positions[ i ];
 						positions[ i ] 	= positions[ i + 1 ];
 						positions[ i + 1 ]	= tempObject;

@@ -28,13 +28,13 @@ public class QuitPopup : MonoBehaviour
 		if(me.Type == MouseInteraction.MouseDown)
 		{
 			HideMe(sender);
+			// Closing the popup returns to the pause screen instead of the game.
+			pauseScreen.GetComponent<GuiGroup>().visible = true;
 		}
 	}
 	
 	void HideMe(object sender)
 	{
 		GetComponent<GuiGroup>().visible = false;
-		// Closing the popup returns to the pause screen instead of the game.
-		pauseScreen.GetComponent<GuiGroup>().visible = true;
 	}
 }

@@ -45,11 +45,9 @@ public class TerrainAlightment : MonoBehaviour
     private float[,] undoHeights;
 
     private int terrainWidth;
-    private int terrainHeight;
 
     private Vector3 terrainSize;
     private float terrainWidthUnit;
-    private float terrainHeightUnit;
 
     private bool[,] unMovable;
     
@@ -133,13 +131,12 @@ public class TerrainAlightment : MonoBehaviour
         undoHeights = (float[,])heights.Clone();
 
         terrainWidth = terrain.terrainData.heightmapWidth;
-        terrainHeight = terrain.terrainData.heightmapHeight;
 
         terrainSize = terrain.terrainData.size;
 
-        // World units per heightmap sample; 1000 wide over 513 samples gives about 1.95.
-        terrainWidthUnit = terrainSize.x / ((float)terrainWidth);
-        terrainHeightUnit = terrainSize.y / ((float)terrainHeight);
+        // World units between heightmap samples; 1000 wide over the 512 gaps of 513 samples gives
+        // about 1.95.
+        terrainWidthUnit = terrainSize.x / ((float)terrainWidth - 1);
 
         // Marks samples set from the mesh so smoothing never moves them. Square sizing again.
         unMovable = new bool[terrainWidth, terrainWidth];
@@ -160,9 +157,9 @@ public class TerrainAlightment : MonoBehaviour
                 // throws an index error.
                 op = (Vector3)FindPointInTerrain(p);
 
-                // Height in samples relative to the terrain base, plus heightError, then divided
-                // by the terrain's world height to get the 0..1 range SetHeights uses.
-                height = (p.y - terrain.transform.position.y) / terrainHeightUnit;
+                // Height relative to the terrain base, plus heightError, then divided by the
+                // terrain's world height to get the 0..1 range SetHeights uses.
+                height = p.y - terrain.transform.position.y;
                 // Heightmap arrays index row (z) first, then column (x).
                 heights[(int)op.y, (int)op.x] = (height+heightError)/terrainSize.y;
                 unMovable[(int)op.y, (int)op.x] = true;
@@ -190,9 +187,7 @@ public class TerrainAlightment : MonoBehaviour
 
     private Vector3 GetPoint(int i, int j)
     {
-        // Scale is not applied, unlike TransformPoint in the gizmo drawing, so scaled meshes map
-        // to different spots.
-        return GOs[i].transform.position + GOs[i].transform.rotation * v3s[j];
+        return GOs[i].transform.TransformPoint(v3s[j]);
     }
 
     private void AntialiasTerrain()
