@@ -35,7 +35,8 @@ public class CharacterSelectionMaster : MonoBehaviour {
 		p2Button.MouseEvent += p2MouseAction;
 		
 		
-		// The screen opens on player 2, matching the SwapStrings(false) call below.
+		// The screen opens on player 2, matching the SwapStrings(false) call below, and so does the
+		// choice kept in GameInfo, which may still hold the rider of the last race.
 		p2Selection.visible = true;
 		// Index 0 of each pair is the shown-when-selected image and index 1 the other one; the two
 		// are always set opposite.
@@ -47,6 +48,7 @@ public class CharacterSelectionMaster : MonoBehaviour {
 		p1OverAndOut[1].visible = true;
 		
 		SwapStrings(false);
+		GameInfo.currentMainCharacter = GameInfo.MainCharacterType.MainCharacter02;
 	}
 	
 	

@@ -68,7 +68,8 @@ namespace UnityEngine {
 			Time.Advance(dt);
 			Input.BeginFrame();
 			foreach (Behaviour m in Running()) {
-				if (m.started) continue;
+				// one switched off by an earlier Start this frame waits, as in Unity, until it is on again
+				if (m.started || !m.enabled || !m.gameObject.active) continue;
 				m.started = true;
 				Send(m, "Start");
 			}
