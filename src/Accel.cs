@@ -73,4 +73,9 @@ public class Accel : BaseState {
 	
 		LeanAnim("speedTurnLeft","speedTurnRight", 4, 5);
 	}
+	
+	public override void Update ()
+	{
+		CheckMophingCaps();
+	}
 }

@@ -288,8 +288,8 @@ public class BaseState {
 		morph = player.GetComponent(typeof(Morph)) as Morph;
 	}
 	
-	// this function must be called on the awake function of all physics states
-	// that handle morphing animations
+	// this function must be called on the update function of all physics states
+	// that handle morphing animations (those that get the morph component)
 	//
 	// 3: morphState_carvingIdle, 4: morphState_carvingIdle_left and 5: morphState_carvingIdle_right
 	protected void CheckMophingCaps() {

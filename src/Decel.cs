@@ -79,4 +79,9 @@ public class Decel : BaseState {
 		
 		LeanAnim("speedTurnLeft","speedTurnRight", 4, 5);
 	}
+	
+	public override void Update ()
+	{
+		CheckMophingCaps();
+	}
 }

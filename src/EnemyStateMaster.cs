@@ -93,7 +93,7 @@ public class EnemyStateMaster : PlayerStateMaster {
 			currentState.Brake();
 		
 		if(pathFollower.turboAxis > 0) {
-			if(turboGauge > 0)
+			if(ss.turboGauge > 0)
 				currentState.Nitro();
 			else
 				currentState.Burnout();
@@ -103,7 +103,7 @@ public class EnemyStateMaster : PlayerStateMaster {
 		
 		// Burnout may run twice in one step when the gauge is empty. That is harmless for states
 		// that ignore it.
-		if(turboGauge <= 0)
+		if(ss.turboGauge <= 0)
 			currentState.Burnout();
 		
 		if(currentState.gravityDriven)

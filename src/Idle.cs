@@ -46,6 +46,11 @@ public class Idle : BaseState {
 		// the carving caps for leaning left and right
 		LeanAnim("carvingLeft","carvingRight", 1, 2);
 	}
+	
+	public override void Update ()
+	{
+		CheckMophingCaps();
+	}
 		
 	public override void DoAction() {
 		SwapState(SHOVE);

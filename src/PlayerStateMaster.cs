@@ -95,7 +95,7 @@ public class PlayerStateMaster : MonoBehaviour {
 	
 	private float vx;
 	
-	private SpeedStats ss;
+	protected SpeedStats ss;
 	
 	//
 	// MONOBEHAVIORS
@@ -452,6 +452,8 @@ public class PlayerStateMaster : MonoBehaviour {
 		currentState.LastState = lState;
 		// Movement carries over, so speed and drift continue smoothly across a state change.
 		currentState.movement = lState.movement;
+		// so do this step's axes, which Wake may read (Shove takes its side from them)
+		currentState.SetAxis(lState.horizontalAxis, lState.verticalAxis, lState.actionAxis, lState.turboAxis, lState.morphHorizontalAxis);
 		
 		currentState.Wake();
 	}

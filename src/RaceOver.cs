@@ -47,4 +47,9 @@ public class RaceOver : BaseState {
 				 4,
 				 5);
 	}
+	
+	public override void Update ()
+	{
+		CheckMophingCaps();
+	}
 }

@@ -303,7 +303,8 @@ namespace UnityEngine {
 		public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.enabled; }
 		public bool isPlaying { get { return states.Any(s => s.enabled); } }
 
-		void Update() {
+		// the animation system's step: after every script's Update, before LateUpdate
+		internal void Animate() {
 			foreach (AnimationState s in states) {
 				if (!s.enabled) continue;
 				s.time += Time.deltaTime * s.speed;

@@ -87,6 +87,7 @@ namespace UnityEngine {
 					Send(m, due.Key);
 				}
 			}
+			foreach (Animation a in Running().OfType<Animation>()) a.Animate();
 			foreach (Behaviour m in Running()) if (m.started) Send(m, "LateUpdate");
 			Drawn.Clear();
 			GUI.BeginFrame();

@@ -89,6 +89,9 @@ public class RaceTests
 			r.gameObject.AddComponent<Avatar>().actionListPath = "ActionLists/Player";
 			foreach (Action a in ActionListBuilder.LoadActionList("ActionLists/Player")) animation.AddClip(new AnimationClip { name = a.animName }, a.animName);
 			r.startRiding = riding;
+			Morph morph = r.gameObject.AddComponent<Morph>();
+			morph.modelRoot = morph.initialModelRoot = r.gameObject;
+			morph.bonesForShakingGO = new GameObject[0];
 			if (enemy) { PathFollower2 path = r.gameObject.AddComponent<PathFollower2>(); path.ID = id; path.maxRotation = 90; }
 		});
 	}
