@@ -15,19 +15,15 @@ namespace UnityEngine {
 		public Texture2D() { }
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 	}
-	public class Font : Object { }
-	public class Shader : Object { }
 
 	public class Material : Object {
 		public Color color = new Color(1f, 1f, 1f, 1f);
-		public Texture mainTexture;
 		public Vector2 mainTextureOffset;
 		public Vector2 mainTextureScale = new Vector2(1f, 1f);
 		public Material() { }
 		public Material(Material source) {
 			name = source.name;
 			color = source.color;
-			mainTexture = source.mainTexture;
 			mainTextureOffset = source.mainTextureOffset;
 			mainTextureScale = source.mainTextureScale;
 		}
@@ -37,8 +33,6 @@ namespace UnityEngine {
 		Material m_Shared;
 		bool m_Instanced;
 		public bool enabled = true;
-		public bool castShadows;
-		public bool receiveShadows;
 		public Material sharedMaterial { get { return m_Shared; } set { m_Shared = value; m_Instanced = false; } }
 		// reading material gives this renderer's own copy, named "<name> (Instance)", made on first read
 		public Material material {
@@ -51,25 +45,18 @@ namespace UnityEngine {
 			}
 			set { m_Shared = value; m_Instanced = false; }
 		}
-		public Material[] materials { get { return m_Shared == null ? new Material[0] : new[] { material }; } set { material = value.Length > 0 ? value[0] : null; } }
 	}
 	public class MeshRenderer : Renderer { }
-	public class SkinnedMeshRenderer : Renderer { }
 	public class TrailRenderer : Renderer {
 		public float time;
 		public float startWidth;
-		public float endWidth;
 	}
-	public class LineRenderer : Renderer { }
 
 	public class Mesh : Object {
 		public Vector3[] vertices = new Vector3[0];
 		public int[] triangles = new int[0];
-		public Vector2[] uv = new Vector2[0];
 		public Vector3[] normals = new Vector3[0];
-		public void Clear() { vertices = new Vector3[0]; triangles = new int[0]; uv = new Vector2[0]; normals = new Vector3[0]; }
-		public void RecalculateNormals() { }
-		public void RecalculateBounds() { }
+		public Vector2[] uv = new Vector2[0];
 	}
 	public class MeshFilter : Component {
 		public Mesh sharedMesh;
@@ -78,67 +65,41 @@ namespace UnityEngine {
 
 	public class Collider : Component {
 		public bool enabled = true;
-		public bool isTrigger;
-		public Rigidbody attachedRigidbody { get { return GetComponent<Rigidbody>(); } }
 	}
 	public class BoxCollider : Collider {
-		public Vector3 center;
 		public Vector3 size = new Vector3(1f, 1f, 1f);
-	}
-	public class SphereCollider : Collider {
-		public Vector3 center;
-		public float radius = 0.5f;
 	}
 	public class MeshCollider : Collider {
 		public Mesh sharedMesh;
-		public bool convex;
 	}
 	// CharacterController: Move shifts the transform by the motion and sets velocity; nothing collides.
 	public class CharacterController : Collider {
-		public float height = 2f;
-		public float radius = 0.5f;
-		public Vector3 center;
 		public Vector3 velocity { get; private set; }
-		public bool isGrounded { get; private set; }
-		public CollisionFlags Move(Vector3 motion) {
+		public void Move(Vector3 motion) {
 			transform.position += motion;
 			velocity = Time.deltaTime > 0f ? motion / Time.deltaTime : Vector3.zero;
-			return CollisionFlags.None;
 		}
-		public bool SimpleMove(Vector3 speed) {
-			Move(speed * Time.deltaTime);
-			return isGrounded;
-		}
+		public void SimpleMove(Vector3 speed) { Move(speed * Time.deltaTime); }
 	}
-	public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
 
 	public class ControllerColliderHit {
 		public CharacterController controller;
 		public Collider collider;
 		public Vector3 point;
 		public Vector3 normal;
-		public Vector3 moveDirection;
-		public float moveLength;
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
 	}
 
 	public class Rigidbody : Component {
 		public Vector3 velocity;
-		public bool isKinematic;
-		public bool useGravity = true;
 	}
 
 	public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
 
 	public class Camera : Behaviour {
 		public float fieldOfView = 60f;
-		public float nearClipPlane = 0.3f;
-		public float farClipPlane = 1000f;
 		public float depth;
-		public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
-		public Color backgroundColor;
-		public int cullingMask = -1;
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
 		// the enabled camera tagged MainCamera
 		public static Camera main {
@@ -153,11 +114,6 @@ namespace UnityEngine {
 		public static Camera mainCamera { get { return main; } }
 	}
 
-	public class Light : Behaviour {
-		public Color color;
-		public float intensity = 1f;
-	}
-
 	public class GUITexture : Behaviour {
 		public Texture texture;
 		public Color color;
@@ -166,17 +122,12 @@ namespace UnityEngine {
 
 	public class Terrain : Component {
 		public TerrainData terrainData;
-		public float SampleHeight(Vector3 p) { return 0f; }
 	}
 	public class TerrainData : Object {
 		float[,] heights = new float[33, 33];
 		public Vector3 size = new Vector3(100f, 100f, 100f);
 		public int heightmapWidth { get { return heights.GetLength(1); } }
 		public int heightmapHeight { get { return heights.GetLength(0); } }
-		public int heightmapResolution {
-			get { return heightmapWidth; }
-			set { heights = new float[value, value]; }
-		}
 		public float[,] GetHeights(int xBase, int yBase, int width, int height) {
 			float[,] h = new float[height, width];
 			for (int y = 0; y < height; y++) for (int x = 0; x < width; x++) h[y, x] = heights[yBase + y, xBase + x];
@@ -195,10 +146,7 @@ namespace UnityEngine {
 	public class AudioSource : Behaviour {
 		public AudioClip clip;
 		public float volume = 1f;
-		public float pitch = 1f;
 		public bool loop;
-		public bool mute;
-		public bool playOnAwake = true;
 		public float time;
 		public bool isPlaying { get; private set; }
 		float delayUntil = -1f;
@@ -209,16 +157,13 @@ namespace UnityEngine {
 			delayUntil = -1f;
 			Host.Sounds.Add(clip != null ? clip.name : name);
 		}
-		public void Play(ulong delaySamples) { Play(); }
 		public void PlayDelayed(float delay) { delayUntil = Time.time + delay; }
-		public void PlayOneShot(AudioClip c) { Host.Sounds.Add(c != null ? c.name : name); }
 		public void Stop() { isPlaying = false; delayUntil = -1f; }
-		public void Pause() { isPlaying = false; }
 
 		void Update() {
 			if (delayUntil >= 0f && Time.time >= delayUntil) Play();
 			if (!isPlaying) return;
-			time += Time.deltaTime * pitch;
+			time += Time.deltaTime;
 			float length = clip != null ? clip.length : 0f;
 			if (time < length) return;
 			if (loop && length > 0f) time %= length;
@@ -227,8 +172,6 @@ namespace UnityEngine {
 	}
 
 	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-	public enum AnimationBlendMode { Blend = 0, Additive = 1 }
 
 	public class AnimationClip : Object {
 		public float length = 1f;
@@ -242,27 +185,19 @@ namespace UnityEngine {
 		public float speed = 1f;
 		public float weight;
 		public bool enabled;
-		public int layer;
 		public WrapMode wrapMode;
-		public AnimationBlendMode blendMode;
 		public float length { get { return clip != null ? clip.length : 1f; } }
-		public float normalizedTime { get { return time / length; } set { time = value * length; } }
-		public void AddMixingTransform(Transform mix) { }
-		public void AddMixingTransform(Transform mix, bool recursive) { }
 	}
 
-	// Animation: named states that keep time while enabled; Play and CrossFade start one (a clip already playing
-	// is not rewound) and stop the others of its layer.
-	public class Animation : Behaviour, IEnumerable {
+	// Animation: named states that keep time while enabled; Play starts one (a clip already playing is not
+	// rewound) and stops the others.
+	public class Animation : Behaviour {
 		readonly List<AnimationState> states = new List<AnimationState>();
 		public WrapMode wrapMode;
-		public AnimationClip clip;
-		public bool playAutomatically = true;
 
 		public AnimationState this[string name] {
 			get { return states.FirstOrDefault(s => s.name == name); }
 		}
-		public IEnumerator GetEnumerator() { return states.ToArray().GetEnumerator(); }
 		public void AddClip(AnimationClip c, string name) {
 			states.RemoveAll(s => s.name == name);
 			states.Add(new AnimationState { name = name, clip = c, wrapMode = c.wrapMode });
@@ -275,29 +210,17 @@ namespace UnityEngine {
 			}
 			return s;
 		}
-		public bool Play() { return clip != null && Play(clip.name); }
-		public bool Play(string name) { return Play(name, PlayMode.StopSameLayer); }
-		public bool Play(string name, PlayMode mode) {
+		public bool Play(string name) {
 			AnimationState s = State(name);
-			foreach (AnimationState o in states) if (o != s && (mode == PlayMode.StopAll || o.layer == s.layer)) { o.enabled = false; o.weight = 0f; }
+			foreach (AnimationState o in states) if (o != s) { o.enabled = false; o.weight = 0f; }
 			// a clip already playing goes on from where it is
 			if (!s.enabled) s.time = 0f;
 			s.enabled = true;
 			s.weight = 1f;
 			return true;
 		}
-		public void CrossFade(string name) { CrossFade(name, 0.3f); }
-		public void CrossFade(string name, float fadeLength) { CrossFade(name, fadeLength, PlayMode.StopSameLayer); }
-		public void CrossFade(string name, float fadeLength, PlayMode mode) {
-			AnimationState s = State(name);
-			if (!s.enabled) Play(name, mode);
-		}
-		public void Blend(string name) { Blend(name, 1f); }
-		public void Blend(string name, float targetWeight) { AnimationState s = State(name); s.enabled = true; s.weight = targetWeight; }
-		public void Blend(string name, float targetWeight, float fadeLength) { Blend(name, targetWeight); }
 		public void Stop() { foreach (AnimationState s in states) { s.enabled = false; s.time = 0f; } }
 		public void Stop(string name) { AnimationState s = this[name]; if (s != null) { s.enabled = false; s.time = 0f; } }
-		public void Sample() { }
 		public void Rewind() { foreach (AnimationState s in states) s.time = 0f; }
 		public void Rewind(string name) { AnimationState s = this[name]; if (s != null) s.time = 0f; }
 		public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.enabled; }

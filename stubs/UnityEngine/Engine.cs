@@ -15,15 +15,13 @@ namespace UnityEngine {
 		public static float fixedDeltaTime = 0.02f;
 		public static float timeScale = 1f;
 		public static float realtimeSinceStartup;
-		public static int frameCount;
 
 		internal static void Advance(float dt) {
 			realtimeSinceStartup += dt;
 			deltaTime = dt * timeScale;
 			time += deltaTime;
-			frameCount++;
 		}
-		internal static void Reset() { time = deltaTime = realtimeSinceStartup = 0f; fixedDeltaTime = 0.02f; timeScale = 1f; frameCount = 0; }
+		internal static void Reset() { time = deltaTime = realtimeSinceStartup = 0f; fixedDeltaTime = 0.02f; timeScale = 1f; }
 	}
 
 	public enum KeyCode { None, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, UpArrow, DownArrow, LeftArrow, RightArrow, Space, Return, Escape }
@@ -45,11 +43,8 @@ namespace UnityEngine {
 		public static void Type(string text) { typedNext += text; }
 
 		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
-		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key) && !keysBefore.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return !keys.Contains(key) && keysBefore.Contains(key); }
 		public static bool GetButton(string name) { return buttons.Contains(name); }
 		public static bool GetButtonDown(string name) { return buttons.Contains(name) && !buttonsBefore.Contains(name); }
-		public static bool GetButtonUp(string name) { return !buttons.Contains(name) && buttonsBefore.Contains(name); }
 		public static float GetAxis(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0f; }
 		public static float GetAxisRaw(string name) { float v = GetAxis(name); return v > 0f ? 1f : v < 0f ? -1f : 0f; }
 		public static bool GetMouseButton(int button) { return mouse[button]; }
@@ -57,7 +52,6 @@ namespace UnityEngine {
 		public static bool GetMouseButtonUp(int button) { return !mouse[button] && mouseBefore[button]; }
 		public static Vector3 mousePosition { get { return m_MousePosition; } }
 		public static string inputString { get { return typed; } }
-		public static bool anyKey { get { return keys.Count > 0 || buttons.Count > 0 || mouse.Any(b => b); } }
 		public static bool anyKeyDown {
 			get { return typed.Length > 0 || keys.Except(keysBefore).Any() || buttons.Except(buttonsBefore).Any() || Enumerable.Range(0, 3).Any(GetMouseButtonDown); }
 		}
@@ -101,7 +95,6 @@ namespace UnityEngine {
 			Host.Calls.Add(new Host.Call { function = functionName, args = args });
 			Debug.Log("ExternalCall " + functionName + "(" + string.Join(", ", args) + ")");
 		}
-		public static void Quit() { }
 		internal static void Reset() { isEditor = false; isPlaying = true; targetFrameRate = -1; loadedLevel = 0; }
 	}
 
@@ -127,8 +120,6 @@ namespace UnityEngine {
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { string v; return values.TryGetValue(key, out v) ? int.Parse(v) : defaultValue; }
 		public static void SetInt(string key, int value) { values[key] = value.ToString(); Save(); }
-		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static void DeleteAll() { values.Clear(); Save(); }
 		public static void Save() {
 			if (m_Path != null) File.WriteAllLines(m_Path, values.Select(p => p.Key + "=" + p.Value));
 		}
@@ -192,13 +183,7 @@ namespace UnityEngine {
 	// Physics is not simulated: the host sends trigger and collision messages; rays find nothing.
 	public static class Physics {
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance, int layerMask) { hit = new RaycastHit(); return false; }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance) { hit = new RaycastHit(); return false; }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) { hit = new RaycastHit(); return false; }
-		public static bool Raycast(Ray ray, out RaycastHit hit, float distance, int layerMask) { hit = new RaycastHit(); return false; }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance, int layerMask) { return false; }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance) { return false; }
 		public static void IgnoreCollision(Collider a, Collider b) { }
-		public static void IgnoreCollision(Collider a, Collider b, bool ignore) { }
 	}
 
 	public static class Gizmos {
@@ -232,8 +217,6 @@ namespace UnityEngine {
 	public class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
 	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
 	public class RequireComponent : Attribute { public RequireComponent(Type type) { } }
-	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
-	public class SerializeField : Attribute { }
 }
 
 namespace UnityEditor {

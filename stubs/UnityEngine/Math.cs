@@ -189,15 +189,6 @@ namespace UnityEngine {
 			return (float)Math.Acos(cos);
 		}
 
-		/// Component of v along onNormal (zero if onNormal is zero).
-		public static Vector3 Project(Vector3 v, Vector3 onNormal) {
-			float sqr = Dot(onNormal, onNormal);
-			if (sqr < Mathf.Epsilon) {
-				return zero;
-			}
-			return onNormal * (Dot(v, onNormal) / sqr);
-		}
-
 		/// Component-wise product.
 		public static Vector3 Scale(Vector3 a, Vector3 b) {
 			return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
@@ -207,23 +198,6 @@ namespace UnityEngine {
 			x *= s.x;
 			y *= s.y;
 			z *= s.z;
-		}
-
-		/// Steps from current toward target by at most maxDistanceDelta without passing it.
-		public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta) {
-			Vector3 delta = target - current;
-			float dist = delta.magnitude;
-			if (dist <= maxDistanceDelta || dist == 0f) {
-				return target;
-			}
-			return current + delta / dist * maxDistanceDelta;
-		}
-
-		public static Vector3 ClampMagnitude(Vector3 v, float maxLength) {
-			if (v.sqrMagnitude > maxLength * maxLength) {
-				return v.normalized * maxLength;
-			}
-			return v;
 		}
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
@@ -567,30 +541,12 @@ namespace UnityEngine {
 			}
 		}
 
-		/// Full transform of a point, including the perspective divide.
-		public Vector3 MultiplyPoint(Vector3 p) {
-			float px = m00 * p.x + m01 * p.y + m02 * p.z + m03;
-			float py = m10 * p.x + m11 * p.y + m12 * p.z + m13;
-			float pz = m20 * p.x + m21 * p.y + m22 * p.z + m23;
-			float pw = m30 * p.x + m31 * p.y + m32 * p.z + m33;
-			float iw = 1f / pw;
-			return new Vector3(px * iw, py * iw, pz * iw);
-		}
-
 		/// Transform of a point by the affine part only (bottom row ignored).
 		public Vector3 MultiplyPoint3x4(Vector3 p) {
 			return new Vector3(
 				m00 * p.x + m01 * p.y + m02 * p.z + m03,
 				m10 * p.x + m11 * p.y + m12 * p.z + m13,
 				m20 * p.x + m21 * p.y + m22 * p.z + m23);
-		}
-
-		/// Transform of a direction (no translation).
-		public Vector3 MultiplyVector(Vector3 v) {
-			return new Vector3(
-				m00 * v.x + m01 * v.y + m02 * v.z,
-				m10 * v.x + m11 * v.y + m12 * v.z,
-				m20 * v.x + m21 * v.y + m22 * v.z);
 		}
 
 		/// a * b applies b first, then a.
@@ -874,35 +830,9 @@ namespace UnityEngine {
 			m_Distance = -Vector3.Dot(m_Normal, inPoint);
 		}
 
-		/// Signed distance: positive on the side the normal points to.
-		public float GetDistanceToPoint(Vector3 point) {
-			return Vector3.Dot(m_Normal, point) + m_Distance;
-		}
-
 		/// True when the point is strictly on the side the normal points to.
 		public bool GetSide(Vector3 point) {
 			return Vector3.Dot(m_Normal, point) + m_Distance > 0f;
-		}
-	}
-
-	public struct Ray {
-		Vector3 m_Origin;
-		Vector3 m_Direction;
-
-		public Ray(Vector3 origin, Vector3 direction) {
-			m_Origin = origin;
-			m_Direction = direction.normalized;
-		}
-
-		public Vector3 origin { get { return m_Origin; } set { m_Origin = value; } }
-		public Vector3 direction { get { return m_Direction; } set { m_Direction = value.normalized; } }
-
-		public Vector3 GetPoint(float distance) {
-			return m_Origin + m_Direction * distance;
-		}
-
-		public override string ToString() {
-			return string.Format("Origin: {0}, Dir: {1}", m_Origin, m_Direction);
 		}
 	}
 

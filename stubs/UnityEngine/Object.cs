@@ -93,7 +93,6 @@ namespace UnityEngine {
 				}
 			}
 		}
-		public bool activeSelf { get { return m_Active; } }
 		public void SetActive(bool value) { active = value; }
 		public void SetActiveRecursively(bool value) {
 			active = value;
@@ -160,22 +159,19 @@ namespace UnityEngine {
 			return Host.world.FirstOrDefault(go => go.active && go.name == name);
 		}
 		public static GameObject FindGameObjectWithTag(string tag) { return Host.world.FirstOrDefault(go => go.active && go.tag == tag); }
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject[] FindGameObjectsWithTag(string tag) { return Host.world.Where(go => go.active && go.tag == tag).ToArray(); }
 
-		public bool CompareTag(string t) { return tag == t; }
-		public void SendMessage(string message) { foreach (Component c in components.ToArray()) Host.Send(c, message); }
+
+		// how the hosting page reaches a script: by object and method name
 		public void SendMessage(string message, object value) { foreach (Component c in components.ToArray()) Host.Send(c, message, value); }
 
 		// the old shortcuts
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
-		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Light light { get { return GetComponent<Light>(); } }
 
 		// a copy of this object and its children, with their component fields copied and references
 		// into the copied branch pointed at the copies
@@ -245,17 +241,13 @@ namespace UnityEngine {
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive) { return gameObject.GetComponentsInChildren(type, includeInactive); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return gameObject.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return gameObject.GetComponentsInChildren<T>(includeInactive); }
-		public bool CompareTag(string t) { return gameObject.tag == t; }
-		public void SendMessage(string message) { gameObject.SendMessage(message); }
 
 		public Renderer renderer { get { return gameObject.renderer; } }
 		public Collider collider { get { return gameObject.collider; } }
 		public GUITexture guiTexture { get { return gameObject.guiTexture; } }
-		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
 		public Animation animation { get { return gameObject.animation; } }
 		public AudioSource audio { get { return gameObject.audio; } }
 		public Camera camera { get { return gameObject.camera; } }
-		public Light light { get { return gameObject.light; } }
 	}
 
 	public class Behaviour : Component {
@@ -273,13 +265,9 @@ namespace UnityEngine {
 
 	public class MonoBehaviour : Behaviour {
 		internal readonly List<KeyValuePair<string, float>> invokes = new List<KeyValuePair<string, float>>();
-		public bool useGUILayout = true;
 
 		// Invoke runs the method after the delay, on scaled time, from the frame loop.
 		public void Invoke(string methodName, float time) { invokes.Add(new KeyValuePair<string, float>(methodName, Time.time + time)); }
-		public void CancelInvoke() { invokes.Clear(); }
-		public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.Key == methodName); }
-		public bool IsInvoking(string methodName) { return invokes.Any(i => i.Key == methodName); }
 		public static void print(object message) { Debug.Log(message); }
 	}
 }
