@@ -40,6 +40,8 @@ namespace UnityEngine {
 		public static float StreamProgress = 1f;
 
 		public static void Reset() {
+			// the last run's objects go quietly, whatever their teardown messages throw
+			ThrowErrors = false;
 			foreach (GameObject go in world.ToArray()) DestroyNow(go);
 			world.Clear();
 			live.Clear();
