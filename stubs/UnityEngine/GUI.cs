@@ -96,11 +96,11 @@ namespace UnityEngine {
 		}
 
 		// the mouse in the coordinates of the current matrix
-		static bool MouseIn(Rect screen) {
+		static Vector3 Mouse() {
 			Vector3 m = Input.mousePosition;
-			Vector3 p = matrix.inverse.MultiplyPoint3x4(new Vector3(m.x, Screen.height - m.y, 0f));
-			return screen.Contains(new Vector2(p.x, p.y));
+			return matrix.inverse.MultiplyPoint3x4(new Vector3(m.x, Screen.height - m.y, 0f));
 		}
+		static bool MouseIn(Rect screen) { Vector3 p = Mouse(); return screen.Contains(new Vector2(p.x, p.y)); }
 		static bool Clicked(Rect screen) { return Input.GetMouseButtonUp(0) && MouseIn(screen); }
 
 		public static void Label(Rect r, string text) { Record("Label", r, text, null); }
@@ -132,9 +132,7 @@ namespace UnityEngine {
 		public static float HorizontalSlider(Rect r, float value, float leftValue, float rightValue, GUIStyle slider, GUIStyle thumb) {
 			Rect screen = Record("Slider", r, value.ToString(), null);
 			if (!Input.GetMouseButton(0) || !MouseIn(screen) || screen.width <= 0f) return value;
-			Vector3 m = Input.mousePosition;
-			float x = matrix.inverse.MultiplyPoint3x4(new Vector3(m.x, Screen.height - m.y, 0f)).x;
-			return Mathf.Lerp(leftValue, rightValue, Mathf.Clamp01((x - screen.x) / screen.width));
+			return Mathf.Lerp(leftValue, rightValue, Mathf.Clamp01((Mouse().x - screen.x) / screen.width));
 		}
 
 		public static void BeginGroup(Rect r) { groups.Push(GroupOffset + new Vector2(r.x, r.y)); }

@@ -18,7 +18,7 @@ namespace UnityEngine {
 		public Vector3 lossyScale {
 			get {
 				Vector3 s = m_LocalScale;
-				if (m_Parent != null) s = Mul(m_Parent.lossyScale, s);
+				if (m_Parent != null) s = Vector3.Scale(m_Parent.lossyScale, s);
 				return s;
 			}
 		}
@@ -70,7 +70,7 @@ namespace UnityEngine {
 			return t;
 		}
 
-		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Mul(lossyScale, p); }
+		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 		public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
 		public Vector3 InverseTransformPoint(Vector3 p) { return Div(Quaternion.Inverse(rotation) * (p - position), lossyScale); }
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
@@ -89,7 +89,6 @@ namespace UnityEngine {
 			if (d.sqrMagnitude > 0f) rotation = Quaternion.LookRotation(d, up);
 		}
 
-		static Vector3 Mul(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 		static Vector3 Div(Vector3 a, Vector3 b) {
 			return new Vector3(b.x == 0f ? 0f : a.x / b.x, b.y == 0f ? 0f : a.y / b.y, b.z == 0f ? 0f : a.z / b.z);
 		}
