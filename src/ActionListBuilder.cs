@@ -131,7 +131,7 @@ public class ActionListBuilder {
 			}
 	
 			try {
-				reader = new XmlTextReader (path);
+				reader = new XmlTextReader (File.OpenRead(path));
 			} catch {
 				Debug.LogWarning(string.Concat("Something's wrong with the file path of the XML to load, bad path: ", path));
 				return null;

@@ -53,6 +53,7 @@ public class AnimScaleFromTo : GuiAnimation
     {
         GuiUtils.SetVisible(this.gameObject, true);
         currentTexture.height = minHeight;
+        currentProgress = minHeight;
         startScale = true;
     }
 }

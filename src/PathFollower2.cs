@@ -282,7 +282,7 @@ public partial class PathFollower2 : MonoBehaviour
 		do {
 			t = waypoints[ currentTargetPoint ].transform;
 			plane.SetNormalAndPosition( t.forward, t.position );
-			checkNext = plane.GetSide( transform.position );
+			checkNext = plane.GetSide( transform.position ) && currentTargetPoint < waypoints.Length - 1;
 			if ( checkNext ) {
 				currentTargetPoint ++;
 			}
@@ -303,7 +303,7 @@ public partial class PathFollower2 : MonoBehaviour
 			tempTrans.rotation 	= transform.rotation;
 			tempTrans.LookAt( t );
 			float ang = Vector3.AngleBetween( tempTrans.forward, t.forward );
-			checkNext = ang > maxRotation;
+			checkNext = ang > maxRotation && currentTargetPoint < waypoints.Length - 1;
 			if ( checkNext ) {
 				currentTargetPoint ++;
 			}

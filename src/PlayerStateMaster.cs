@@ -280,8 +280,8 @@ public class PlayerStateMaster : MonoBehaviour {
 			// so DotProduct can check on which side we're at
 			plane.SetNormalAndPosition(t.forward, t.position);
 
-			// check if the player has already passed the waypoint
-			checkNext = plane.GetSide(transform.position);
+			// check if the player has already passed the waypoint; the last segment is as far as it goes
+			checkNext = plane.GetSide(transform.position) && currentRailPoint + 2 < rail.waypoints.Length;
 
 			if(checkNext)
 				currentRailPoint = currentRailPoint + 1;

@@ -30,6 +30,9 @@ public class WrongSideTrigger : MonoBehaviour {
 		if(c.gameObject.layer != 8)
 			return;
 		AddFailCount();
+		
+		// Removing the collider makes each flag count as missed only once.
+		Destroy(this.gameObject.collider);
 	}
 	
 	public void AddFailCount()
@@ -62,8 +65,5 @@ public class WrongSideTrigger : MonoBehaviour {
 		}
 		
 		Score.instance.BadSide();
-		
-		// Removing the collider makes each flag count as missed only once.
-		Destroy(this.gameObject.collider);
 	}
 }

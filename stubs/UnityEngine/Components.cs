@@ -65,19 +65,57 @@ namespace UnityEngine {
 
 	public class Collider : Component {
 		public bool enabled = true;
+		public bool isTrigger;
 	}
+	// BoxCollider: the box its transform's position and size x lossyScale give (rotation is ignored).
 	public class BoxCollider : Collider {
 		public Vector3 size = new Vector3(1f, 1f, 1f);
+
+		// Where the line origin + direction * t enters the box, for t >= 0: t, the point (on the face) and the
+		// face's normal. A line that starts inside the box or only runs along a face does not enter it.
+		internal bool Entered(Vector3 origin, Vector3 direction, out float t, out Vector3 point, out Vector3 normal) {
+			Vector3 half = Vector3.Scale(size, transform.lossyScale) * 0.5f, center = transform.position;
+			float enter = float.NegativeInfinity, exit = float.PositiveInfinity, face = 0f;
+			int axis = -1;
+			point = normal = Vector3.zero;
+			t = 0f;
+			for (int i = 0; i < 3; i++) {
+				float min = center[i] - Mathf.Abs(half[i]), max = center[i] + Mathf.Abs(half[i]);
+				if (direction[i] == 0f) {
+					if (origin[i] <= min || origin[i] >= max) return false;
+					continue;
+				}
+				float tMin = (min - origin[i]) / direction[i], tMax = (max - origin[i]) / direction[i];
+				if (Mathf.Min(tMin, tMax) > enter) { enter = Mathf.Min(tMin, tMax); axis = i; face = direction[i] > 0f ? min : max; }
+				exit = Mathf.Min(exit, Mathf.Max(tMin, tMax));
+			}
+			if (axis < 0 || enter < 0f || enter >= exit) return false;
+			t = enter;
+			point = origin + direction * t;
+			point[axis] = face;
+			normal[axis] = direction[axis] > 0f ? -1f : 1f;
+			return true;
+		}
 	}
 	public class MeshCollider : Collider {
 		public Mesh sharedMesh;
 	}
-	// CharacterController: Move shifts the transform by the motion and sets velocity; nothing collides.
+	// CharacterController: Move shifts the transform by the motion and sets velocity. A motion that would enter a
+	// solid box collider stops on its face, and the mover's components hear OnControllerColliderHit.
 	public class CharacterController : Collider {
 		public Vector3 velocity { get; private set; }
 		public void Move(Vector3 motion) {
-			transform.position += motion;
-			velocity = Time.deltaTime > 0f ? motion / Time.deltaTime : Vector3.zero;
+			Vector3 from = transform.position, to = from + motion, point, normal, hitNormal = Vector3.zero;
+			float t, first = 1f;
+			BoxCollider wall = null;
+			foreach (BoxCollider box in Physics.Colliders(~0))
+				if (!box.isTrigger && box.gameObject != gameObject && box.Entered(from, motion, out t, out point, out normal) && t <= first) {
+					first = t; to = point; wall = box; hitNormal = normal;
+				}
+			transform.position = to;
+			velocity = Time.deltaTime > 0f ? (to - from) / Time.deltaTime : Vector3.zero;
+			if (wall != null)
+				Host.SendPhysics(gameObject, "OnControllerColliderHit", new ControllerColliderHit { controller = this, collider = wall, point = to, normal = hitNormal });
 		}
 		public void SimpleMove(Vector3 speed) { Move(speed * Time.deltaTime); }
 	}

@@ -180,9 +180,22 @@ namespace UnityEngine {
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
 
-	// Physics is not simulated: the host sends trigger and collision messages; rays find nothing.
+	// Physics is not simulated: the host sends trigger messages. Rays and CharacterController.Move meet the
+	// enabled box colliders of active objects.
 	public static class Physics {
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance, int layerMask) { hit = new RaycastHit(); return false; }
+		// the nearest box collider on a layer of the mask that the ray meets within distance
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance, int layerMask) {
+			hit = new RaycastHit();
+			float t;
+			Vector3 point, normal;
+			foreach (BoxCollider box in Colliders(layerMask))
+				if (box.Entered(origin, direction.normalized, out t, out point, out normal) && t <= distance && (hit.collider == null || t < hit.distance))
+					hit = new RaycastHit { point = point, normal = normal, distance = t, collider = box };
+			return hit.collider != null;
+		}
+		internal static IEnumerable<BoxCollider> Colliders(int layerMask) {
+			return Host.live.OfType<BoxCollider>().Where(c => c.enabled && c.gameObject.active && (layerMask & (1 << c.gameObject.layer)) != 0).ToList();
+		}
 		public static void IgnoreCollision(Collider a, Collider b) { }
 	}
 

@@ -179,6 +179,8 @@ public class GuiToolsTests
 			Assert.Equal(new object[] { 2, "carveLeft", "carveLeft", WrapMode.Loop, 1.5f, true, 2, 1, 0, 2, 0, 2, 255f },
 				new object[] { read.Length, read[0].name, read[0].animName, read[0].wrapMode, read[0].speedMin, read[0].playInReverse,
 					read[0].capsOnSize, read[0].capsOnIndex[0], read[0].capsOnIndex[1], read[0].capsOffSize, read[0].capsOffIndex[0], read[0].capsOffIndex[1], read[1].speedMax });
+			// A list that is not there gives the warning and nothing.
+			Assert.Null(ActionListBuilder.LoadActionList("NoSuchList"));
 		}
 		finally { Directory.SetCurrentDirectory(cwd); Directory.Delete(dir, true); }
 	}

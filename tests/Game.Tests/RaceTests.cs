@@ -109,6 +109,7 @@ public class RaceTests
 		Add<NORROVIOBackend>(null, "NORROVIOBackend");
 		Add<WayPointGenerator>(null, "Rail", r => { r.tag = "Rail"; r.waypoints = Enumerable.Range(0, 10)
 			.Select(i => Add<WayPoint>(null, "WayPoint" + i, w => w.transform.position = new Vector3(0, 0, 10 * i))).ToArray(); });
+		RidingTests.Track();
 		Add<PositionManager>(null, "Managers");
 		player = Rider<PlayerStateMaster>("Player_V3", 0, playerZ, riding, PositionManager.PlayerID.MainCharacter);
 		rider = player.controller;
@@ -210,7 +211,7 @@ public class RaceTests
 		Race();
 		GoodSideTrigger good = Add<GoodSideTrigger>(null, "GoodSide", g => g.feedback = flagFeedback);
 		FlagTrigger pole = Add<FlagTrigger>(null, "Flag");
-		WrongSideTrigger[] wrong = Enumerable.Range(0, 6).Select(i => Add<BoxCollider>(null, "WrongSide").gameObject.AddComponent<WrongSideTrigger>()).ToArray();
+		WrongSideTrigger[] wrong = Enumerable.Range(0, 6).Select(i => Add<BoxCollider>(null, "WrongSide", b => b.isTrigger = true).gameObject.AddComponent<WrongSideTrigger>()).ToArray();
 		Host.Frame();
 		// A good-side pass in 2nd place scores the flag base times the 2nd place multiplier.
 		Pass(good);
@@ -220,6 +221,8 @@ public class RaceTests
 		Pass(pole, frames: 2);
 		Assert.Contains(player.currentState.Name, new[] { BaseState.KNOCKED_L, BaseState.KNOCKED_R });
 		Pass(wrong[0], "OnTriggerExit");
+		// Each miss takes away only the collider of the flag passed on its wrong side; the pole took none.
+		Assert.True(!wrong[0].collider && wrong.Skip(1).All(w => w.collider));
 		Assert.Equal(new[] { 2, 2, 2, 2 }, new[] { hud.missedFlags, score.flagsLost, Host.Drawn.Count(d => d.image == hud.missedFlagTexture), Host.Sounds.Count(s => s == "SFX_FLAG_WRONG") });
 		Assert.False(WrongSideTrigger.raceOver);
 		// The amateur limit is 7 misses: the 7th ends the race, disqualified.
@@ -265,6 +268,10 @@ public class RaceTests
 		Pass(ramp, "OnTriggerExit", 10);
 		Assert.Equal(BaseState.JUMP, player.currentState.Name);
 		Assert.True(player.transform.position.y > y && !shadow.enabled && !trail.enabled);
+		// It falls back onto the track, lands its trick and rides on as the gas asks.
+		Input.SetKey(KeyCode.UpArrow, true); Input.SetAxis("Vertical", 1);
+		Host.Frames(300);
+		Assert.True(player.currentState.Name == BaseState.ACCEL && player.transform.position.y == y, player.currentState.Name + " " + player.transform.position);
 	}
 
 	[Fact]

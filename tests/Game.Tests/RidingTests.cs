@@ -22,6 +22,13 @@ public class RidingTests
 		// The rail runs along z with a waypoint every 10 units, each facing the way on.
 		Add<WayPointGenerator>(null, "Rail", r => { r.tag = "Rail"; r.waypoints = Enumerable.Range(0, 12)
 			.Select(i => Add<WayPoint>(null, "WayPoint" + i, w => w.transform.position = new Vector3(0, 0, 10 * i))).ToArray(); });
+		Track();
+	}
+
+	// The track under the rail: a box on the track layer, its top at the riders' height.
+	internal static void Track()
+	{
+		Add<BoxCollider>(null, "Track", b => { b.gameObject.layer = 13; b.transform.position = new Vector3(0, -5, 50); b.size = new Vector3(100, 10, 300); });
 	}
 
 	// A component on its own object, woken after the fields the scene sets.
@@ -123,6 +130,8 @@ public class RidingTests
 		Host.Frames(120);
 		Assert.Equal(BaseState.IDLE, player.currentState.Name);
 		Assert.Equal(6, player.currentState.movement.z, 1);
+		// All along, the flat track has held the rider at its height, untilted.
+		Assert.True(player.transform.position.y == 0 && player.transform.eulerAngles.x == 0, player.transform.position + " " + player.transform.eulerAngles);
 	}
 
 	[Fact]
@@ -138,7 +147,7 @@ public class RidingTests
 		Assert.Equal(new[] { BaseState.TURBO, BaseState.ACCEL, BaseState.ACCEL }, enemies.Select(e => e.currentState.Name));
 		Assert.True(enemy.GetComponent<SpeedStats>().turboGauge < 100);
 		Host.Frames(120);
-		Assert.All(enemies, e => Assert.True(e.transform.position.z > 20 && Mathf.Abs(e.transform.position.x) < 3, e.transform.position.ToString()));
+		Assert.All(enemies, e => Assert.True(e.transform.position.z > 20 && Mathf.Abs(e.transform.position.x) < 3 && e.transform.position.y == 0, e.transform.position.ToString()));
 		Assert.True(path.currentTargetPoint >= 3);
 
 		// Beside the player within reach, a rider shoves towards it.
@@ -192,6 +201,11 @@ public class RidingTests
 		player.transform.eulerAngles = new Vector3(0, 120, 0);
 		Host.Frames(60);
 		Assert.InRange(player.transform.eulerAngles.y, 70, 75);
+		// Past the rail's second-to-last waypoint and its last, the rider rides on.
+		player.transform.position = new Vector3(0, 0, 105);
+		player.transform.eulerAngles = Vector3.zero;
+		Host.Frames(90);
+		Assert.True(player.transform.position.z > 112);
 	}
 
 	[Fact]
@@ -204,7 +218,7 @@ public class RidingTests
 		enemy.transform.position = new Vector3(0, 0, 45);
 		Host.Frames(3);
 		Assert.Equal(5, path.currentTargetPoint);
-		enemy.transform.position = new Vector3(0, 0, 105);
+		enemy.transform.position = new Vector3(0, 0, 115);
 		Host.Frames(3);
 		Assert.Equal(PathFollower2.States.End, path.state);
 		Host.Frames(90);

@@ -130,6 +130,22 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ScaleGrowsFromMinHeightToMaxHeightThenHides()
+		{
+			GuiTexture bar = Widget<GuiTexture>("Bar", 0, 0, 10, 1);
+			AnimScaleFromTo scale = bar.gameObject.AddComponent<AnimScaleFromTo>();
+			scale.minHeight = 5; scale.maxHeight = 7; scale.speed = 1;
+			Host.Frame();
+			Assert.False(bar.visible);
+			scale.StartScale();
+			Assert.True(bar.visible && bar.height == 5);
+			Host.Frame();
+			Assert.Equal(6, bar.height);
+			Host.Frames(2);
+			Assert.False(bar.visible);
+		}
+
+		[Fact]
 		public void TimersFireAndTypingIsNotStoppedByAnotherComponentsClear()
 		{
 			new GameObject("Timers").AddComponent<Interval>();
