@@ -24,24 +24,27 @@ public class ActionListBuilder {
 	public static void BuildActionXML (string xmlName, Action[] list, string[] currentCaps) {
 		
 		writer = new XmlTextWriter (string.Concat(BASE_PATH, xmlName, EXTENSION), Encoding.UTF8);
-		writer.Formatting = Formatting.Indented;
-		
-		//Sets the xml document
-		writer.WriteStartDocument();
-		
-		//the root
-		writer.WriteStartElement ("ActionList");
-		//Write Caps
-		BuildCapList (currentCaps);
-		//Write the actions list
-		BuildActionList (list, currentCaps);
-		
-		//close root element
-		writer.WriteEndElement();
-		
-		//Write the document end
-		writer.WriteEndDocument();
-		writer.Close();
+		try {
+			writer.Formatting = Formatting.Indented;
+			
+			//Sets the xml document
+			writer.WriteStartDocument();
+			
+			//the root
+			writer.WriteStartElement ("ActionList");
+			//Write Caps
+			BuildCapList (currentCaps);
+			//Write the actions list
+			BuildActionList (list, currentCaps);
+			
+			//close root element
+			writer.WriteEndElement();
+			
+			//Write the document end
+			writer.WriteEndDocument();
+		} finally {
+			writer.Close();
+		}
 		
 	}
 	
@@ -162,6 +165,8 @@ public class ActionListBuilder {
 		
 		ArrayList resultList = new ArrayList();
 		
+		// Disposing the reader closes the file even when a malformed element throws.
+		using (reader)
 		while (reader.Read()) {
 			XmlNodeType nType = reader.NodeType;
 			if (nType == XmlNodeType.Element) {

@@ -64,8 +64,8 @@ public class CameraAttributes : MonoBehaviour {
 		Gizmos.DrawSphere(transform.position,0.05f);
 		
 		Gizmos.matrix = Matrix4x4.TRS(transform.position, transform.rotation, transform.localScale);
-		// The frustum is drawn with an aspect of 1, from 0.01 to 1 unit.
-		Gizmos.DrawFrustum(transform.position, FieldOfView, 1, 0.01f, 1);
+		// The frustum is drawn with an aspect of 1, from 0.01 to 1 unit; the matrix places it.
+		Gizmos.DrawFrustum(Vector3.zero, FieldOfView, 1, 0.01f, 1);
 	}
 	
 }

@@ -245,10 +245,15 @@ public class Curve : MonoBehaviour {
 		
 		Vector3 lastPos = GetPoint(2, 0.0f);
 		lengthTotal = 0;
+		// The chord ends are kept as the aproximation points that GetAproximation searches.
+		aproximation = new Vector3[Math.Max(point.Length-3, 0) * (int)curveSteps + 1];
+		lengthCount = 0;
+		aproximation[lengthCount++] = lastPos;
 		for (int i = 2; i < point.Length-1; i++) {
 			for (int n = 1; n <= curveSteps; n++) {
 				prev = lastPos;
 				lastPos = GetPoint(i, n/curveSteps);
+				aproximation[lengthCount++] = lastPos;
 				Vector3 diff = lastPos-prev;
 				
 				lengthTotal += diff.magnitude;

@@ -45,7 +45,7 @@ public class GenerateBoxColliders: MonoBehaviour
 					if(useBoxSize)
 								{box.size = boxSize;}
 					else
-								{box.size = t.localScale;}
+								{box.size = Vector3.one;}
 					
 					box.transform.localRotation = t.localRotation;
 				}

@@ -28,9 +28,14 @@ public class Quad : MonoBehaviour {
 		int numIndices = 6;
 		
 		normals = new Vector3[numVertices];
-		// These allocations overwrite any uvs and colors set in the inspector.
-		uvs = new Vector2[numVertices];
-		colors = new Color[numVertices];
+		// The inspector's uvs and colors are kept when they give one per vertex.
+		if (uvs == null || uvs.Length != numVertices) {
+			uvs = new Vector2[numVertices];
+		}
+		bool inspectorColors = colors != null && colors.Length == numVertices;
+		if (!inspectorColors) {
+			colors = new Color[numVertices];
+		}
 		indices = new int[numIndices];
 		
 		normals[0] = Vector3.up;
@@ -52,6 +57,9 @@ public class Quad : MonoBehaviour {
 		mesh.triangles = indices;
 		mesh.normals = normals;
 		mesh.uv = uvs;
+		if (inspectorColors) {
+			mesh.colors = colors;
+		}
 		
 		meshFilter.mesh = mesh;
 		

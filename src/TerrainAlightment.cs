@@ -120,8 +120,11 @@ public class TerrainAlightment : MonoBehaviour
 
     private void Undo()
     {
-        // Restores the heights saved by the last process; before any process the array is null.
-        terrain.terrainData.SetHeights(0, 0, undoHeights);
+        // Restores the heights saved by the last process; before any process there is nothing to restore.
+        if (undoHeights != null)
+        {
+            terrain.terrainData.SetHeights(0, 0, undoHeights);
+        }
     }
 
     private void ProcessMeshes()

@@ -57,6 +57,7 @@ namespace UnityEngine {
 		public int[] triangles = new int[0];
 		public Vector3[] normals = new Vector3[0];
 		public Vector2[] uv = new Vector2[0];
+		public Color[] colors = new Color[0];
 	}
 	public class MeshFilter : Component {
 		public Mesh sharedMesh;

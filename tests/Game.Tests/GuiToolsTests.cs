@@ -199,12 +199,28 @@ public class GuiToolsTests
 		Assert.Null(fence.GetComponent<BoxCollider>());
 		Application.isEditor = true;
 		Host.Frame();
-		Assert.Equal(new Vector3(2, 3, 4), fence.GetComponent<BoxCollider>().size);
+		// the size is local: the fence's own scale makes the box 2 x 3 x 4 in the world
+		Assert.Equal(Vector3.one, fence.GetComponent<BoxCollider>().size);
 		Assert.NotNull(GameObject.Find("Track Colliders").transform.GetChild(0).GetComponent<MeshCollider>());
 		boxes.clear = meshes.clear = true;
 		Host.Frame();
 		Assert.Null(fence.GetComponent<BoxCollider>());
 		Assert.Null(GameObject.Find("Track Colliders"));
+	}
+
+	[Fact]
+	public void QuadKeepsTheUvsAndColoursSetInTheInspector()
+	{
+		GameObject bar = new GameObject("Bar");
+		bar.active = false;
+		Quad quad = bar.AddComponent<Quad>();
+		quad.vertices = new Vector3[4];
+		quad.uvs = new[] { new Vector2(0, 0), new Vector2(1, 0), new Vector2(1, 1), new Vector2(0, 1) };
+		quad.colors = new[] { Color.red, Color.red, Color.blue, Color.blue };
+		bar.active = true;
+		Mesh mesh = bar.GetComponent<MeshFilter>().mesh;
+		Assert.Equal(new[] { new Vector2(0, 0), new Vector2(1, 0), new Vector2(1, 1), new Vector2(0, 1) }, mesh.uv);
+		Assert.Equal(new[] { Color.red, Color.red, Color.blue, Color.blue }, mesh.colors);
 	}
 
 	[Fact]
@@ -241,6 +257,8 @@ public class GuiToolsTests
 		Assert.Equal(20f, curve.lengthTotal, 3);
 		Assert.Equal(new[] { 10f, 15f, 20f, 25f }, generator.waypoints.Select(w => w.transform.position.x));
 		Assert.True(generator.waypoints[0].transform.forward == Vector3.right);
+		// the nearest of the 21 points one unit apart, and never one before the index given
+		Assert.Equal(new[] { 5, 8 }, new[] { curve.GetAproximation(new Vector3(15.2f, 3, 0)), curve.GetAproximationFromCurrent(8, new Vector3(15.2f, 3, 0)) });
 		GameObject rider = new GameObject("Rider");
 		rider.AddComponent<CurveMovement>().go = track;
 		Input.SetKey(KeyCode.D, true);
