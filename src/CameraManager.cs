@@ -174,9 +174,9 @@ public class CameraManager : MonoBehaviour {
 				currentSmoothPos = startSmoothPos;
 				currentSmoothRot = startSmoothRot;
 				
-				// nextPos has just been set to this same position, so the check passes on the
-				// first START frame. startCountdown makes the countdown start only once.
-				if(Vector3.Distance(nextPos,normalPosTransform.localPosition) < 0.1f && startCountdown)
+				// The countdown starts once the camera has come to the normal pose. startCountdown
+				// makes the countdown start only once.
+				if(Vector3.Distance(nextPos,currentTransform.localPosition) < 0.1f && startCountdown)
 				{
 					startCountdown = false;
 					countdownManager.play321GO(null);

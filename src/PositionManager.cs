@@ -97,25 +97,24 @@ public class PositionManager : MonoBehaviour
 
 
 	/// <summary>
-	/// Fixed at four slots: enemies fill from 0 and the main character takes slot 3. More than
-	/// three enemies overflow, and the last one would be overwritten.
+	/// One slot per enemy found: enemies fill from 0 and the main character takes the last slot.
 	/// </summary>
 	void GetPlayers() {
 		GameObject[]    array   	= GameObject.FindGameObjectsWithTag( "Enemy" );
 		int 			l 			= array.Length;
 
-		players = new Player[ 4 ];
+		players = new Player[ l + 1 ];
 		for( int i = 0; i < l; i ++ ) {
 			players[ i ].go 	 		= array[ i ] ;
 			players[ i ].follow 	 		= ( PathFollower2 ) array[ i ].GetComponent( typeof ( PathFollower2 ));
 			players[ i ].currentPosition 	= 0;
 			players[ i ].currentPoint 	 	= 0;
 		}
-		players[ 3 ].go 		= GameObject.FindGameObjectWithTag("MainCharacter");
-		players[ 3 ].follow 	= null;
-		players[ 3 ].currentPosition = 0;
-		players[ 3 ].currentPoint 	 = 0;
-		MainCharacter = players[ 3 ];
+		players[ l ].go 		= GameObject.FindGameObjectWithTag("MainCharacter");
+		players[ l ].follow 	= null;
+		players[ l ].currentPosition = 0;
+		players[ l ].currentPoint 	 = 0;
+		MainCharacter = players[ l ];
 
 		int s = players.Length;
 		positions = new Player[ s ];

@@ -98,7 +98,7 @@ public class RaceTests
 
 	// The race base level with its track: camera, sound, rail, riders (the player 2nd on the rail unless
 	// placed), the managers, the HUD with its messages and the results screen.
-	void Race(bool riding = true, float playerZ = 15, bool cytera = false, StringConsts[] ordinals = null)
+	void Race(bool riding = true, float playerZ = 15, bool cytera = false, StringConsts[] ordinals = null, int rivals = 3)
 	{
 		Add<Camera>(null, "Main Camera").tag = "MainCamera";
 		Camera.main.gameObject.AddComponent<GlowEffect>();
@@ -115,7 +115,7 @@ public class RaceTests
 		rider = player.controller;
 		enemies[0] = Rider<EnemyStateMaster>("Enemy02_V3", 1, 25, riding, PositionManager.PlayerID.Player2);
 		enemies[1] = Rider<EnemyStateMaster>("Enemy03_V3", 1, 12, riding, PositionManager.PlayerID.Player3);
-		enemies[2] = Rider<EnemyStateMaster>("Enemy04_V3", -1, -5, riding, PositionManager.PlayerID.Player4);
+		if (rivals > 2) enemies[2] = Rider<EnemyStateMaster>("Enemy04_V3", -1, -5, riding, PositionManager.PlayerID.Player4);
 		score = Add<Score>(null, "Score", s => {
 			s.flagBase = 100; s.takedownBase = 50; s.flagLostBase = 20; s.dificultyMultipliers = new[] { 1f, 2f };
 			s.positionFlagMultipliers = s.positionCoinMultipliers = new[] { 2f, 1.5f, 1f, 0.5f };
@@ -167,6 +167,7 @@ public class RaceTests
 			countdown.msg2 = Message<ShowMessage>("2"), countdown.msg1 = Message<ShowMessage>("1"), countdown.go = Message<ShowMessage>("Go") };
 		CameraManager cameras = Add<CameraManager>(null, "CameraManager", c => { c.speedEffect = new GameObject("SpeedEffect"); c.countdownManager = countdown; });
 		Fill<CameraAttributes>(cameras, Camera.main.gameObject);
+		cameras.CameraStart.transform.localPosition = new Vector3(0, 5, -20); cameras.startSmoothPos = 0.1f;
 		PlayerStateMaster[] riders = enemies.Append(player).ToArray();
 		// The first race opens the help with game time stopped; the riders wait.
 		Host.Frames(10);
@@ -177,6 +178,8 @@ public class RaceTests
 		Host.Frames(3);
 		Assert.False(help.GetComponent<GuiGroup>().visible);
 		Assert.All(riders, r => Assert.Equal(BaseState.START, r.currentState.Name));
+		// The countdown waits for the camera to come from its start pose to the riding one.
+		Assert.Equal(ShowMessage.States.None, countdown.getReady.state);
 		// Get ready, 3, 2, 1 with their ticks, GO with its sound; the in-game music follows the intro once.
 		float z = player.transform.position.z;
 		Host.Frames(150);
@@ -202,6 +205,15 @@ public class RaceTests
 		Assert.Equal(0.5f, hud.HUDTurbo.value, 2);
 		Assert.True(hud.HUDTurbo.active && !hud.HUDTurboFull.active && hud.GUITextAproachArrow.visible);
 		Assert.Equal(7, Host.Drawn.Count(d => d.image == hud.flagTexture));
+	}
+
+	[Fact]
+	public void PlacesCountOnlyTheRivalsOnTheTrack()
+	{
+		Race(rivals: 2);
+		Host.Frames(10);
+		Assert.Equal(new[] { "Enemy02_V3", "Player_V3", "Enemy03_V3" }, PositionManager.instance.positions.Select(p => p.go.name));
+		Assert.True(Shown("2nd"));
 	}
 
 	[Fact]
