@@ -24,6 +24,10 @@ public class BalanceArrows : MonoBehaviour {
 	void FixedUpdate () {
 		if(!psm)
 		{
+			if(!GameObject.Find ("Player_V3"))
+			{
+				return;
+			}
 			psm = GameObject.Find ("Player_V3").GetComponent<PlayerStateMaster>();
 			
 			if(!psm)
@@ -44,6 +48,10 @@ public class BalanceArrows : MonoBehaviour {
 	{
 		if(!psm)
 		{
+			if(!GameObject.Find ("Player_V3"))
+			{
+				return;
+			}
 			psm = GameObject.Find ("Player_V3").GetComponent<PlayerStateMaster>();
 			
 			if(!psm)

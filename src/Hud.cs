@@ -167,6 +167,8 @@ public class Hud : MonoBehaviour {
 		// Waits for the player object; the turbo bars need the max gauge before the lerp below.
 		if(!speedStats) {
 			GameObject mainPlayer = GameObject.Find("Player_V3");
+			if(!mainPlayer)
+				return;
 			speedStats = mainPlayer.GetComponent<SpeedStats>();
 			psm = mainPlayer.GetComponent<PlayerStateMaster>();
 			

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Keeps the first instance as the static one and survives level loads.
+/// Keeps the first instance as the static one and survives level loads; a later instance removes
+/// itself.
 /// </summary>
 public class IsCytera : MonoBehaviour {
 	public bool isCytera = false;
@@ -11,6 +12,9 @@ public class IsCytera : MonoBehaviour {
 		
 		if (instance == null) {
 			instance = this;
+		} else {
+			Destroy(this);
+			return;
 		}
 		
 		DontDestroyOnLoad(this);

@@ -47,11 +47,12 @@ public class Options : MonoBehaviour
     {
 		if (optionsEnabled && Input.GetButtonDown("Pause"))
         {
-            // Pressing Pause while paused or in help resumes. The event is raised here and again
-            // by the setter when leaving Pause, so subscribers may run twice.
+            // Pressing Pause while paused or in help resumes. The setter raises GameResumed when
+            // leaving Pause, so it is raised here only when leaving Help.
             if (state == State.Pause || state == State.Help)
             {
-                instance.GameResumed(instance);
+                if (state == State.Help)
+                    instance.GameResumed(instance);
                 state = State.Game;
             } 
             else
