@@ -46,6 +46,7 @@ public class AnimIntermitence : MonoBehaviour
         if (playFPS != 0)
         {
             float refreshRate = 1f/playFPS;
+            Interval.ClearInterval(playIntervalId);
             playIntervalId = Interval.SetInterval(refreshRate, changeVisibility, true);
         }
     }
@@ -63,6 +64,7 @@ public class AnimIntermitence : MonoBehaviour
         if (id == name && fadeFPS != 0)
         {
             float refreshRate = 1 / fadeFPS;
+            Interval.ClearInterval(inIntervalId);
             inIntervalId = Interval.SetInterval(refreshRate, changeVisibility, true);
             // The blink-in lasts fadeDuration. After that the object is shown and continuous
             // blinking begins.
@@ -85,6 +87,7 @@ public class AnimIntermitence : MonoBehaviour
             // ends hidden.
             Interval.ClearInterval(playIntervalId);
             playIntervalId = -1;
+            Interval.ClearInterval(outIntervalId);
             outIntervalId = Interval.SetInterval(refreshRate, changeVisibility, true);
             Invoke("cancelIntermitenceOut", fadeDuration);
         }

@@ -40,7 +40,10 @@ public class AnimLabelTextType : MonoBehaviour
         {
             return;
         }
+        Interval.ClearInterval(playIntervalId);
+        playIntervalId = -1;
         currentCharNum = 0;
+        obj.text = "";
         // The first character appears at once rather than after the first interval.
         typeChar(this, null);
         // Empty text starts no timer.

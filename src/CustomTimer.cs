@@ -25,6 +25,7 @@ public class CustomTimer
         // realtimeSinceStartup in seconds.
         this.startTime = timeAtStart;
         this.callbackTime = waitTime;
+        this.loop = false;
         // Handlers accumulate with +=, so waking the same timer twice fires both callbacks until
         // Sleep clears them.
         this.OnTimerEvent += callback;

@@ -14,7 +14,8 @@ public class GuiAnimatedTexture : GuiTexture
 	private UnityEngine.Object[] textures;
 	private Texture2D  replacingTexture = null;
 	private Texture2D originalTexture = null;
-	private int playIntervalId;
+	// -1 while no timer runs, so Play never clears another component's slot.
+	private int playIntervalId = -1;
 	
 	/// <summary>
 	/// The original texture is kept so PlayOnce and Bounce can restore it when playback ends.
@@ -39,7 +40,9 @@ public class GuiAnimatedTexture : GuiTexture
 	}
 	
 	public void Play() {
+		Interval.ClearInterval(playIntervalId);
 		currentTextureNum = 0;
+		playingForward = true;
     	// FPS of zero gives an infinite interval; with 30 FPS the period is about 0.033 seconds.
     	float t = 1/FPS; //number of seconds
     	playIntervalId = Interval.SetInterval (t, new TimerElapsed (this.swapTexture), true);
@@ -53,6 +56,7 @@ public class GuiAnimatedTexture : GuiTexture
     	if(currentTextureNum >= textures.Length || currentTextureNum < 0) {
     		texture = originalTexture;
     		Interval.ClearInterval(playIntervalId);
+    		playIntervalId = -1;
     		return;
     	}
 		

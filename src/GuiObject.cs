@@ -216,7 +216,7 @@ public class GuiObject : MonoBehaviour
 				parent.UnregisterObject(this);
 			}
 			parentTransform = transform.parent;
-			parent = (GuiObjectContainer)transform.parent.GetComponent(typeof(GuiObjectContainer));
+			parent = transform.parent ? (GuiObjectContainer)transform.parent.GetComponent(typeof(GuiObjectContainer)) : null;
 			if (parent)
 			{
 				parent.RegisterObject(this);
@@ -571,7 +571,7 @@ public class GuiObject : MonoBehaviour
 					// was pressed, otherwise Out.
 					if (Input.GetMouseButton(0))
 					{
-						if (GuiParameters.previousMouseInteraction == MouseInteraction.MouseDown)
+						if (GuiParameters.previousMouseInteraction == MouseInteraction.MouseDown || GuiParameters.previousMouseInteraction == MouseInteraction.DragOver)
 						{
 							GuiParameters.previousMouseObject.MouseDragOut();
 						}

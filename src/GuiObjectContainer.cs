@@ -40,7 +40,8 @@ public class GuiObjectContainer : GuiObject
 		{
 			m_CanDoFade = false;
 		}
-		s_FadeState = FadeType.NONE;
+		if (m_CanDoFade)
+			s_FadeState = FadeType.NONE;
 	}
 
 

@@ -36,9 +36,8 @@ public class IntervalEx
 	{
 		for(int i = 0; i < MAX_COUNT; i++){	
 			if(_timer[i] == null){
-				// The delay is seconds times 1000 but interval is cast straight to milliseconds;
-				// 1.5 seconds gives 1500 ms delay, while interval 1.5 gives a 1 ms period.
-				_timer[i] = new Timer(tcb, param, (int)(timeSegs*1000), interval!=float.MaxValue?(int)interval:-1);
+				// Both the delay and the interval are seconds; 1.5 gives 1500 ms.
+				_timer[i] = new Timer(tcb, param, (int)(timeSegs*1000), interval!=float.MaxValue?(int)(interval*1000):-1);
 				return i;
 			}
 		}

@@ -39,7 +39,7 @@ public class ShowMessage : MonoBehaviour
         labelGroup = transform.GetChild(0).gameObject;
         labelGroup.active = false;
 
-        comps = GetComponentsInChildren(typeof(GuiLabel));
+        comps = GetComponentsInChildren(typeof(GuiLabel), true);
         size = comps.Length;
         labels = new GuiLabel[size];
         for (int i = 0; i < size; i++) 
@@ -47,7 +47,7 @@ public class ShowMessage : MonoBehaviour
             labels[i] = (GuiLabel)comps[i];
         }
 
-        comps = GetComponentsInChildren(typeof(GuiTexture));
+        comps = GetComponentsInChildren(typeof(GuiTexture), true);
         size = comps.Length;
         textures = new GuiTexture[size];
         for (int i = 0; i < size; i++)
