@@ -94,6 +94,12 @@ public class GuiToolsTests
 			List<string> shown = new List<string>();
 			for (int i = 0; i < 6; i++) { Host.Frame(0.11f); shown.Add(Host.Drawn.First().image.name); }
 			Assert.Equal(new[] { "still", "f0", "f1", "f2", "still", "still" }, shown);
+			// A Bounce played a second time runs as the first did.
+			anim.playMode = GuiAnimatedTexture.playModes.Bounce;
+			shown.Clear();
+			for (int i = 0; i < 14; i++) { if (i % 7 == 0) anim.Play(); Host.Frame(0.11f); shown.Add(Host.Drawn.First().image.name); }
+			Assert.Equal(new[] { "f0", "f1", "f2", "f2", "f1", "f0", "still" }, shown.Take(7));
+			Assert.Equal(shown.Take(7), shown.Skip(7));
 		}
 		finally { Resources.Folder = folder; Directory.Delete(dir, true); }
 	}
@@ -161,6 +167,36 @@ public class GuiToolsTests
 		Assert.Equal(new[] { MouseInteraction.MouseOver, MouseInteraction.MouseDown, MouseInteraction.DragOut }, sourceEvents);
 		Assert.Equal(new[] { MouseInteraction.DragOver, MouseInteraction.MouseUp }, targetEvents);
 		Assert.Equal(new[] { 0, 1, 1, 0 }, new[] { source.dragOvers, source.dragOuts, target.dragOvers, target.dragOuts });
+	}
+
+	[Fact]
+	public void WidgetMovedToTheSceneRootLeavesItsGroupAndAGroupMadeMidFadeLetsTheFadeRun()
+	{
+		GuiBox box = Widget<GuiBox>("Loose", 0, 0, 10, 10);
+		Host.Frame();
+		box.transform.parent = null;
+		Host.Frame();
+		Assert.DoesNotContain(Host.Drawn, d => d.kind == "Box");
+		GuiObjectContainer.FadeIn(2);
+		Host.Frames(10);
+		Widget<GuiGroup>("Popup", 0, 0, 10, 10);
+		Host.Frames(10);
+		Assert.Equal(GuiObjectContainer.FadeType.IN, GuiObjectContainer.GetFadeStatus());
+		Host.Frames(15);
+		Assert.Equal(GuiObjectContainer.FadeType.NONE, GuiObjectContainer.GetFadeStatus());
+	}
+
+	[Fact]
+	public void MessageFadesInTheLabelsOfItsHiddenContent()
+	{
+		ShowMessage message = Widget<GuiGroup>("Ready", 0, 0, 100, 20).gameObject.AddComponent<ShowMessage>();
+		GuiLabel label = Widget<GuiLabel>("Text", 0, 0, 100, 20, Widget<GuiGroup>("Content", 0, 0, 100, 20, message.transform).transform);
+		label.GUIStyle = new GUIStyle(); label.text = "READY";
+		message.timeforAppear = 0.5f;
+		Host.Frame();
+		message.Show();
+		Host.Frames(15);
+		Assert.InRange(label.GUIStyle.normal.textColor.a, 0.4f, 0.6f);
 	}
 
 	[Fact]

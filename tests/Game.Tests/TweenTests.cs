@@ -164,6 +164,37 @@ namespace Game.Tests
 			Host.Frames(30);
 			Assert.Equal("Hi!", Host.Drawn.Single(d => d.kind == "Label").text);
 			Assert.Equal(1, once);
+			// Typing again starts from a blank label, and a restart midway leaves one timer typing.
+			typer.StartIn();
+			Host.Frame(0.05f);
+			Assert.Equal("Hi", Host.Drawn.Single(d => d.kind == "Label").text);
+			typer.StartIn();
+			Host.Frame(0.05f);
+			Assert.Equal("Hi", Host.Drawn.Single(d => d.kind == "Label").text);
+			// The thread timer's repeat interval is in seconds too.
+			int fired = 0;
+			int id = IntervalEx.SetInterval(0, delegate { System.Threading.Interlocked.Increment(ref fired); }, null, 1.5f);
+			System.Threading.SpinWait.SpinUntil(() => fired > 0, 5000);
+			System.Threading.Thread.Sleep(100);
+			IntervalEx.ClearInterval(id);
+			Assert.Equal(1, fired);
+		}
+
+		[Fact]
+		public void BlinkerStartedTwiceEndsHiddenAfterStartOut()
+		{
+			new GameObject("Timers").AddComponent<Interval>();
+			GuiBox box = Widget<GuiBox>("Blink", 0, 0, 10, 10);
+			AnimIntermitence blink = box.gameObject.AddComponent<AnimIntermitence>();
+			blink.playOnStart = true; blink.playFPS = 10;
+			Host.Frame();
+			blink.StartIn(); blink.StartIn();
+			Host.Frames(60);
+			blink.StartOut(); blink.StartOut();
+			Host.Frames(60);
+			int shown = 0;
+			for (int i = 0; i < 30; i++) { Host.Frame(); if (box.visible) shown++; }
+			Assert.Equal(0, shown);
 		}
 	}
 }
