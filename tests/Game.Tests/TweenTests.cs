@@ -112,6 +112,11 @@ namespace Game.Tests
 			fade.setColorFrom("Fade");
 			Host.Frame();
 			Assert.Equal(Color.black, box.color);
+			AnimColorFromToChild child = Widget<GuiBox>("Child", 0, 0, 10, 10).gameObject.AddComponent<AnimColorFromToChild>();
+			child.colorFrom = Color.black;
+			child.setColorFrom("Child");
+			Host.Frame();
+			Assert.Equal(Color.black, child.GetComponent<GuiBox>().color);
 		}
 
 		[Fact]
