@@ -38,6 +38,7 @@ public class Turbo : BaseState {
 		SoundEngine.Stop(SoundEngine.SoundID.SFX_TURBO_LOOP);
 		SoundEngine.Play(SoundEngine.SoundID.SFX_TURBO_OFF);
 		
+		actionMatcher.matchCaps.Remove(3);
 		actionMatcher.matchCaps.Remove(4);
 		actionMatcher.matchCaps.Remove(5);
 	}

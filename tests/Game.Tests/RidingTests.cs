@@ -189,6 +189,8 @@ public class RidingTests
 		Host.Frames(3);
 		Assert.True(player.currentState.Name == BaseState.DECEL && player.currentState.movement.z > 25);
 		Assert.Contains("SFX_TURBO_OFF", Host.Sounds);
+		// turbo's centred speed turn goes with it
+		Assert.Equal("carvingCenter", player.GetComponent<ActionMatcher>().currentAnimName);
 		for (int i = 0; i < 100 && player.currentState.Name == BaseState.DECEL; i++) Host.Frame();
 		Assert.Equal(BaseState.ACCEL, player.currentState.Name);
 		Assert.InRange(player.currentState.movement.z, 18, 20.5f);
