@@ -13,6 +13,11 @@ public class CharacterMovement : MonoBehaviour {
 	
 	public float jumpSpeed = 5.0f;
 	
+	// SimpleMove drops any upward speed, so Move is given it, lowered by gravity until the ground is met
+	private float verticalSpeed;
+	// a press shows in one rendered frame only, which a physics step may not fall in
+	private bool jumpPressed;
+	
 	public float val;
 	
 	private InputType.Type inputType;
@@ -27,16 +32,28 @@ public class CharacterMovement : MonoBehaviour {
 		return inputType;
 	}
 
+	void Update () {
+		if(Input.GetButtonDown("Jump"))
+			jumpPressed = true;
+	}
+
 	void FixedUpdate () {
 		forward = transform.TransformDirection(Vector3.forward);
 		
-		if(Input.GetButtonDown("Jump")){
-			forward.y = jumpSpeed;
+		if(controller.isGrounded)
+			verticalSpeed = 0;
+		
+		if(jumpPressed){
+			jumpPressed = false;
+			verticalSpeed = jumpSpeed;
 		}
+		verticalSpeed -= 9.8f * Time.deltaTime;
 		
 		currentSpeed = speed;
 		
-		controller.SimpleMove(forward * currentSpeed);
+		forward = forward * currentSpeed;
+		forward.y = verticalSpeed;
+		controller.Move(forward * Time.deltaTime);
 		
 		temp.x = 0;
 		temp.y = Input.GetAxis("Horizontal") * rotateSpeed;

@@ -101,9 +101,12 @@ namespace UnityEngine {
 		public Mesh sharedMesh;
 	}
 	// CharacterController: Move shifts the transform by the motion and sets velocity. A motion that would enter a
-	// solid box collider stops on its face, and the mover's components hear OnControllerColliderHit.
+	// solid box collider stops on its face, slides along it for the rest, and the mover's components hear
+	// OnControllerColliderHit; a face met from above grounds it. SimpleMove ignores y and falls by gravity.
 	public class CharacterController : Collider {
 		public Vector3 velocity { get; private set; }
+		public bool isGrounded { get; private set; }
+		float fallSpeed;
 		public void Move(Vector3 motion) {
 			Vector3 from = transform.position, to = from + motion, point, normal, hitNormal = Vector3.zero;
 			float t, first = 1f;
@@ -112,12 +115,17 @@ namespace UnityEngine {
 				if (!box.isTrigger && box.gameObject != gameObject && box.Entered(from, motion, out t, out point, out normal) && t <= first) {
 					first = t; to = point; wall = box; hitNormal = normal;
 				}
+			if (wall != null) to += (motion - hitNormal * Vector3.Dot(motion, hitNormal)) * (1f - first);
 			transform.position = to;
+			isGrounded = hitNormal.y > 0f;
 			velocity = Time.deltaTime > 0f ? (to - from) / Time.deltaTime : Vector3.zero;
 			if (wall != null)
 				Host.SendPhysics(gameObject, "OnControllerColliderHit", new ControllerColliderHit { controller = this, collider = wall, point = to, normal = hitNormal });
 		}
-		public void SimpleMove(Vector3 speed) { Move(speed * Time.deltaTime); }
+		public void SimpleMove(Vector3 speed) {
+			fallSpeed = (isGrounded ? 0f : fallSpeed) - 9.81f * Time.deltaTime;
+			Move(new Vector3(speed.x, fallSpeed, speed.z) * Time.deltaTime);
+		}
 	}
 
 	public class ControllerColliderHit {

@@ -227,6 +227,19 @@ public class RidingTests
 		Assert.Equal(130, enemy.transform.eulerAngles.y, 0);
 	}
 
+	[Fact]
+	public void TheJumpButtonLiftsARunningCharacterAndGravityLandsItOnTheTrack()
+	{
+		CharacterController runner = Add<CharacterController>(null, "Runner", c => c.gameObject.AddComponent<CharacterMovement>());
+		Host.Frames(10);
+		Assert.True(runner.transform.position.y == 0 && runner.transform.position.z > 1);
+		Input.SetButton("Jump", true);
+		Host.Frames(15);
+		Assert.True(runner.transform.position.y > 0.8f, runner.transform.position.ToString());
+		Host.Frames(60);
+		Assert.Equal(0, runner.transform.position.y);
+	}
+
 	// The player's rider and the three computer riders on the rail, riding, with the race places.
 	EnemyStateMaster[] Race(float playerZ)
 	{
