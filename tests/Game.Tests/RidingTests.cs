@@ -213,7 +213,8 @@ public class RidingTests
 	[Fact]
 	public void APathTargetAdvancesPastEveryWaypointCrossedAndTheRailsEndTurnsTheRiderAway()
 	{
-		EnemyStateMaster enemy = Race(50)[0];
+		EnemyStateMaster[] enemies = Race(50);
+		EnemyStateMaster enemy = enemies[0];
 		PathFollower2 path = enemy.GetComponent<PathFollower2>();
 		Host.Frames(3);
 		Assert.Equal(1, path.currentTargetPoint);
@@ -221,8 +222,12 @@ public class RidingTests
 		Host.Frames(3);
 		Assert.Equal(5, path.currentTargetPoint);
 		enemy.transform.position = new Vector3(0, 0, 115);
+		// beside the last waypoints, each too wide a turn to face, another rider ends its race too
+		enemies[1].GetComponent<PathFollower2>().maxRotation = 0.5f;
+		enemies[1].transform.position = new Vector3(10, 0, 95);
 		Host.Frames(3);
 		Assert.Equal(PathFollower2.States.End, path.state);
+		Assert.Equal(PathFollower2.States.End, enemies[1].GetComponent<PathFollower2>().state);
 		Host.Frames(90);
 		Assert.Equal(130, enemy.transform.eulerAngles.y, 0);
 	}
