@@ -232,7 +232,8 @@ public partial class PathFollower2 : MonoBehaviour
 					endgingFirst 	= false;
 					// A 130 degree turn is applied once, then eased in over about 0.25 s before
 					// the car's state is deactivated.
-					rightRot 		= transform.eulerAngles.y + 130;
+					currentRot 		= transform.eulerAngles.y;
+					rightRot 		= currentRot + 130;
 					vectorRight 	= transform.right;
 				}
 				currentRot 				= Mathf.SmoothDampAngle( currentRot, rightRot, ref currentRotVelocity, 0.25f );
@@ -257,14 +258,13 @@ public partial class PathFollower2 : MonoBehaviour
 		Quaternion i = transform.rotation;
 		Vector3 euler = i.eulerAngles;
 		// Feeds steering input toward qtemp, the heading last chosen by Rotate, with a dead band
-		// of plus or minus 2 degrees. The comparison uses raw euler values, so headings across the
-		// 0/360 wrap compare far apart.
-		if ( euler.y > qtemp.eulerAngles.y + 2.0f ) {
+		// of plus or minus 2 degrees. Headings are compared the short way round the 0/360 wrap.
+		if ( Mathf.DeltaAngle( qtemp.eulerAngles.y, euler.y ) > 2.0f ) {
 			horizontalAxis += Time.fixedDeltaTime * 1.5f;
 		} else {
 			Quaternion j = transform.rotation;
 			Vector3 eulerr = j.eulerAngles;
-			if ( eulerr.y < qtemp.eulerAngles.y - 2.0f ) {
+			if ( Mathf.DeltaAngle( qtemp.eulerAngles.y, eulerr.y ) < -2.0f ) {
 				horizontalAxis -= Time.fixedDeltaTime * 1.5f;
 			} else {
 				horizontalAxis = 0;
@@ -390,7 +390,7 @@ public partial class PathFollower2 : MonoBehaviour
 			// player's current position.
 			projection 		= PositionManager.instance.MainCharacter.go.transform.position + PositionManager.instance.MainCharacter.go.transform.forward * distanceProjection;
 			// Pursuit is cancelled when the projected point is behind the car.
-			temp 		= transform.InverseTransformDirection( projection );
+			temp 		= transform.InverseTransformPoint( projection );
 			if ( temp.z < 0 ) {
 				state 		= States.FollowTarget;
 			}

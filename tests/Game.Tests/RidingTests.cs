@@ -225,11 +225,17 @@ public class RidingTests
 		// beside the last waypoints, each too wide a turn to face, another rider ends its race too
 		enemies[1].GetComponent<PathFollower2>().maxRotation = 0.5f;
 		enemies[1].transform.position = new Vector3(10, 0, 95);
+		// one heading left, its turn away passes north
+		enemies[2].transform.position = new Vector3(3, 0, 115);
+		enemies[2].transform.eulerAngles = new Vector3(0, 300, 0);
 		Host.Frames(3);
 		Assert.Equal(PathFollower2.States.End, path.state);
 		Assert.Equal(PathFollower2.States.End, enemies[1].GetComponent<PathFollower2>().state);
+		Assert.InRange(enemies[2].transform.eulerAngles.y, 300, 360);
 		Host.Frames(90);
 		Assert.Equal(130, enemy.transform.eulerAngles.y, 0);
+		Assert.Equal(enemies[2].GetComponent<PathFollower2>().rightRot - 360, enemies[2].transform.eulerAngles.y, 0);
+		Assert.Equal(BaseState.INACTIVE, enemies[2].currentState.Name);
 	}
 
 	[Fact]
@@ -243,6 +249,29 @@ public class RidingTests
 		Assert.True(runner.transform.position.y > 0.8f, runner.transform.position.ToString());
 		Host.Frames(60);
 		Assert.Equal(0, runner.transform.position.y);
+	}
+
+	[Fact]
+	public void APathSteersTheShortWayRoundNorthAndDropsAPursuitOfAPointBehindTheRider()
+	{
+		EnemyStateMaster[] enemies = Race(50);
+		Host.Frames(3);
+		// Left of the rail, its targets lie to the right; set just left of north, it steers as when set on north.
+		PathFollower2 path = enemies[1].GetComponent<PathFollower2>();
+		path.PlayerAIStats[AIStats.CurveAccuracy] = 0;
+		enemies[1].transform.position = new Vector3(-5, 0, 10);
+		enemies[1].transform.eulerAngles = new Vector3(0, 350, 0);
+		Host.Frames(60);
+		Assert.True(path.horizontalAxis < 0, path.horizontalAxis.ToString());
+
+		// Ahead of the player on the rail, a pursuit of it is dropped at once.
+		PathFollower2 chaser = enemies[2].GetComponent<PathFollower2>();
+		chaser.PlayerAIStats[AIStats.Agresivity] = 1;
+		chaser.TimeForPursuit = 5;
+		enemies[2].transform.position = new Vector3(0, 0, 60);
+		MainCharacterDetection detection = Add<MainCharacterDetection>(enemies[2].gameObject, "Detection", d => d.player = chaser);
+		Host.SendPhysics(detection.gameObject, "OnTriggerEnter", player.controller);
+		Assert.Equal(PathFollower2.States.FollowTarget, chaser.state);
 	}
 
 	// The player's rider and the three computer riders on the rail, riding, with the race places.
