@@ -40,7 +40,7 @@ public class ActionMatcher : MonoBehaviour {
 	void DoAnimation() {
 
 		avatarAnimation.wrapMode = _currentAction.wrapMode;
-		// Throws if the clip is missing. That happens outside the try and is swallowed by the
+		// Throws if the clip is missing. That happens outside the try and is logged by the
 		// catch in Update.
 		avatarAnimation[_currentAction.animName].speed = _currentAction.playSpeed;
 		try {
@@ -108,7 +108,8 @@ public class ActionMatcher : MonoBehaviour {
 					return;
 				}
 			}
-		} catch (Exception) {
+		} catch (Exception e) {
+			Debug.Log("Err: " + e.Message);
 		}
 		
 	}

@@ -199,7 +199,8 @@ public class PlayerStateMaster : MonoBehaviour {
 		// the rail from the menu, but directly into scene, the rail assignment is not
 		// done correctly, so I have to do it manually again
 		if(rail == null) {
-			rail = GameObject.FindGameObjectWithTag("Rail").GetComponent<WayPointGenerator>();
+			GameObject railObject = GameObject.FindGameObjectWithTag("Rail");
+			rail = railObject != null ? railObject.GetComponent<WayPointGenerator>() : null;
 			
 			// didn't work, do more checking so the exception warning doesn't print
 			if(rail == null)
