@@ -189,6 +189,8 @@ public class RidingTests
 		Host.Frames(3);
 		Assert.True(player.currentState.Name == BaseState.DECEL && player.currentState.movement.z > 25);
 		Assert.Contains("SFX_TURBO_OFF", Host.Sounds);
+		// turbo's centred speed turn goes with it
+		Assert.Equal("carvingCenter", player.GetComponent<ActionMatcher>().currentAnimName);
 		for (int i = 0; i < 100 && player.currentState.Name == BaseState.DECEL; i++) Host.Frame();
 		Assert.Equal(BaseState.ACCEL, player.currentState.Name);
 		Assert.InRange(player.currentState.movement.z, 18, 20.5f);
@@ -211,7 +213,8 @@ public class RidingTests
 	[Fact]
 	public void APathTargetAdvancesPastEveryWaypointCrossedAndTheRailsEndTurnsTheRiderAway()
 	{
-		EnemyStateMaster enemy = Race(50)[0];
+		EnemyStateMaster[] enemies = Race(50);
+		EnemyStateMaster enemy = enemies[0];
 		PathFollower2 path = enemy.GetComponent<PathFollower2>();
 		Host.Frames(3);
 		Assert.Equal(1, path.currentTargetPoint);
@@ -219,10 +222,56 @@ public class RidingTests
 		Host.Frames(3);
 		Assert.Equal(5, path.currentTargetPoint);
 		enemy.transform.position = new Vector3(0, 0, 115);
+		// beside the last waypoints, each too wide a turn to face, another rider ends its race too
+		enemies[1].GetComponent<PathFollower2>().maxRotation = 0.5f;
+		enemies[1].transform.position = new Vector3(10, 0, 95);
+		// one heading left, its turn away passes north
+		enemies[2].transform.position = new Vector3(3, 0, 115);
+		enemies[2].transform.eulerAngles = new Vector3(0, 300, 0);
 		Host.Frames(3);
 		Assert.Equal(PathFollower2.States.End, path.state);
+		Assert.Equal(PathFollower2.States.End, enemies[1].GetComponent<PathFollower2>().state);
+		Assert.InRange(enemies[2].transform.eulerAngles.y, 300, 360);
 		Host.Frames(90);
 		Assert.Equal(130, enemy.transform.eulerAngles.y, 0);
+		Assert.Equal(enemies[2].GetComponent<PathFollower2>().rightRot - 360, enemies[2].transform.eulerAngles.y, 0);
+		Assert.Equal(BaseState.INACTIVE, enemies[2].currentState.Name);
+	}
+
+	[Fact]
+	public void TheJumpButtonLiftsARunningCharacterAndGravityLandsItOnTheTrack()
+	{
+		CharacterController runner = Add<CharacterController>(null, "Runner", c => c.gameObject.AddComponent<CharacterMovement>());
+		Host.Frames(10);
+		Assert.True(runner.transform.position.y == 0 && runner.transform.position.z > 1);
+		Input.SetButton("Jump", true);
+		Host.Frames(15);
+		Assert.True(runner.transform.position.y > 0.8f, runner.transform.position.ToString());
+		Host.Frames(60);
+		Assert.Equal(0, runner.transform.position.y);
+	}
+
+	[Fact]
+	public void APathSteersTheShortWayRoundNorthAndDropsAPursuitOfAPointBehindTheRider()
+	{
+		EnemyStateMaster[] enemies = Race(50);
+		Host.Frames(3);
+		// Left of the rail, its targets lie to the right; set just left of north, it steers as when set on north.
+		PathFollower2 path = enemies[1].GetComponent<PathFollower2>();
+		path.PlayerAIStats[AIStats.CurveAccuracy] = 0;
+		enemies[1].transform.position = new Vector3(-5, 0, 10);
+		enemies[1].transform.eulerAngles = new Vector3(0, 350, 0);
+		Host.Frames(60);
+		Assert.True(path.horizontalAxis < 0, path.horizontalAxis.ToString());
+
+		// Ahead of the player on the rail, a pursuit of it is dropped at once.
+		PathFollower2 chaser = enemies[2].GetComponent<PathFollower2>();
+		chaser.PlayerAIStats[AIStats.Agresivity] = 1;
+		chaser.TimeForPursuit = 5;
+		enemies[2].transform.position = new Vector3(0, 0, 60);
+		MainCharacterDetection detection = Add<MainCharacterDetection>(enemies[2].gameObject, "Detection", d => d.player = chaser);
+		Host.SendPhysics(detection.gameObject, "OnTriggerEnter", player.controller);
+		Assert.Equal(PathFollower2.States.FollowTarget, chaser.state);
 	}
 
 	// The player's rider and the three computer riders on the rail, riding, with the race places.
