@@ -24,11 +24,12 @@ public class BalanceArrows : MonoBehaviour {
 	void FixedUpdate () {
 		if(!psm)
 		{
-			if(!GameObject.Find ("Player_V3"))
+			GameObject player = GameObject.Find ("Player_V3");
+			if(!player)
 			{
 				return;
 			}
-			psm = GameObject.Find ("Player_V3").GetComponent<PlayerStateMaster>();
+			psm = player.GetComponent<PlayerStateMaster>();
 			
 			if(!psm)
 			{
@@ -48,11 +49,12 @@ public class BalanceArrows : MonoBehaviour {
 	{
 		if(!psm)
 		{
-			if(!GameObject.Find ("Player_V3"))
+			GameObject player = GameObject.Find ("Player_V3");
+			if(!player)
 			{
 				return;
 			}
-			psm = GameObject.Find ("Player_V3").GetComponent<PlayerStateMaster>();
+			psm = player.GetComponent<PlayerStateMaster>();
 			
 			if(!psm)
 			{

@@ -53,13 +53,14 @@ public class CountdownManager : MonoBehaviour
             // 1 to 3 of sm are filled here, slot 0 is set elsewhere.
             if (!sm[1] || !sm[2] || !sm[3])
             {
-                if (!GameObject.Find("Enemy02_V3") || !GameObject.Find("Enemy03_V3") || !GameObject.Find("Enemy04_V3"))
+                GameObject enemy2 = GameObject.Find("Enemy02_V3"), enemy3 = GameObject.Find("Enemy03_V3"), enemy4 = GameObject.Find("Enemy04_V3");
+                if (!enemy2 || !enemy3 || !enemy4)
                 {
                     return;
                 }
-                sm[1] = GameObject.Find("Enemy02_V3").GetComponent<PlayerStateMaster>();
-                sm[2] = GameObject.Find("Enemy03_V3").GetComponent<PlayerStateMaster>();
-                sm[3] = GameObject.Find("Enemy04_V3").GetComponent<PlayerStateMaster>();
+                sm[1] = enemy2.GetComponent<PlayerStateMaster>();
+                sm[2] = enemy3.GetComponent<PlayerStateMaster>();
+                sm[3] = enemy4.GetComponent<PlayerStateMaster>();
                 if (!sm[1] || !sm[2] || !sm[3])
                 {
                     return;

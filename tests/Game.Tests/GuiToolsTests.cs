@@ -251,12 +251,13 @@ public class GuiToolsTests
 		bar.active = false;
 		Quad quad = bar.AddComponent<Quad>();
 		quad.vertices = new Vector3[4];
-		quad.uvs = new[] { new Vector2(0, 0), new Vector2(1, 0), new Vector2(1, 1), new Vector2(0, 1) };
-		quad.colors = new[] { Color.red, Color.red, Color.blue, Color.blue };
+		Vector2[] uvs = { new Vector2(0, 0), new Vector2(1, 0), new Vector2(1, 1), new Vector2(0, 1) };
+		Color[] colors = { Color.red, Color.red, Color.blue, Color.blue };
+		quad.uvs = uvs; quad.colors = colors;
 		bar.active = true;
 		Mesh mesh = bar.GetComponent<MeshFilter>().mesh;
-		Assert.Equal(new[] { new Vector2(0, 0), new Vector2(1, 0), new Vector2(1, 1), new Vector2(0, 1) }, mesh.uv);
-		Assert.Equal(new[] { Color.red, Color.red, Color.blue, Color.blue }, mesh.colors);
+		Assert.Equal(uvs, mesh.uv);
+		Assert.Equal(colors, mesh.colors);
 	}
 
 	[Fact]
