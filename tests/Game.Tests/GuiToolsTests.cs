@@ -13,21 +13,11 @@ public class GuiToolsTests
 	{
 		Host.Reset();
 		Host.ThrowErrors = true;
-		root = new GameObject("GuiRoot");
-		GuiRoot gui = root.AddComponent<GuiRoot>();
-		gui.visible = true; gui.color = Color.white;
-		root.AddComponent<GuiParameters>();
+		root = GuiScene.Root("GuiRoot");
 	}
 
 	T Widget<T>(string name, int x, int y, int w, int h, Transform parent = null) where T : GuiObject
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent ?? root.transform;
-		T o = go.AddComponent<T>();
-		o.x = x; o.y = y; o.width = w; o.height = h;
-		o.color = Color.white; o.visible = true;
-		return o;
-	}
+		=> GuiScene.Widget<T>(name, x, y, w, h, parent ?? root.transform);
 
 	// one frame with the mouse at GUI coordinates (y from the top)
 	static void Mouse(float x, float y, bool down)

@@ -12,22 +12,11 @@ namespace Game.Tests
 		{
 			Host.Reset();
 			Host.ThrowErrors = true;
-			root = new GameObject("GUI");
-			GuiRoot gui = root.AddComponent<GuiRoot>();
-			gui.visible = true; gui.color = Color.white;
-			root.AddComponent<GuiParameters>();
+			root = GuiScene.Root("GUI");
 		}
 
 		T Widget<T>(string name, int x, int y, int w, int h) where T : GuiObject
-		{
-			GameObject go = new GameObject(name);
-			go.transform.parent = root.transform;
-			T o = go.AddComponent<T>();
-			o.x = x; o.y = y; o.width = w; o.height = h;
-			o.color = Color.white;
-			o.visible = true;
-			return o;
-		}
+			=> GuiScene.Widget<T>(name, x, y, w, h, root.transform);
 
 		[Fact]
 		public void SizeAnimationGrowsFromOutToInScaleWithItsEasingAndFinishesOnce()
