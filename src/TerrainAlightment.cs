@@ -31,7 +31,7 @@ public class TerrainAlightment : MonoBehaviour
     /// <summary>
     /// Only layer 14 is hit by the gizmo raycasts.
     /// </summary>
-    private int layerMask = 1 << 14;
+    private int layerMask = 1 << (int)Constants.Layers.Terrain;
     public Terrain terrain;
     public GameObject[] GOs;
     private Mesh[] meshes;
@@ -158,7 +158,7 @@ public class TerrainAlightment : MonoBehaviour
                 p = GetPoint(i, j);
                 // The fraction is truncated to the lower sample. A vertex outside the terrain
                 // throws an index error.
-                op = (Vector3)FindPointInTerrain(p);
+                op = FindPointInTerrain(p);
 
                 // Height relative to the terrain base, plus heightError, then divided by the
                 // terrain's world height to get the 0..1 range SetHeights uses.
