@@ -38,8 +38,8 @@ public class TerrainAlightment : MonoBehaviour
     private MeshFilter mf;
     private RaycastHit raycastHit;
     private Vector3[] v3s;
-    private int lenght1;
-    private int length2;
+    private int meshCount;
+    private int vertexCount;
 
     private float[,] heights;
     private float[,] undoHeights;
@@ -68,7 +68,7 @@ public class TerrainAlightment : MonoBehaviour
             mf = (MeshFilter)GOs[i].GetComponent(typeof(MeshFilter));
             meshes[i] = mf.sharedMesh;
         }
-        lenght1 = meshes.Length;
+        meshCount = meshes.Length;
     }
 
 
@@ -148,11 +148,11 @@ public class TerrainAlightment : MonoBehaviour
 
         Vector3 p,op;
 
-        for (int i = 0; i < lenght1; ++i)
+        for (int i = 0; i < meshCount; ++i)
         {
             v3s = meshes[i].vertices;
-            length2 = v3s.Length;
-            for (int j = 0; j < length2; ++j)
+            vertexCount = v3s.Length;
+            for (int j = 0; j < vertexCount; ++j)
             {
                 
                 p = GetPoint(i, j);
@@ -275,11 +275,11 @@ public class TerrainAlightment : MonoBehaviour
         {
             Start();
         }
-        for (int i = 0; i < lenght1; ++i)
+        for (int i = 0; i < meshCount; ++i)
         {
             v3s = meshes[i].vertices;
-            length2 = v3s.Length;
-            for (int j = 0; j < length2; ++j)
+            vertexCount = v3s.Length;
+            for (int j = 0; j < vertexCount; ++j)
             {
                 v3 = GOs[i].transform.TransformPoint(v3s[j]);
                 Gizmos.color = Color.green;
