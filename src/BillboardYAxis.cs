@@ -31,10 +31,8 @@ public class BillboardYAxis : MonoBehaviour {
 		
 		// Zeroing X and Z leaves only the height difference.
 		fwdToCamera = s_Camera.transform.position - thisTransform.position;
-		float x,z;
-		x=z=0;
-		fwdToCamera.z = z;
-		fwdToCamera.x = x;
+		fwdToCamera.z = 0;
+		fwdToCamera.x = 0;
 		
 		// The target is the camera's X and Z at this object's height, so the turn is yaw only.
 		thisTransform.LookAt( s_Camera.transform.position - fwdToCamera );
