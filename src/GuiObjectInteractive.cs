@@ -10,7 +10,7 @@ public class GuiObjectInteractive : GuiObject
 		base.OnDisable();
 		if (GuiParameters.IsInitialized)
 		{
-			if (GuiParameters.focusedControl == (GuiObjectInteractive)this)
+			if (GuiParameters.focusedControl == this)
 			{
 				blur();
 			}
