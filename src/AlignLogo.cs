@@ -11,7 +11,6 @@ public class AlignLogo : MonoBehaviour
     {
         // guiTexture is changed in place each frame to pin it to the bottom right edge: screen
         // width 800 and texture width 100 give x=700.
-        var tempRect = guiTexture;
-        tempRect.pixelInset = new Rect(Screen.width - guiTexture.pixelInset.width, 0, guiTexture.pixelInset.width, guiTexture.pixelInset.height);
+        guiTexture.pixelInset = new Rect(Screen.width - guiTexture.pixelInset.width, 0, guiTexture.pixelInset.width, guiTexture.pixelInset.height);
     }
 }
