@@ -21,12 +21,8 @@ public class AnimSizeFromTo : GuiAnimation {
 	/// out size.
 	/// </summary>
 	public override void GuiAnimation_Reset() {
-		float outScaleX = OutScale.x;
-		xScaleEnd = outScaleX;
-		xScaleStart = outScaleX;
-		float outScaleY = OutScale.y;
-		yScaleEnd = outScaleY;
-		yScaleStart = outScaleY;
+		xScaleEnd = xScaleStart = OutScale.x;
+		yScaleEnd = yScaleStart = OutScale.y;
 	}
 	
 	public override void GuiAnimation_Update() {
