@@ -36,22 +36,15 @@ public class AnimColorFromTo : Tweenable
 
         m_AutoOut = false;
 
-        Color c;
         // modifiedOnStart starts at colorFrom, otherwise the object's current colour. Start equals
         // end, so the colour holds until a motion starts.
         if (modifiedOnStart)
         {
-            c = colorFrom;
-            currentColor = c;
-            endColor = c;
-            startColor = c;
+            currentColor = endColor = startColor = colorFrom;
         }
         else
         {
-            c = obj.color;
-            currentColor = c;
-            endColor = c;
-            startColor = c;
+            currentColor = endColor = startColor = obj.color;
         }
 
         t.duration = animDurationTo;
@@ -77,20 +70,13 @@ public class AnimColorFromTo : Tweenable
 
     public void Reset()
     {
-        Color c;
         if (modifiedOnStart)
         {
-            c = colorFrom;
-            currentColor = c;
-            endColor = c;
-            startColor = c;
+            currentColor = endColor = startColor = colorFrom;
         }
         else
         {
-            c = obj.color;
-            currentColor = c;
-            endColor = c;
-            startColor = c;
+            currentColor = endColor = startColor = obj.color;
         }
     }
 

@@ -38,22 +38,15 @@ public class AnimColorFromToChild : Tweenable
 
         m_AutoOut = false;
         m_AutoIn = false;
-        Color c;
         // modifiedOnStart starts at colorFrom, otherwise the object's current colour. Start equals
         // end, so the colour holds until a motion starts.
         if (modifiedOnStart)
         {
-            c = colorFrom;
-            currentColor = c;
-            endColor = c;
-            startColor = c;
+            currentColor = endColor = startColor = colorFrom;
         }
         else
         {
-            c = obj.color;
-            currentColor = c;
-            endColor = c;
-            startColor = c;
+            currentColor = endColor = startColor = obj.color;
         }
 
         t.duration = animDurationTo;
@@ -79,20 +72,13 @@ public class AnimColorFromToChild : Tweenable
 
     public void Reset()
     {
-        Color c;
         if (modifiedOnStart)
         {
-            c = colorFrom;
-            currentColor = c;
-            endColor = c;
-            startColor = c;
+            currentColor = endColor = startColor = colorFrom;
         }
         else
         {
-            c = obj.color;
-            currentColor = c;
-            endColor = c;
-            startColor = c;
+            currentColor = endColor = startColor = obj.color;
         }
     }
 

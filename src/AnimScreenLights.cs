@@ -20,9 +20,7 @@ public class AnimScreenLights : Tweenable
     {
         obj = (GuiObject)gameObject.GetComponent("GuiObject");
         t = new Tween(this);
-        Color c = obj.color;
-        endColor = c;
-        startColor = c;
+        endColor = startColor = obj.color;
         t.duration = animDuration;
         t.rewind();// force seek to the beginning of the motion
         // The glow starts at Awake and runs from maxColor to minColor.
