@@ -11,8 +11,8 @@ public class IsNORROVIO : MonoBehaviour {
 	void Start() {
 		if(!isNORROVIO) return;
 		GameObject go;
-		int openGLFix = transform.GetChildCount();
-		for(int i=0;i<openGLFix;i++) {
+		int childCount = transform.GetChildCount();
+		for(int i=0;i<childCount;i++) {
 			go = transform.GetChild(i).gameObject;
 			
 			// Reading renderer.material gives an instance whose name ends with " (Instance)", so

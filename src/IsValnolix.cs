@@ -14,8 +14,8 @@ public class IsValnolix : MonoBehaviour {
 		if(!doSwap) return;
 		
 		GameObject go;
-		int openGLFix = transform.GetChildCount();
-		for(int i=0;i<openGLFix;i++) {
+		int childCount = transform.GetChildCount();
+		for(int i=0;i<childCount;i++) {
 			go = transform.GetChild(i).gameObject;
 			
 			// The " (Instance)" suffix is needed because reading material returns a per-renderer
