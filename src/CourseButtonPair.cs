@@ -40,7 +40,7 @@ public class CourseButtonPair : MonoBehaviour {
 	Texture2D selectedTAttack;
 	Texture2D notSelectedTAttack;
 	
-	SelectionState se;
+	SelectionState shownSelection;
 	
 	// Use this for initialization
 	void Start () {
@@ -114,7 +114,7 @@ public class CourseButtonPair : MonoBehaviour {
 	}
 	
 	void SetSelectionImages(bool raceHighlight, bool tAttackHighlight, SelectionState selection){
-		se = selection;
+		shownSelection = selection;
 		raceImage.SetTexture(raceHighlight ? selectedRace : notSelectedRace);
 		tAttackImage.SetTexture(tAttackHighlight ? selectedTAttack : notSelectedTAttack);
 
@@ -140,9 +140,9 @@ public class CourseButtonPair : MonoBehaviour {
         selectionState = SelectionState.Race;
 		CourseSelection.instance.SetSelection(this);
 		SetSelectionImages(true, false, SelectionState.Race);
-		// se was just set by SetSelectionImages, so this picks the best score of the mode being
+		// shownSelection was just set by SetSelectionImages, so this picks the best score of the mode being
 		// selected.
-		scoreLabel.SetText(se == SelectionState.Race ? Score.GetBestScore(GameInfo.GameMode.Normal, (int)track).ToString() : Score.GetBestScore(GameInfo.GameMode.TimeAttack, (int)track).ToString());
+		scoreLabel.SetText(shownSelection == SelectionState.Race ? Score.GetBestScore(GameInfo.GameMode.Normal, (int)track).ToString() : Score.GetBestScore(GameInfo.GameMode.TimeAttack, (int)track).ToString());
 	}
 	
 	public void SelectTimeAttack(){
@@ -151,7 +151,7 @@ public class CourseButtonPair : MonoBehaviour {
 		// GameInfo.currentTrack.
 		CourseSelection.instance.SetSelection(this);
 		SetSelectionImages(false, true, SelectionState.TimeAttack);
-		scoreLabel.SetText(se == SelectionState.Race ? Score.GetBestScore(GameInfo.GameMode.Normal, (int)track).ToString() : Score.GetBestScore(GameInfo.GameMode.TimeAttack, (int)track).ToString());
+		scoreLabel.SetText(shownSelection == SelectionState.Race ? Score.GetBestScore(GameInfo.GameMode.Normal, (int)track).ToString() : Score.GetBestScore(GameInfo.GameMode.TimeAttack, (int)track).ToString());
 	}
 	
 	void SelectRace(System.Object sender, MouseEventArgs e){
