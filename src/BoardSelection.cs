@@ -39,7 +39,7 @@ public class BoardSelection : MonoBehaviour {
 			
 			// Unlock flags for boards start at index 6, so boards[i] must stay in the same order
 			// as the board enum. Locked boards keep whatever state they had.
-			if(GameInfo.unlock[6 + i]){
+			if(GameInfo.unlock[(int)GameInfo.Unlock.Board1 + i]){
 				if(board == bs){
 					board.guiGroup.depth = -2;		
 					selected = bs;		

@@ -38,7 +38,7 @@ public class BoardSelector : MonoBehaviour {
 	void Start(){
 		// The lock icon is hidden only for unlocked boards; the board enum value plus 6 is its
 		// unlock index.
-		if(GameInfo.unlock[6 + (int)board]){
+		if(GameInfo.unlock[(int)GameInfo.Unlock.Board1 + (int)board]){
 			lockImg.visible = false;
 		}
 	}
@@ -62,7 +62,7 @@ public class BoardSelector : MonoBehaviour {
 	void MouseHandler(System.Object sender, MouseEventArgs e){
 		// Hovering shows the lock tip only for locked boards, while leaving always hides it.
 		if(e.Type == MouseInteraction.MouseOver){
-			if(!GameInfo.unlock[6 + (int)(board)]){
+			if(!GameInfo.unlock[(int)GameInfo.Unlock.Board1 + (int)(board)]){
 				BoardSelection.instance.tipsLabel.SetText(Strings.Get(lockTip));
 				BoardSelection.instance.tipsLabel.visible = true;
 			}
@@ -72,7 +72,7 @@ public class BoardSelector : MonoBehaviour {
 		
 		if(e.Type == MouseInteraction.MouseDown){
 			// Clicks on locked boards are ignored, so a locked board can never become current.
-			if(GameInfo.unlock[6 + (int)(board)]){	
+			if(GameInfo.unlock[(int)GameInfo.Unlock.Board1 + (int)(board)]){	
 				BoardSelection.instance.SetSelection(this);
 			}
 		}

@@ -53,11 +53,10 @@ public class CourseButtonPair : MonoBehaviour {
 		raceButton.MouseEvent += RaceTip;
 		tAttackButton.MouseEvent += TimeAttackTip;
 		
-		// Track 1 reads its race flag via the enum while tracks 2 and 3 use raw indices; unlock
-		// indices 0 to 2 are race and 3 to 5 are time attack.
+		// Unlock indices 0 to 2 are race and 3 to 5 are time attack.
 		if(track == Levels.TRACK_1){
 			raceLocked = !GameInfo.unlock[(int)GameInfo.Unlock.RaceFirstRound];
-			tAttackLocked = !GameInfo.unlock[3];
+			tAttackLocked = !GameInfo.unlock[(int)GameInfo.Unlock.TimeAttackFirstRound];
 			
 			selectedRace = CourseSelection.instance.selectedRaceTrack01;
 			notSelectedRace = CourseSelection.instance.notSelectedRaceTrack01;
@@ -67,8 +66,8 @@ public class CourseButtonPair : MonoBehaviour {
 		}
 		
 		if(track == Levels.TRACK_2){
-			raceLocked = !GameInfo.unlock[1];
-			tAttackLocked = !GameInfo.unlock[4];
+			raceLocked = !GameInfo.unlock[(int)GameInfo.Unlock.RaceSemi];
+			tAttackLocked = !GameInfo.unlock[(int)GameInfo.Unlock.TimeAttackSemi];
 			
 			selectedRace = CourseSelection.instance.selectedRaceTrack02;
 			notSelectedRace = CourseSelection.instance.notSelectedRaceTrack02;
@@ -79,8 +78,8 @@ public class CourseButtonPair : MonoBehaviour {
 		
 
 		if(track == Levels.TRACK_3){
-			raceLocked = !GameInfo.unlock[2];
-			tAttackLocked = !GameInfo.unlock[5];
+			raceLocked = !GameInfo.unlock[(int)GameInfo.Unlock.RaceFinal];
+			tAttackLocked = !GameInfo.unlock[(int)GameInfo.Unlock.TimeAttackFinal];
 			
 			selectedRace = CourseSelection.instance.selectedRaceTrack03;
 			notSelectedRace = CourseSelection.instance.notSelectedRaceTrack03;
@@ -158,8 +157,8 @@ public class CourseButtonPair : MonoBehaviour {
 		// Locked tracks ignore all mouse events here, including MouseOut, so their highlight is
 		// never changed.
 		if(track == Levels.TRACK_1 && ! GameInfo.unlock[(int)GameInfo.Unlock.RaceFirstRound]) return;
-		if(track == Levels.TRACK_2 && ! GameInfo.unlock[1]) return;
-		if(track == Levels.TRACK_3 && ! GameInfo.unlock[2]) return;
+		if(track == Levels.TRACK_2 && ! GameInfo.unlock[(int)GameInfo.Unlock.RaceSemi]) return;
+		if(track == Levels.TRACK_3 && ! GameInfo.unlock[(int)GameInfo.Unlock.RaceFinal]) return;
 		
         if(e.Type == MouseInteraction.MouseOver && selectionState != SelectionState.Race){
 			// Hover highlights race while keeping time attack lit if it is the committed choice.
@@ -192,9 +191,9 @@ public class CourseButtonPair : MonoBehaviour {
 	}
 	
 	void SelectTimeAttack(System.Object sender, MouseEventArgs e){
-		if(track == Levels.TRACK_1 && ! GameInfo.unlock[3]) return;
-		if(track == Levels.TRACK_2 && ! GameInfo.unlock[4]) return;
-		if(track == Levels.TRACK_3 && ! GameInfo.unlock[5]) return;
+		if(track == Levels.TRACK_1 && ! GameInfo.unlock[(int)GameInfo.Unlock.TimeAttackFirstRound]) return;
+		if(track == Levels.TRACK_2 && ! GameInfo.unlock[(int)GameInfo.Unlock.TimeAttackSemi]) return;
+		if(track == Levels.TRACK_3 && ! GameInfo.unlock[(int)GameInfo.Unlock.TimeAttackFinal]) return;
 		
 		if(e.Type == MouseInteraction.MouseOver && selectionState != SelectionState.TimeAttack){
 			SetSelectionImages(selectionState == SelectionState.Race ? true : false, true , SelectionState.TimeAttack);
