@@ -52,9 +52,7 @@ public class BoardApplier : MonoBehaviour {
 			long swapPos = 0;
 			for (long i=0; i<size; i++)
 			{
-				int num1 = (int)board[i].BoardID;
-				int num2 = (int)board[i+1].BoardID;
-				if (num1 > num2) 
+				if (board[i].BoardID > board[i+1].BoardID) 
 				{
 					BoardStats temp = board[i];
 					board[i] = board[i+1];

@@ -8,10 +8,8 @@ public class BoardRandomApplier : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-		int length = offsetX.Length;
-		
 		// The integer RandomRange excludes its maximum, so the index is 0..5.
-		int rand = Random.RandomRange(0, length);
+		int rand = Random.RandomRange(0, offsetX.Length);
 		
 		gameObject.renderer.material.mainTextureOffset = new Vector2(offsetX[rand], 0f);
 		
