@@ -15,7 +15,6 @@ public class MenuHandler : PageHandler
 		// once the last page has been reached.
 		startButton.visible = pages.Length == 1;
 		startButton.GetComponentInChildren<GuiButton>().MouseEvent += StartGame;
-		int tempEstrellasArmable = 0;
 		
 		
 	
