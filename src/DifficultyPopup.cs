@@ -32,7 +32,7 @@ public class DifficultyPopup : MonoBehaviour
 	void StartGame()
 	{
 		// The stream progress read here is not used afterwards.
-		float progres = Application.GetStreamProgressForLevel(3);
+		float progres = Application.GetStreamProgressForLevel((int)Levels.BASE_LEVEL);
 		// Mode and track have to be copied before LoadLevel, because CourseSelection goes away
 		// with the menu scene.
 		GameInfo.currentGameMode = CourseSelection.instance.GetMode();
@@ -42,11 +42,11 @@ public class DifficultyPopup : MonoBehaviour
 		// opens directly.
 		if(Application.isEditor)
 		{
-			Application.LoadLevel(3);
+			Application.LoadLevel((int)Levels.BASE_LEVEL);
 		}
 		else
 		{
-			Application.LoadLevel(2);
+			Application.LoadLevel((int)Levels.LOADER);
 		}
 	}
 }

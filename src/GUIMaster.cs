@@ -107,7 +107,7 @@ public class GUIMaster : MonoBehaviour
 			trackSelection.visible = false;
 			boardSelection.visible = true;
 			Debug.Log ("startGame");
-			Application.LoadLevel(2);
+			Application.LoadLevel((int)Levels.LOADER);
 		}
 	}
 }

@@ -81,7 +81,7 @@ public class PauseManager : MonoBehaviour
             Options.state = Options.State.Game;
             
             // load level
-            Application.LoadLevel(3);
+            Application.LoadLevel((int)Levels.BASE_LEVEL);
         }
     }
 	

@@ -20,7 +20,7 @@ public class QuitPopup : MonoBehaviour
 		if(me.Type == MouseInteraction.MouseDown)
 		{
 			Options.state = Options.State.Game;
-			Application.LoadLevel(1);
+			Application.LoadLevel((int)Levels.MENU);
 		}
 	}
 	void OnNo(object sender, MouseEventArgs me) 

@@ -54,13 +54,13 @@ public class SplashMaster : MonoBehaviour
 	{
 		if(mEvent.Type == MouseInteraction.MouseDown)
 		{
-			Application.LoadLevel(1);
+			Application.LoadLevel((int)Levels.MENU);
 		}
 	}
 	
 	public void OnGUI()
 	{
-		float progress = Application.GetStreamProgressForLevel(2);
+		float progress = Application.GetStreamProgressForLevel((int)Levels.LOADER);
 		// The menu button appears only when scene 2 has fully streamed; until then the loading bar
 		// is drawn at a fixed spot.
 		if(progress == 1)

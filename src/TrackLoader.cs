@@ -10,7 +10,7 @@ public class TrackLoader : MonoBehaviour
     /// <summary>
     /// Static, so it keeps its value across scene loads and can be set before this scene starts.
     /// </summary>
-    public static int currentLevel = 4;
+    public static int currentLevel = (int)Levels.TRACK_1;
 
     public void Awake()//initialize the level
     {
@@ -21,21 +21,21 @@ public class TrackLoader : MonoBehaviour
 
         // Only levels 4, 5 and 6 set sky, fog and ambient; any other index keeps the current
         // render settings. Each needs three entries in skybox and fogColor.
-        if (currentLevel == 4)
+        if (currentLevel == (int)Levels.TRACK_1)
         {
             //Materials
             RenderSettings.skybox = skybox[0];
             RenderSettings.fogColor = fogColor[0];
             RenderSettings.ambientLight = ambient;
         }
-        else if (currentLevel == 5)
+        else if (currentLevel == (int)Levels.TRACK_2)
         {
             //Materials
             RenderSettings.skybox = skybox[1];
             RenderSettings.fogColor = fogColor[1];
             RenderSettings.ambientLight = ambient;
         }
-        else if (currentLevel == 6)
+        else if (currentLevel == (int)Levels.TRACK_3)
         {
             //Materials
             RenderSettings.skybox = skybox[2];
