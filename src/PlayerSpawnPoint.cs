@@ -3,15 +3,15 @@ using UnityEngine;
 public class PlayerSpawnPoint : MonoBehaviour
 {
 	/// <summary>
-	/// Runs in Awake so the car is moved before any Start reads its position.
+	/// Runs in Awake so the main character is moved before any Start reads its position.
 	/// </summary>
 	private void Awake()
 	{
         // Only the first object tagged MainCharacter is moved.
-        GameObject mainCar = GameObject.FindGameObjectWithTag("MainCharacter");
-		if (mainCar)
+        GameObject mainCharacter = GameObject.FindGameObjectWithTag("MainCharacter");
+		if (mainCharacter)
 		{
-			mainCar.transform.position = gameObject.transform.position;
+			mainCharacter.transform.position = gameObject.transform.position;
 		}
         else
         {
