@@ -201,7 +201,7 @@ public class Hud : MonoBehaviour {
 		// Eases 10% per frame toward the real gauge fraction; e.g. 0.5 to 1.0 moves to 0.55.
 		turbo = Mathf.Lerp(current.value, speedStats.turboGauge/maxTurboGauge, 0.1f);
 		
-		if(GameInfo.currentGameMode == GameInfo.GameMode.Normal && !GUITextAproachArrow.visible && psm.currentState.Name != 1 && psm.currentState.Name != 0 ) {
+		if(GameInfo.currentGameMode == GameInfo.GameMode.Normal && !GUITextAproachArrow.visible && psm.currentState.Name != BaseState.START && psm.currentState.Name != BaseState.INACTIVE ) {
 			GUITextAproachArrow.visible = true;
 		}
 		

@@ -7,7 +7,7 @@ public class ShadowRenderer : MonoBehaviour {
 	public PlayerStateMaster psm;
 	
 	void Update() {
-		if(psm.currentState.Name == 8) {
+		if(psm.currentState.Name == BaseState.JUMP) {
 			gameObject.renderer.enabled = false;
 		} else {
 			gameObject.renderer.enabled = true;

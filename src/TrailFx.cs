@@ -18,7 +18,7 @@ public class TrailFx : MonoBehaviour {
 	
 	void Update() {
 		hx = psm.currentState.horizontalAxis;
-		if(psm.currentState.Name == 8 || psm.currentState.Name == 0) {
+		if(psm.currentState.Name == BaseState.JUMP || psm.currentState.Name == BaseState.INACTIVE) {
 			gameObject.renderer.enabled = false;
 		} else {
 			gameObject.renderer.enabled = true;
