@@ -12,7 +12,7 @@ public class EnemyFinishLineTrigger : MonoBehaviour {
 			c = col;
 			// Only layers 8 and 9 still touch this trigger; every other collider is made to ignore
 			// it.
-			if(c.gameObject.layer != 8 && c.gameObject.layer != 9 && c != collider)
+			if(c.gameObject.layer != (int)Constants.Layers.MainCharacter && c.gameObject.layer != (int)Constants.Layers.Enemy && c != collider)
 			{
 				UnityEngine.Physics.IgnoreCollision(c, this.collider);
 			}
@@ -24,7 +24,7 @@ public class EnemyFinishLineTrigger : MonoBehaviour {
 		Debug.Log("final: "+ c.gameObject.layer);
 		// Only layer 9 is handled. The race is ended for both the state machine and the path
 		// follower, whichever are present.
-		if(c.gameObject.layer == 9)
+		if(c.gameObject.layer == (int)Constants.Layers.Enemy)
 		{
 			EnemyStateMaster t = (EnemyStateMaster)c.gameObject.GetComponent(typeof(EnemyStateMaster));
 			

@@ -35,7 +35,7 @@ public class FinishLineTrigger : MonoBehaviour {
 		foreach(Collider col in cs)
 		{
 			c = col;
-			if(c.gameObject.layer != 8 && c.gameObject.layer != 9 && c != collider)
+			if(c.gameObject.layer != (int)Constants.Layers.MainCharacter && c.gameObject.layer != (int)Constants.Layers.Enemy && c != collider)
 			{
 				UnityEngine.Physics.IgnoreCollision(c, this.collider);
 			}
@@ -72,7 +72,7 @@ public class FinishLineTrigger : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider c)
 	{
-        if (c.gameObject.layer == 8 && ft)
+        if (c.gameObject.layer == (int)Constants.Layers.MainCharacter && ft)
         {
 			PlayerStateMaster p = (PlayerStateMaster)c.gameObject.GetComponent(typeof(PlayerStateMaster));
 			if(p != null)

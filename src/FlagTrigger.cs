@@ -27,7 +27,7 @@ public class FlagTrigger : MonoBehaviour {
 
 			// Only counted after a player component was found, so objects without one never add
 			// failures.
-			if (other.gameObject.layer == 8)
+			if (other.gameObject.layer == (int)Constants.Layers.MainCharacter)
 			{
 				WrongSideTrigger.instance.AddFailCount();
 			}

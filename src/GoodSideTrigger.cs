@@ -14,7 +14,7 @@ public class GoodSideTrigger : MonoBehaviour {
 		{
 			c = col;
 			// Only layer 8 can trigger this flag, so enemies passing through it have no effect.
-			if(c.gameObject.layer != 8 && c != collider)
+			if(c.gameObject.layer != (int)Constants.Layers.MainCharacter && c != collider)
 			{
 				UnityEngine.Physics.IgnoreCollision(c, this.collider);
 			}
@@ -25,7 +25,7 @@ public class GoodSideTrigger : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider c)
 	{
-		if(c.gameObject.layer == 8)
+		if(c.gameObject.layer == (int)Constants.Layers.MainCharacter)
 		{
 			
 			GameObject go = (GameObject)Object.Instantiate(feedback);

@@ -13,7 +13,7 @@ public class JumpTrigger : MonoBehaviour {
 		foreach(Collider col in cs)
 		{
 			c = col;
-			if(c.gameObject.layer != 8 && c.gameObject.layer != 9 && c != collider)
+			if(c.gameObject.layer != (int)Constants.Layers.MainCharacter && c.gameObject.layer != (int)Constants.Layers.Enemy && c != collider)
 			{
 				UnityEngine.Physics.IgnoreCollision(c, this.collider);
 			}

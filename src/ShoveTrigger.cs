@@ -33,7 +33,7 @@ public class ShoveTrigger : MonoBehaviour {
 		
 		// Layer 8 is the player and layer 9 an enemy. A shove needs a target on the other side or
 		// another enemy, and a grounded target is never hit.
-		if(player.layer == 8)
+		if(player.layer == (int)Constants.Layers.MainCharacter)
 		{
 			EnemyStateMaster t = other.gameObject.GetComponent(typeof(EnemyStateMaster)) as EnemyStateMaster;
 			if(t)
@@ -48,9 +48,9 @@ public class ShoveTrigger : MonoBehaviour {
 			}
 		}
 		
-		if(player.layer == 9)
+		if(player.layer == (int)Constants.Layers.Enemy)
 		{
-			if(other.gameObject.layer == 8)
+			if(other.gameObject.layer == (int)Constants.Layers.MainCharacter)
 			{
 				PlayerStateMaster t2 = other.gameObject.GetComponent(typeof(PlayerStateMaster)) as PlayerStateMaster;
 				if(t2)
@@ -64,7 +64,7 @@ public class ShoveTrigger : MonoBehaviour {
 					}
 				}
 			}
-			if(other.gameObject.layer == 9)
+			if(other.gameObject.layer == (int)Constants.Layers.Enemy)
 			{
 				// Skips the enemy hitting itself with its own hand.
 				if(other.gameObject.GetInstanceID() == player.GetInstanceID())

@@ -8,7 +8,7 @@ public class TokenTrigger : MonoBehaviour {
 	
 	public void OnTriggerEnter(Collider c)
 	{
-		if(c.gameObject.layer == 8)
+		if(c.gameObject.layer == (int)Constants.Layers.MainCharacter)
 		{
 			ss = (SpeedStats)c.gameObject.GetComponent(typeof(SpeedStats));
 			

@@ -14,7 +14,7 @@ public class WrongSideTrigger : MonoBehaviour {
 		foreach(Collider col in cs)
 		{
 			c = col;
-			if(c.gameObject.layer != 8 && c != collider)
+			if(c.gameObject.layer != (int)Constants.Layers.MainCharacter && c != collider)
 			{
 				UnityEngine.Physics.IgnoreCollision(c, this.collider);
 			}
@@ -27,7 +27,7 @@ public class WrongSideTrigger : MonoBehaviour {
 	}
 	public void OnTriggerExit(Collider c)
 	{			
-		if(c.gameObject.layer != 8)
+		if(c.gameObject.layer != (int)Constants.Layers.MainCharacter)
 			return;
 		AddFailCount();
 		
