@@ -4,12 +4,10 @@ public class EnemyFinishLineTrigger : MonoBehaviour {
 	
 	void Start()
 	{
-		Collider c;
 		Object[] cs = GameObject.FindObjectsOfType(typeof(Collider));
 		
-		foreach(Collider col in cs)
+		foreach(Collider c in cs)
 		{
-			c = col;
 			// Only layers 8 and 9 still touch this trigger; every other collider is made to ignore
 			// it.
 			if(c.gameObject.layer != (int)Constants.Layers.MainCharacter && c.gameObject.layer != (int)Constants.Layers.Enemy && c != collider)

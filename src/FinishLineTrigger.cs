@@ -29,12 +29,10 @@ public class FinishLineTrigger : MonoBehaviour {
 		instance = this;
 		raceEnded = false;
 		psm = (PlayerStateMaster)GameObject.FindGameObjectWithTag("MainCharacter").GetComponent(typeof(PlayerStateMaster));
-		Collider c;
 		Object[] cs = GameObject.FindObjectsOfType(typeof(Collider));
 		
-		foreach(Collider col in cs)
+		foreach(Collider c in cs)
 		{
-			c = col;
 			if(c.gameObject.layer != (int)Constants.Layers.MainCharacter && c.gameObject.layer != (int)Constants.Layers.Enemy && c != collider)
 			{
 				UnityEngine.Physics.IgnoreCollision(c, this.collider);

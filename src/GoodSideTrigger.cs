@@ -7,12 +7,10 @@ public class GoodSideTrigger : MonoBehaviour {
 	Hud hud;
 	void Start()
 	{
-		Collider c;
 		Object[] cs = GameObject.FindObjectsOfType(typeof(Collider));
 		
-		foreach(Collider col in cs)
+		foreach(Collider c in cs)
 		{
-			c = col;
 			// Only layer 8 can trigger this flag, so enemies passing through it have no effect.
 			if(c.gameObject.layer != (int)Constants.Layers.MainCharacter && c != collider)
 			{

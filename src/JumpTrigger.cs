@@ -7,12 +7,10 @@ public class JumpTrigger : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-		Collider c;
 		Object[] cs = GameObject.FindObjectsOfType(typeof(Collider));
 		
-		foreach(Collider col in cs)
+		foreach(Collider c in cs)
 		{
-			c = col;
 			if(c.gameObject.layer != (int)Constants.Layers.MainCharacter && c.gameObject.layer != (int)Constants.Layers.Enemy && c != collider)
 			{
 				UnityEngine.Physics.IgnoreCollision(c, this.collider);

@@ -8,12 +8,10 @@ public class WrongSideTrigger : MonoBehaviour {
 	Hud hud;
 	void Start()
 	{
-		Collider c;
 		Object[] cs = GameObject.FindObjectsOfType(typeof(Collider));
 		
-		foreach(Collider col in cs)
+		foreach(Collider c in cs)
 		{
-			c = col;
 			if(c.gameObject.layer != (int)Constants.Layers.MainCharacter && c != collider)
 			{
 				UnityEngine.Physics.IgnoreCollision(c, this.collider);
