@@ -103,8 +103,7 @@ public class Score : MonoBehaviour {
 	
 	public static int GetBestScore(GameInfo.GameMode gm,int track)
 	{
-		int score = PlayerPrefs.GetInt(gm.ToString() + track.ToString());
-		return score;
+		return PlayerPrefs.GetInt(gm.ToString() + track.ToString());
 	}
 	
 	void Awake()

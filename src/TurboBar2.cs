@@ -18,7 +18,7 @@ public class TurboBar2 : MonoBehaviour
 	/// </summary>
 	public void Start()
     {
-        q = (Quad)GetComponent<Quad>();
+        q = GetComponent<Quad>();
         limitVertices = new Vector3[4];
         limitVertices[0] = Vector3.zero;
         limitVertices[1].x = dimensions.x;
