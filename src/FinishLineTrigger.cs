@@ -9,9 +9,9 @@ public class FinishLineTrigger : MonoBehaviour {
 	FinalResultsFields fr;
 
     /// <summary>
-    /// ft lets the finish logic run once, for the first layer-8 body with a PlayerStateMaster.
+    /// firstTime lets the finish logic run once, for the first layer-8 body with a PlayerStateMaster.
     /// </summary>
-    bool ft = true;
+    bool firstTime = true;
 
     public bool raceEnded = false;
 
@@ -70,12 +70,12 @@ public class FinishLineTrigger : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider c)
 	{
-        if (c.gameObject.layer == (int)Constants.Layers.MainCharacter && ft)
+        if (c.gameObject.layer == (int)Constants.Layers.MainCharacter && firstTime)
         {
 			PlayerStateMaster p = (PlayerStateMaster)c.gameObject.GetComponent(typeof(PlayerStateMaster));
 			if(p != null)
 			{ 
-                ft = false;
+                firstTime = false;
                 if(GameInfo.currentTrack == GameInfo.Unlock.RaceFirstRound || GameInfo.currentTrack == GameInfo.Unlock.TimeAttackFirstRound)
                 {
                     fr.trackName.SetText(Strings.Get(StringConsts.TRACK1_NAME));
@@ -169,17 +169,17 @@ public class FinishLineTrigger : MonoBehaviour {
 					// elapsed time instead of a place.
 					Score.instance.FinishRace(3);
 					
-					float tiFromStart = TimeCount.instance.GetTimeFromStart();
-					int mins = (int)(tiFromStart / 60);
+					float timeFromStart = TimeCount.instance.GetTimeFromStart();
+					int mins = (int)(timeFromStart / 60);
 					// Example: 135.4 s shows as 2 min 15 s.
-					int secs = (int)(tiFromStart % 60);
-					string sec = Strings.Get(StringConsts.MINUTE);
+					int secs = (int)(timeFromStart % 60);
+					string minUnit = Strings.Get(StringConsts.MINUTE);
 					if(mins > 1)
-						sec = Strings.Get(StringConsts.MINUTES);
-					string sec2 = Strings.Get(StringConsts.SECOND);
+						minUnit = Strings.Get(StringConsts.MINUTES);
+					string secUnit = Strings.Get(StringConsts.SECOND);
 					if(secs > 1)
-						sec2 = Strings.Get(StringConsts.SECONDS);
-					fr.place.SetText(" " + mins + " " + sec + " " + secs + " "+ sec2);
+						secUnit = Strings.Get(StringConsts.SECONDS);
+					fr.place.SetText(" " + mins + " " + minUnit + " " + secs + " "+ secUnit);
 					
 					int timeLeft = 0;
 					timeLeft = (int)TimeCount.instance.GetTime();
