@@ -2,13 +2,13 @@ using UnityEngine;
 
 public class ResultsNext : MonoBehaviour 
 {
-	GuiButton resume;
+	GuiButton nextButton;
 	
 	// Use this for initialization
 	void Start () 
 	{
-		resume = GetComponent<GuiButton>();
-		resume.MouseEvent += OnNext;
+		nextButton = GetComponent<GuiButton>();
+		nextButton.MouseEvent += OnNext;
 		
 	} 
 	

@@ -2,17 +2,17 @@ using UnityEngine;
 
 public class ResultsRestart : MonoBehaviour 
 {
-	GuiButton resume;
+	GuiButton restartButton;
 	
 	// Use this for initialization
 	void Start () 
 	{
-		resume = GetComponent<GuiButton>();
-		resume.MouseEvent += OnNext;
+		restartButton = GetComponent<GuiButton>();
+		restartButton.MouseEvent += OnRestart;
 		
 	} 
 	
-	void OnNext(object sender, MouseEventArgs me)
+	void OnRestart(object sender, MouseEventArgs me)
 	{
 		if(me.Type == MouseInteraction.MouseDown)
 		{
