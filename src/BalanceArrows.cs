@@ -8,7 +8,7 @@ public class BalanceArrows : MonoBehaviour {
 	public GuiTexture leftArrowBack;
 
 	public PlayerStateMaster psm;
-	Stunned casted;
+	Stunned stunned;
 	
 	float timer;
 	bool once;
@@ -75,7 +75,7 @@ public class BalanceArrows : MonoBehaviour {
 				once = true;
 			}
 			
-			casted = (Stunned)psm.currentState;
+			stunned = (Stunned)psm.currentState;
 			
 			timer -= Time.deltaTime;
 			
