@@ -7,14 +7,12 @@ public class GoodSideTrigger : MonoBehaviour {
 	Hud hud;
 	void Start()
 	{
-		Collider c;
 		Object[] cs = GameObject.FindObjectsOfType(typeof(Collider));
 		
-		foreach(Collider col in cs)
+		foreach(Collider c in cs)
 		{
-			c = col;
 			// Only layer 8 can trigger this flag, so enemies passing through it have no effect.
-			if(c.gameObject.layer != 8 && c != collider)
+			if(c.gameObject.layer != (int)Constants.Layers.MainCharacter && c != collider)
 			{
 				UnityEngine.Physics.IgnoreCollision(c, this.collider);
 			}
@@ -25,7 +23,7 @@ public class GoodSideTrigger : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider c)
 	{
-		if(c.gameObject.layer == 8)
+		if(c.gameObject.layer == (int)Constants.Layers.MainCharacter)
 		{
 			
 			GameObject go = (GameObject)Object.Instantiate(feedback);

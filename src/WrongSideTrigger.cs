@@ -8,13 +8,11 @@ public class WrongSideTrigger : MonoBehaviour {
 	Hud hud;
 	void Start()
 	{
-		Collider c;
 		Object[] cs = GameObject.FindObjectsOfType(typeof(Collider));
 		
-		foreach(Collider col in cs)
+		foreach(Collider c in cs)
 		{
-			c = col;
-			if(c.gameObject.layer != 8 && c != collider)
+			if(c.gameObject.layer != (int)Constants.Layers.MainCharacter && c != collider)
 			{
 				UnityEngine.Physics.IgnoreCollision(c, this.collider);
 			}
@@ -27,7 +25,7 @@ public class WrongSideTrigger : MonoBehaviour {
 	}
 	public void OnTriggerExit(Collider c)
 	{			
-		if(c.gameObject.layer != 8)
+		if(c.gameObject.layer != (int)Constants.Layers.MainCharacter)
 			return;
 		AddFailCount();
 		
