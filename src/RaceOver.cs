@@ -16,7 +16,7 @@ public class RaceOver : BaseState {
 	public override void Awake() {
 		base.Awake();
 		
-		name = 14;
+		name = RACEOVER;
 		GetSpeedStats();
 		GetMorphComponent();
 	}

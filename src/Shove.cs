@@ -15,7 +15,7 @@ public class Shove : BaseState {
 		base.Awake();
 		GetSpeedStats();
 		
-		name = 7;
+		name = SHOVE;
 		
 		Transform item;
 		// Finds the index-finger joints by name; lhand and rhand stay null if the rig lacks those
@@ -57,15 +57,15 @@ public class Shove : BaseState {
 	}
 	
 	public override void LateUpdate () {
-		// Leaves only after the shove animation finishes, choosing state 3, 6 or 2 from the
+		// Leaves only after the shove animation finishes, choosing ACCEL, TURBO or IDLE from the
 		// vertical and turbo input.
 		if(!actionMatcher.avatarAnimation.IsPlaying(actionMatcher.currentAnimName)) {
 			if(verticalAxis > 0) {
-				SwapState(3);
+				SwapState(ACCEL);
 			} else if(turboAxis > 0) {
-				SwapState(6);
+				SwapState(TURBO);
 			} else {
-				SwapState(2);
+				SwapState(IDLE);
 			}
 		}
 	}

@@ -18,7 +18,7 @@ public class ShoveEnemy : BaseState {
 		base.Awake();
 		GetSpeedStats();
 		
-		name = 7;
+		name = SHOVE;
 		
 		Transform item;
 		Component[] child = player.gameObject.GetComponentsInChildren(typeof(Transform));
@@ -80,11 +80,11 @@ public class ShoveEnemy : BaseState {
 			// The shove sound plays when the animation ends, not when it starts.
 			SoundEngine.Play(SoundEngine.SoundID.SFX_SHOVE);
 			if(verticalAxis > 0) {
-				SwapState(3);
+				SwapState(ACCEL);
 			} else if(turboAxis > 0) {
-				SwapState(6);
+				SwapState(TURBO);
 			} else {
-				SwapState(2);
+				SwapState(IDLE);
 			}
 		}
 	}

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Initial state with id 1; Wake does nothing.
+/// Initial state (START); Wake does nothing.
 /// </summary>
 public class Start : BaseState {
 	
@@ -10,7 +10,7 @@ public class Start : BaseState {
 	
 	public override void Awake() {
 		base.Awake();
-		name = 1;
+		name = START;
 	}
 	
 	public override void Wake() {

@@ -23,7 +23,7 @@ public class Stunned : BaseState {
 	
 	public override void Awake() {
 		base.Awake();
-		name = 11;
+		name = STUNNED;
 		
 		// With 6 swings over 1.5 s, each swing lasts 0.25 s.
 		balanceInterval = balanceTotalTime / balanceIntervalCount;
@@ -109,11 +109,11 @@ public class Stunned : BaseState {
 				SoundEngine.Play(SoundEngine.SoundID.SFX_REGAIN_BALANCE);
 				
 				if(verticalAxis > 0) {
-					SwapState(3);
+					SwapState(ACCEL);
 				} else if(turboAxis > 0) {
-					SwapState(6);
+					SwapState(TURBO);
 				} else {
-					SwapState(2);
+					SwapState(IDLE);
 				}
 			}
 		}
@@ -133,16 +133,16 @@ public class Stunned : BaseState {
 				actionMatcher.matchCaps.Remove(7);
 			}
 			
-			// Once the total passes 1.5 s the rider is knocked down (state 10 or 9 by rightHand)
+			// Once the total passes 1.5 s the rider is knocked down (KNOCKED_L or KNOCKED_R by rightHand)
 			// and a takedown is counted.
 			if(time > balanceTotalTime) {
 				actionMatcher.matchCaps.Remove(7);
 				actionMatcher.matchCaps.Remove(6);
 				FinishLineTrigger.takedownsTaken++;
 				if(rightHand) {
-					SwapState(10);
+					SwapState(KNOCKED_L);
 				} else {
-					SwapState(9);
+					SwapState(KNOCKED_R);
 				}
 			}
 		}

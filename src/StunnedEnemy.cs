@@ -24,7 +24,7 @@ public class StunnedEnemy : BaseState {
 	
 	public override void Awake() {
 		base.Awake();
-		name = 11;
+		name = STUNNED;
 	}
 	
 	public override void Wake() {
@@ -81,9 +81,9 @@ public class StunnedEnemy : BaseState {
 				actionMatcher.matchCaps.Remove(7);
 				actionMatcher.matchCaps.Remove(6);
 				if(rightHand) {
-					SwapState(10);
+					SwapState(KNOCKED_L);
 				} else {
-					SwapState(9);
+					SwapState(KNOCKED_R);
 				}
 			}
 		}

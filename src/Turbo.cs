@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Turbo boost; drains the gauge every frame and falls to state 4 on Burnout.
+/// Turbo boost; drains the gauge every frame and falls to DECEL on Burnout.
 /// </summary>
 public class Turbo : BaseState {
 	
@@ -11,7 +11,7 @@ public class Turbo : BaseState {
 	
 	public override void Awake() {
 		base.Awake();
-		name = 6;
+		name = TURBO;
 		GetSpeedStats();
 		
 		// The gauge starts full when the state is created, not each time turbo is entered.
@@ -19,7 +19,7 @@ public class Turbo : BaseState {
 	}
 	
 	public override void Burnout() {
-		SwapState(4);
+		SwapState(DECEL);
 	}
 	
 	public override void Wake() {
