@@ -71,7 +71,7 @@ public class Accel : BaseState {
 		
 		movement.x = currentTurnValue * morphHorizontalAxis;
 	
-		LeanAnim("speedTurnLeft","speedTurnRight", 4, 5);
+		LeanAnim("speedTurnLeft","speedTurnRight", CapsConst.CAP_SPEEDTURN_LEFT, CapsConst.CAP_SPEEDTURN_RIGHT);
 	}
 	
 	public override void Update ()

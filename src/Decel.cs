@@ -77,7 +77,7 @@ public class Decel : BaseState {
 			}
 		}
 		
-		LeanAnim("speedTurnLeft","speedTurnRight", 4, 5);
+		LeanAnim("speedTurnLeft","speedTurnRight", CapsConst.CAP_SPEEDTURN_LEFT, CapsConst.CAP_SPEEDTURN_RIGHT);
 	}
 	
 	public override void Update ()

@@ -44,7 +44,7 @@ public class Idle : BaseState {
 		movement.x = currentTurnValue * morphHorizontalAxis;
 		
 		// the carving caps for leaning left and right
-		LeanAnim("carvingLeft","carvingRight", 1, 2);
+		LeanAnim("carvingLeft","carvingRight", CapsConst.CAP_CARVINGLEFT, CapsConst.CAP_CARVINGRIGHT);
 	}
 	
 	public override void Update ()

@@ -15,8 +15,8 @@ public class Jump : BaseState {
 	private bool readyToLand = false;
 	private RaycastHit hit;
 	
-	private int[] jumpCaps = {12, 14, 16, 18};
-	private int[] landCaps = {13, 15, 17, 19};
+	private int[] jumpCaps = {CapsConst.CAP_TRICK_01_JUMP, CapsConst.CAP_TRICK_02_JUMP, CapsConst.CAP_TRICK_03_JUMP, CapsConst.CAP_TRICK_04_JUMP};
+	private int[] landCaps = {CapsConst.CAP_TRICK_01_LANDING, CapsConst.CAP_TRICK_02_LANDING, CapsConst.CAP_TRICK_03_LANDING, CapsConst.CAP_TRICK_04_LANDING};
 	
 	private string[] jumpNames = {"trick01_JumpIdle", "trick02_JumpIdle", "trick03_JumpIdle", "trick04_JumpIdle"};
 	private string[] landNames = {"trick01_Landing", "trick02_Landing", "trick03_Landing", "trick04_Landing"};

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Knocked down to the right. Cap 11 drives the animation, and the rider leaves when knockDownRight
+/// Knocked down to the right. CAP_KNOCKDOWN_RIGHT drives the animation, and the rider leaves when knockDownRight
 /// stops playing.
 /// </summary>
 public class KnockedR : BaseState {
@@ -29,7 +29,7 @@ public class KnockedR : BaseState {
 		movement.z = ss.knockedSpeed;
 		
 		//do the animation
-		actionMatcher.matchCaps.Add(11);
+		actionMatcher.matchCaps.Add(CapsConst.CAP_KNOCKDOWN_RIGHT);
 		
 		//getting speedstats from enemies gives an exception label
 		isEnemy = false;
@@ -72,7 +72,7 @@ public class KnockedR : BaseState {
 	public override void Sleep ()
 	{
 		base.Sleep();
-		actionMatcher.matchCaps.Remove(11);
+		actionMatcher.matchCaps.Remove(CapsConst.CAP_KNOCKDOWN_RIGHT);
 		time = 0;
 	}
 

@@ -27,9 +27,9 @@ public class RaceOver : BaseState {
 	public override void Sleep() {
 		base.Sleep();
 		// Drops the lean caps 4 and 5 that LeanAnim may have added and restores cap 0.
-		actionMatcher.matchCaps.Remove(4);
-		actionMatcher.matchCaps.Remove(5);
-		actionMatcher.matchCaps.Add(0);
+		actionMatcher.matchCaps.Remove(CapsConst.CAP_SPEEDTURN_LEFT);
+		actionMatcher.matchCaps.Remove(CapsConst.CAP_SPEEDTURN_RIGHT);
+		actionMatcher.matchCaps.Add(CapsConst.CAP_CARVINGCENTER);
 	}
 	
 	public override void FixedUpdate() {
@@ -44,8 +44,8 @@ public class RaceOver : BaseState {
 		
 		LeanAnim("speedTurnLeft",
 				 "speedTurnRight",
-				 4,
-				 5);
+				 CapsConst.CAP_SPEEDTURN_LEFT,
+				 CapsConst.CAP_SPEEDTURN_RIGHT);
 	}
 	
 	public override void Update ()

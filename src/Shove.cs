@@ -35,18 +35,18 @@ public class Shove : BaseState {
 	public override void Wake() {
 		// With zero horizontal input neither cap is added and no hand is enabled.
 		if(horizontalAxis > 0) {
-			actionMatcher.matchCaps.Add(9);
+			actionMatcher.matchCaps.Add(CapsConst.CAP_SHOVING_RIGHT);
 			rhand.active = true;
 		} else if(horizontalAxis < 0) {
-			actionMatcher.matchCaps.Add(8);
+			actionMatcher.matchCaps.Add(CapsConst.CAP_SHOVING_LEFT);
 			lhand.active = true;
 		}
 	}
 	
 	public override void Sleep() {
 		base.Sleep();
-		actionMatcher.matchCaps.Remove(9);
-		actionMatcher.matchCaps.Remove(8);
+		actionMatcher.matchCaps.Remove(CapsConst.CAP_SHOVING_RIGHT);
+		actionMatcher.matchCaps.Remove(CapsConst.CAP_SHOVING_LEFT);
 
 		lhand.active = false;
 		rhand.active = false;

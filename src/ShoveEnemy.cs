@@ -54,18 +54,18 @@ public class ShoveEnemy : BaseState {
 	public override void Wake() {
 		Direction side = SelectDirection();
 		if(side == ShoveEnemy.Direction.RIGHT) {
-			actionMatcher.matchCaps.Add(9);
+			actionMatcher.matchCaps.Add(CapsConst.CAP_SHOVING_RIGHT);
 			rhand.active = true;
 		} else {
-			actionMatcher.matchCaps.Add(8);
+			actionMatcher.matchCaps.Add(CapsConst.CAP_SHOVING_LEFT);
 			lhand.active = true;
 		}
 	}
 	
 	public override void Sleep() {
 		base.Sleep();
-		actionMatcher.matchCaps.Remove(9);
-		actionMatcher.matchCaps.Remove(8);
+		actionMatcher.matchCaps.Remove(CapsConst.CAP_SHOVING_RIGHT);
+		actionMatcher.matchCaps.Remove(CapsConst.CAP_SHOVING_LEFT);
 
 		lhand.active = false;
 		rhand.active = false;

@@ -48,8 +48,8 @@ public class Stunned : BaseState {
 	
 	public override void Sleep() {
 		base.Sleep();
-		actionMatcher.matchCaps.Remove(7);
-		actionMatcher.matchCaps.Remove(6);
+		actionMatcher.matchCaps.Remove(CapsConst.CAP_BALANCING_RIGHT);
+		actionMatcher.matchCaps.Remove(CapsConst.CAP_BALANCING_LEFT);
 	}
 	
 	public override void FixedUpdate() {
@@ -61,12 +61,12 @@ public class Stunned : BaseState {
 		time = 0;
 		if(rightHand) {
 			currentDir = StunnedDirection.RIGHT;
-			actionMatcher.matchCaps.Add(7);
-			actionMatcher.matchCaps.Remove(6);
+			actionMatcher.matchCaps.Add(CapsConst.CAP_BALANCING_RIGHT);
+			actionMatcher.matchCaps.Remove(CapsConst.CAP_BALANCING_LEFT);
 		} else {
 			currentDir = StunnedDirection.LEFT;
-			actionMatcher.matchCaps.Add(6);
-			actionMatcher.matchCaps.Remove(7);
+			actionMatcher.matchCaps.Add(CapsConst.CAP_BALANCING_LEFT);
+			actionMatcher.matchCaps.Remove(CapsConst.CAP_BALANCING_RIGHT);
 		}
 		
 		currentDirectionCount = 0;
@@ -125,19 +125,19 @@ public class Stunned : BaseState {
 			
 			if(currentDir == StunnedDirection.LEFT) {
 				currentDir = StunnedDirection.RIGHT;
-				actionMatcher.matchCaps.Add(7);
-				actionMatcher.matchCaps.Remove(6);
+				actionMatcher.matchCaps.Add(CapsConst.CAP_BALANCING_RIGHT);
+				actionMatcher.matchCaps.Remove(CapsConst.CAP_BALANCING_LEFT);
 			} else {
 				currentDir = StunnedDirection.LEFT;
-				actionMatcher.matchCaps.Add(6);
-				actionMatcher.matchCaps.Remove(7);
+				actionMatcher.matchCaps.Add(CapsConst.CAP_BALANCING_LEFT);
+				actionMatcher.matchCaps.Remove(CapsConst.CAP_BALANCING_RIGHT);
 			}
 			
 			// Once the total passes 1.5 s the rider is knocked down (KNOCKED_L or KNOCKED_R by rightHand)
 			// and a takedown is counted.
 			if(time > balanceTotalTime) {
-				actionMatcher.matchCaps.Remove(7);
-				actionMatcher.matchCaps.Remove(6);
+				actionMatcher.matchCaps.Remove(CapsConst.CAP_BALANCING_RIGHT);
+				actionMatcher.matchCaps.Remove(CapsConst.CAP_BALANCING_LEFT);
 				FinishLineTrigger.takedownsTaken++;
 				if(rightHand) {
 					SwapState(KNOCKED_L);

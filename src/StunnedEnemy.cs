@@ -36,8 +36,8 @@ public class StunnedEnemy : BaseState {
 	
 	public override void Sleep() {
 		base.Sleep();
-		actionMatcher.matchCaps.Remove(7);
-		actionMatcher.matchCaps.Remove(6);
+		actionMatcher.matchCaps.Remove(CapsConst.CAP_BALANCING_RIGHT);
+		actionMatcher.matchCaps.Remove(CapsConst.CAP_BALANCING_LEFT);
 	}
 	
 	public override void FixedUpdate() {
@@ -48,12 +48,12 @@ public class StunnedEnemy : BaseState {
 		time = 0;
 		if(rightHand) {
 			currentDir = StunnedDirection.RIGHT;
-			actionMatcher.matchCaps.Add(7);
-			actionMatcher.matchCaps.Remove(6);
+			actionMatcher.matchCaps.Add(CapsConst.CAP_BALANCING_RIGHT);
+			actionMatcher.matchCaps.Remove(CapsConst.CAP_BALANCING_LEFT);
 		} else {
 			currentDir = StunnedDirection.LEFT;
-			actionMatcher.matchCaps.Add(6);
-			actionMatcher.matchCaps.Remove(7);
+			actionMatcher.matchCaps.Add(CapsConst.CAP_BALANCING_LEFT);
+			actionMatcher.matchCaps.Remove(CapsConst.CAP_BALANCING_RIGHT);
 		}
 	}
 	
@@ -67,19 +67,19 @@ public class StunnedEnemy : BaseState {
 			
 			if(currentDir == StunnedDirection.LEFT) {
 				currentDir = StunnedDirection.RIGHT;
-				actionMatcher.matchCaps.Add(7);
-				actionMatcher.matchCaps.Remove(6);
+				actionMatcher.matchCaps.Add(CapsConst.CAP_BALANCING_RIGHT);
+				actionMatcher.matchCaps.Remove(CapsConst.CAP_BALANCING_LEFT);
 			} else {
 				currentDir = StunnedDirection.LEFT;
-				actionMatcher.matchCaps.Add(6);
-				actionMatcher.matchCaps.Remove(7);
+				actionMatcher.matchCaps.Add(CapsConst.CAP_BALANCING_LEFT);
+				actionMatcher.matchCaps.Remove(CapsConst.CAP_BALANCING_RIGHT);
 			}
 			
 			// The first swing that brings the total above 0.8 s ends the stun, usually the third
 			// at 0.4 s spacing.
 			if(time > balanceTime) {
-				actionMatcher.matchCaps.Remove(7);
-				actionMatcher.matchCaps.Remove(6);
+				actionMatcher.matchCaps.Remove(CapsConst.CAP_BALANCING_RIGHT);
+				actionMatcher.matchCaps.Remove(CapsConst.CAP_BALANCING_LEFT);
 				if(rightHand) {
 					SwapState(KNOCKED_L);
 				} else {

@@ -28,7 +28,7 @@ public class Turbo : BaseState {
 			SoundEngine.Play(SoundEngine.SoundID.SFX_TURBO_ON);
 		}
 		
-		actionMatcher.matchCaps.Add(3);
+		actionMatcher.matchCaps.Add(CapsConst.CAP_SPEEDTURN_CENTER);
 		
 	}
 	
@@ -38,9 +38,9 @@ public class Turbo : BaseState {
 		SoundEngine.Stop(SoundEngine.SoundID.SFX_TURBO_LOOP);
 		SoundEngine.Play(SoundEngine.SoundID.SFX_TURBO_OFF);
 		
-		actionMatcher.matchCaps.Remove(3);
-		actionMatcher.matchCaps.Remove(4);
-		actionMatcher.matchCaps.Remove(5);
+		actionMatcher.matchCaps.Remove(CapsConst.CAP_SPEEDTURN_CENTER);
+		actionMatcher.matchCaps.Remove(CapsConst.CAP_SPEEDTURN_LEFT);
+		actionMatcher.matchCaps.Remove(CapsConst.CAP_SPEEDTURN_RIGHT);
 	}
 	
 	public override void FixedUpdate() {
@@ -61,8 +61,8 @@ public class Turbo : BaseState {
 		
 		LeanAnim("speedTurnLeft",
 				 "speedTurnRight",
-				 4,
-				 5);
+				 CapsConst.CAP_SPEEDTURN_LEFT,
+				 CapsConst.CAP_SPEEDTURN_RIGHT);
 	}
 	
 	public override void Update () {
