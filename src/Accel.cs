@@ -24,7 +24,7 @@ public class Accel : BaseState {
 		// speedIncrease accumulates every step, so the added speed grows linearly. With
 		// speedIncrease 0.1 and reduceFactor 100, the steps add 0.1, 0.2, 0.3 and so on.
 		speedIncrease = 0f;
-		actionMatcher.matchCaps.Add(ACCEL);
+		actionMatcher.matchCaps.Add(CapsConst.CAP_SPEEDTURN_CENTER);
 		
 		// Entering below minSpeed snaps to minSpeed and restores full speed, so acceleration never
 		// starts from a crawl.
@@ -44,9 +44,9 @@ public class Accel : BaseState {
 	public override void Sleep () 
 	{
 		base.Sleep();
-		actionMatcher.matchCaps.Remove(DECEL);
-		actionMatcher.matchCaps.Remove(BRAKE);
-		actionMatcher.matchCaps.Remove(ACCEL);
+		actionMatcher.matchCaps.Remove(CapsConst.CAP_SPEEDTURN_LEFT);
+		actionMatcher.matchCaps.Remove(CapsConst.CAP_SPEEDTURN_RIGHT);
+		actionMatcher.matchCaps.Remove(CapsConst.CAP_SPEEDTURN_CENTER);
 	}
 	
 	public override void Nitro () {

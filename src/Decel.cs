@@ -36,8 +36,8 @@ public class Decel : BaseState {
 	public override void Sleep () 
 	{
 		base.Sleep();
-		actionMatcher.matchCaps.Remove(DECEL);
-		actionMatcher.matchCaps.Remove(BRAKE);
+		actionMatcher.matchCaps.Remove(CapsConst.CAP_SPEEDTURN_LEFT);
+		actionMatcher.matchCaps.Remove(CapsConst.CAP_SPEEDTURN_RIGHT);
 	}
 	
 	public override void Nitro () {

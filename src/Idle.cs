@@ -27,8 +27,8 @@ public class Idle : BaseState {
 		
 		SoundEngine.Stop(SoundEngine.SoundID.SFX_RIDING);
 		
-		actionMatcher.matchCaps.Remove(IDLE);
-		actionMatcher.matchCaps.Remove(START);
+		actionMatcher.matchCaps.Remove(CapsConst.CAP_CARVINGRIGHT);
+		actionMatcher.matchCaps.Remove(CapsConst.CAP_CARVINGLEFT);
 	}
 	
 	public override void FixedUpdate ()

@@ -28,7 +28,7 @@ public class KnockedL : BaseState {
 		movement.z = ss.knockedSpeed;
 		
 		//do the animation
-		actionMatcher.matchCaps.Add(KNOCKED_L);
+		actionMatcher.matchCaps.Add(CapsConst.CAP_KNOCKDOWN_LEFT);
 		
 		//getting speedstats from enemies gives an exception label
 		isEnemy = false;
@@ -67,7 +67,7 @@ public class KnockedL : BaseState {
 	public override void Sleep ()
 	{
 		base.Sleep();
-		actionMatcher.matchCaps.Remove(KNOCKED_L);
+		actionMatcher.matchCaps.Remove(CapsConst.CAP_KNOCKDOWN_LEFT);
 		time = 0;
 	}
 	
