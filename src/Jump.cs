@@ -11,7 +11,7 @@ public class Jump : BaseState {
 	private float momentum;
 	private PlayerStateMaster psm;
 	
-	private int layer = 1 << 13;
+	private int layer = 1 << (int)Constants.Layers.Track;
 	private bool readyToLand = false;
 	private RaycastHit hit;
 	
@@ -67,7 +67,7 @@ public class Jump : BaseState {
 		}
 		
 		// Trick sounds play only for riders on layer 8. Tricks 3 sound bad and 0..2 sound good.
-		if(psm.gameObject.layer == 8) {
+		if(psm.gameObject.layer == (int)Constants.Layers.MainCharacter) {
 			if(currentCap > 2) {
 				SoundEngine.Play(SoundEngine.SoundID.SFX_TRICK_BAD);
 			}

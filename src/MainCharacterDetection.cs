@@ -14,7 +14,7 @@ public class MainCharacterDetection : MonoBehaviour {
 		{
 			c = col;
 			// Only layer-8 colliders can reach this trigger.
-			if(c.gameObject.layer != 8 && c != collider)
+			if(c.gameObject.layer != (int)Constants.Layers.MainCharacter && c != collider)
 			{
 				UnityEngine.Physics.IgnoreCollision(c, this.collider);
 			}
@@ -23,7 +23,7 @@ public class MainCharacterDetection : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider c)
 	{
-		if(c.gameObject.layer == 8)
+		if(c.gameObject.layer == (int)Constants.Layers.MainCharacter)
 		{
 			player.CheckForMainCharacter();
 		}

@@ -32,7 +32,7 @@ public class PlayerStateMaster : MonoBehaviour {
 	/// Layer mask for layer 13, the track. OnControllerColliderHit compares against the same layer
 	/// number.
 	/// </summary>
-	private int trackLayer = 1 << 13;
+	private int trackLayer = 1 << (int)Constants.Layers.Track;
 	public bool startRiding = false;
 	
 	[HideInInspector]
@@ -358,7 +358,7 @@ public class PlayerStateMaster : MonoBehaviour {
 	/// Only hits on layer 13 are forwarded. Jump uses this to detect landing.
 	/// </summary>
 	public void OnControllerColliderHit(ControllerColliderHit hit) { // this is only for respawn game objects
-		if(hit.collider.gameObject.layer == 13) {
+		if(hit.collider.gameObject.layer == (int)Constants.Layers.Track) {
 			currentState.OnCollide();
 		}
 	}

@@ -8,7 +8,7 @@ public class StatModifier : MonoBehaviour
 	void OnTriggerEnter( Collider c ) {
 		// Only colliders on layer 9 are affected. They must carry a PathFollower2 or the call
 		// throws.
-		if ( c.gameObject.layer == 9 ) {
+		if ( c.gameObject.layer == (int)Constants.Layers.Enemy ) {
 			pf = ( PathFollower2 ) c.gameObject.GetComponent( typeof( PathFollower2 ));
 			pf.MultiplyValues( value );
 		}
