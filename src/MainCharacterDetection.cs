@@ -7,16 +7,14 @@ public class MainCharacterDetection : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-		Collider c;
 		Object[] cs = GameObject.FindObjectsOfType(typeof(Collider));
 		
 		foreach(Collider col in cs)
 		{
-			c = col;
 			// Only layer-8 colliders can reach this trigger.
-			if(c.gameObject.layer != (int)Constants.Layers.MainCharacter && c != collider)
+			if(col.gameObject.layer != (int)Constants.Layers.MainCharacter && col != collider)
 			{
-				UnityEngine.Physics.IgnoreCollision(c, this.collider);
+				UnityEngine.Physics.IgnoreCollision(col, this.collider);
 			}
 		}
 	}

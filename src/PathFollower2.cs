@@ -255,15 +255,13 @@ public partial class PathFollower2 : MonoBehaviour
 			esm.currentState.Name == BaseState.KNOCKED_L ) {
 			return;
 		}
-		Quaternion i = transform.rotation;
-		Vector3 euler = i.eulerAngles;
+		Vector3 euler = transform.rotation.eulerAngles;
 		// Feeds steering input toward qtemp, the heading last chosen by Rotate, with a dead band
 		// of plus or minus 2 degrees. Headings are compared the short way round the 0/360 wrap.
 		if ( Mathf.DeltaAngle( qtemp.eulerAngles.y, euler.y ) > 2.0f ) {
 			horizontalAxis += Time.fixedDeltaTime * 1.5f;
 		} else {
-			Quaternion j = transform.rotation;
-			Vector3 eulerr = j.eulerAngles;
+			Vector3 eulerr = transform.rotation.eulerAngles;
 			if ( Mathf.DeltaAngle( qtemp.eulerAngles.y, eulerr.y ) < -2.0f ) {
 				horizontalAxis -= Time.fixedDeltaTime * 1.5f;
 			} else {
