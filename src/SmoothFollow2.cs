@@ -20,17 +20,17 @@ public class SmoothFollow2 : MonoBehaviour {
 	#endregion
 	
 	public void SetCamera (Transform target) {
-		Vector3 neudPos = target.TransformPoint (0.0f, height, -distance);
+		Vector3 wantedPos = target.TransformPoint (0.0f, height, -distance);
 		// The blend factor is deltaTime times damping, e.g. 0.016 * 5 = 0.08 of the gap each
 		// frame. Lerp clamps it at 1.
 		thisTransform.position = Vector3.Lerp (
-		thisTransform.position, neudPos, (Time.deltaTime * damping));
+		thisTransform.position, wantedPos, (Time.deltaTime * damping));
 		
 		// Smoothly turn to look at target position.
 		if (smoothRotation) {
-			Quaternion neudRot = Quaternion.LookRotation (target.position - thisTransform.position,
+			Quaternion wantedRot = Quaternion.LookRotation (target.position - thisTransform.position,
 			target.up);
-			thisTransform.rotation = Quaternion.Slerp (thisTransform.rotation, neudRot,
+			thisTransform.rotation = Quaternion.Slerp (thisTransform.rotation, wantedRot,
 			(Time.deltaTime * rotationDamping));
 		} else {
 			thisTransform.LookAt (target,target.up);
