@@ -75,7 +75,7 @@ public class Caps{
     }
 
     public void PrintCaps(){
-	for(long i = 0; i < 8; i++){
+	for(long i = 0; i < MAX_CAPS; i++){
 	    if(_capNames[i] == null){
 		// Unnamed flags are listed one-based here (bit 0 prints as CAP 1), while PrintCapsOn
 		// prints the raw index.
@@ -88,7 +88,7 @@ public class Caps{
     }
 
     public void PrintCapsOn(){
-	for(long i = 0; i < 8; i++){
+	for(long i = 0; i < MAX_CAPS; i++){
 	    if(Contains(i)){
 		if(_capNames[i] == null){
 		    Console.WriteLine("CAP {0} : On", i);
