@@ -36,8 +36,8 @@ public class Decel : BaseState {
 	public override void Sleep () 
 	{
 		base.Sleep();
-		actionMatcher.matchCaps.Remove(DECEL);
-		actionMatcher.matchCaps.Remove(BRAKE);
+		actionMatcher.matchCaps.Remove(CapsConst.CAP_SPEEDTURN_LEFT);
+		actionMatcher.matchCaps.Remove(CapsConst.CAP_SPEEDTURN_RIGHT);
 	}
 	
 	public override void Nitro () {
@@ -77,7 +77,7 @@ public class Decel : BaseState {
 			}
 		}
 		
-		LeanAnim("speedTurnLeft","speedTurnRight", 4, 5);
+		LeanAnim("speedTurnLeft","speedTurnRight", CapsConst.CAP_SPEEDTURN_LEFT, CapsConst.CAP_SPEEDTURN_RIGHT);
 	}
 	
 	public override void Update ()

@@ -27,8 +27,8 @@ public class Idle : BaseState {
 		
 		SoundEngine.Stop(SoundEngine.SoundID.SFX_RIDING);
 		
-		actionMatcher.matchCaps.Remove(IDLE);
-		actionMatcher.matchCaps.Remove(START);
+		actionMatcher.matchCaps.Remove(CapsConst.CAP_CARVINGRIGHT);
+		actionMatcher.matchCaps.Remove(CapsConst.CAP_CARVINGLEFT);
 	}
 	
 	public override void FixedUpdate ()
@@ -44,7 +44,7 @@ public class Idle : BaseState {
 		movement.x = currentTurnValue * morphHorizontalAxis;
 		
 		// the carving caps for leaning left and right
-		LeanAnim("carvingLeft","carvingRight", 1, 2);
+		LeanAnim("carvingLeft","carvingRight", CapsConst.CAP_CARVINGLEFT, CapsConst.CAP_CARVINGRIGHT);
 	}
 	
 	public override void Update ()

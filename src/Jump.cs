@@ -11,12 +11,12 @@ public class Jump : BaseState {
 	private float momentum;
 	private PlayerStateMaster psm;
 	
-	private int layer = 1 << 13;
+	private int layer = 1 << (int)Constants.Layers.Track;
 	private bool readyToLand = false;
 	private RaycastHit hit;
 	
-	private int[] jumpCaps = {12, 14, 16, 18};
-	private int[] landCaps = {13, 15, 17, 19};
+	private int[] jumpCaps = {CapsConst.CAP_TRICK_01_JUMP, CapsConst.CAP_TRICK_02_JUMP, CapsConst.CAP_TRICK_03_JUMP, CapsConst.CAP_TRICK_04_JUMP};
+	private int[] landCaps = {CapsConst.CAP_TRICK_01_LANDING, CapsConst.CAP_TRICK_02_LANDING, CapsConst.CAP_TRICK_03_LANDING, CapsConst.CAP_TRICK_04_LANDING};
 	
 	private string[] jumpNames = {"trick01_JumpIdle", "trick02_JumpIdle", "trick03_JumpIdle", "trick04_JumpIdle"};
 	private string[] landNames = {"trick01_Landing", "trick02_Landing", "trick03_Landing", "trick04_Landing"};
@@ -67,7 +67,7 @@ public class Jump : BaseState {
 		}
 		
 		// Trick sounds play only for riders on layer 8. Tricks 3 sound bad and 0..2 sound good.
-		if(psm.gameObject.layer == 8) {
+		if(psm.gameObject.layer == (int)Constants.Layers.MainCharacter) {
 			if(currentCap > 2) {
 				SoundEngine.Play(SoundEngine.SoundID.SFX_TRICK_BAD);
 			}

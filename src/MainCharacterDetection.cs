@@ -7,23 +7,21 @@ public class MainCharacterDetection : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-		Collider c;
 		Object[] cs = GameObject.FindObjectsOfType(typeof(Collider));
 		
 		foreach(Collider col in cs)
 		{
-			c = col;
 			// Only layer-8 colliders can reach this trigger.
-			if(c.gameObject.layer != 8 && c != collider)
+			if(col.gameObject.layer != (int)Constants.Layers.MainCharacter && col != collider)
 			{
-				UnityEngine.Physics.IgnoreCollision(c, this.collider);
+				UnityEngine.Physics.IgnoreCollision(col, this.collider);
 			}
 		}
 	}
 	
 	void OnTriggerEnter(Collider c)
 	{
-		if(c.gameObject.layer == 8)
+		if(c.gameObject.layer == (int)Constants.Layers.MainCharacter)
 		{
 			player.CheckForMainCharacter();
 		}

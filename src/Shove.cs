@@ -15,7 +15,7 @@ public class Shove : BaseState {
 		base.Awake();
 		GetSpeedStats();
 		
-		name = 7;
+		name = SHOVE;
 		
 		Transform item;
 		// Finds the index-finger joints by name; lhand and rhand stay null if the rig lacks those
@@ -35,18 +35,18 @@ public class Shove : BaseState {
 	public override void Wake() {
 		// With zero horizontal input neither cap is added and no hand is enabled.
 		if(horizontalAxis > 0) {
-			actionMatcher.matchCaps.Add(9);
+			actionMatcher.matchCaps.Add(CapsConst.CAP_SHOVING_RIGHT);
 			rhand.active = true;
 		} else if(horizontalAxis < 0) {
-			actionMatcher.matchCaps.Add(8);
+			actionMatcher.matchCaps.Add(CapsConst.CAP_SHOVING_LEFT);
 			lhand.active = true;
 		}
 	}
 	
 	public override void Sleep() {
 		base.Sleep();
-		actionMatcher.matchCaps.Remove(9);
-		actionMatcher.matchCaps.Remove(8);
+		actionMatcher.matchCaps.Remove(CapsConst.CAP_SHOVING_RIGHT);
+		actionMatcher.matchCaps.Remove(CapsConst.CAP_SHOVING_LEFT);
 
 		lhand.active = false;
 		rhand.active = false;
@@ -57,15 +57,15 @@ public class Shove : BaseState {
 	}
 	
 	public override void LateUpdate () {
-		// Leaves only after the shove animation finishes, choosing state 3, 6 or 2 from the
+		// Leaves only after the shove animation finishes, choosing ACCEL, TURBO or IDLE from the
 		// vertical and turbo input.
 		if(!actionMatcher.avatarAnimation.IsPlaying(actionMatcher.currentAnimName)) {
 			if(verticalAxis > 0) {
-				SwapState(3);
+				SwapState(ACCEL);
 			} else if(turboAxis > 0) {
-				SwapState(6);
+				SwapState(TURBO);
 			} else {
-				SwapState(2);
+				SwapState(IDLE);
 			}
 		}
 	}

@@ -18,7 +18,7 @@ public class ShoveEnemy : BaseState {
 		base.Awake();
 		GetSpeedStats();
 		
-		name = 7;
+		name = SHOVE;
 		
 		Transform item;
 		Component[] child = player.gameObject.GetComponentsInChildren(typeof(Transform));
@@ -54,18 +54,18 @@ public class ShoveEnemy : BaseState {
 	public override void Wake() {
 		Direction side = SelectDirection();
 		if(side == ShoveEnemy.Direction.RIGHT) {
-			actionMatcher.matchCaps.Add(9);
+			actionMatcher.matchCaps.Add(CapsConst.CAP_SHOVING_RIGHT);
 			rhand.active = true;
 		} else {
-			actionMatcher.matchCaps.Add(8);
+			actionMatcher.matchCaps.Add(CapsConst.CAP_SHOVING_LEFT);
 			lhand.active = true;
 		}
 	}
 	
 	public override void Sleep() {
 		base.Sleep();
-		actionMatcher.matchCaps.Remove(9);
-		actionMatcher.matchCaps.Remove(8);
+		actionMatcher.matchCaps.Remove(CapsConst.CAP_SHOVING_RIGHT);
+		actionMatcher.matchCaps.Remove(CapsConst.CAP_SHOVING_LEFT);
 
 		lhand.active = false;
 		rhand.active = false;
@@ -80,11 +80,11 @@ public class ShoveEnemy : BaseState {
 			// The shove sound plays when the animation ends, not when it starts.
 			SoundEngine.Play(SoundEngine.SoundID.SFX_SHOVE);
 			if(verticalAxis > 0) {
-				SwapState(3);
+				SwapState(ACCEL);
 			} else if(turboAxis > 0) {
-				SwapState(6);
+				SwapState(TURBO);
 			} else {
-				SwapState(2);
+				SwapState(IDLE);
 			}
 		}
 	}

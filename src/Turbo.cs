@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Turbo boost; drains the gauge every frame and falls to state 4 on Burnout.
+/// Turbo boost; drains the gauge every frame and falls to DECEL on Burnout.
 /// </summary>
 public class Turbo : BaseState {
 	
@@ -11,7 +11,7 @@ public class Turbo : BaseState {
 	
 	public override void Awake() {
 		base.Awake();
-		name = 6;
+		name = TURBO;
 		GetSpeedStats();
 		
 		// The gauge starts full when the state is created, not each time turbo is entered.
@@ -19,7 +19,7 @@ public class Turbo : BaseState {
 	}
 	
 	public override void Burnout() {
-		SwapState(4);
+		SwapState(DECEL);
 	}
 	
 	public override void Wake() {
@@ -28,7 +28,7 @@ public class Turbo : BaseState {
 			SoundEngine.Play(SoundEngine.SoundID.SFX_TURBO_ON);
 		}
 		
-		actionMatcher.matchCaps.Add(3);
+		actionMatcher.matchCaps.Add(CapsConst.CAP_SPEEDTURN_CENTER);
 		
 	}
 	
@@ -38,9 +38,9 @@ public class Turbo : BaseState {
 		SoundEngine.Stop(SoundEngine.SoundID.SFX_TURBO_LOOP);
 		SoundEngine.Play(SoundEngine.SoundID.SFX_TURBO_OFF);
 		
-		actionMatcher.matchCaps.Remove(3);
-		actionMatcher.matchCaps.Remove(4);
-		actionMatcher.matchCaps.Remove(5);
+		actionMatcher.matchCaps.Remove(CapsConst.CAP_SPEEDTURN_CENTER);
+		actionMatcher.matchCaps.Remove(CapsConst.CAP_SPEEDTURN_LEFT);
+		actionMatcher.matchCaps.Remove(CapsConst.CAP_SPEEDTURN_RIGHT);
 	}
 	
 	public override void FixedUpdate() {
@@ -61,8 +61,8 @@ public class Turbo : BaseState {
 		
 		LeanAnim("speedTurnLeft",
 				 "speedTurnRight",
-				 4,
-				 5);
+				 CapsConst.CAP_SPEEDTURN_LEFT,
+				 CapsConst.CAP_SPEEDTURN_RIGHT);
 	}
 	
 	public override void Update () {
