@@ -29,7 +29,7 @@ public class EndDemo : MonoBehaviour {
 			if(GUI.Button(demoRestartRect, "Restart Game")) {
 				// Time scale must be restored first, since it stays 0 across the level load.
 				Time.timeScale = 1;
-				Application.LoadLevel(1);
+				Application.LoadLevel((int)Levels.MENU);
 			}
 		}
 	}

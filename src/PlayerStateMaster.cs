@@ -421,7 +421,7 @@ public class PlayerStateMaster : MonoBehaviour {
 	}
 	
 	public void SwapToMenu() {
-		Application.LoadLevel(1);
+		Application.LoadLevel((int)Levels.MENU);
 	}
 	
 	/// <summary>

@@ -24,7 +24,7 @@ public class ResultsNext : MonoBehaviour
 				NORROVIOBackend.sendScore(Score.OverallScore(),Score.OverallScore() - Score.GetBestScore(GameInfo.currentGameMode, TrackLoader.currentLevel) + Score.instance.totalScore);
 			}
 			// Scene 1 is the same scene that the quit popup and the splash load.
-			Application.LoadLevel(1);
+			Application.LoadLevel((int)Levels.MENU);
 			
 		}
 		

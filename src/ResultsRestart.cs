@@ -17,7 +17,7 @@ public class ResultsRestart : MonoBehaviour
 		if(me.Type == MouseInteraction.MouseDown)
 		{
 			// Scene 3 is reloaded directly, which keeps the current track and mode.
-			Application.LoadLevel(3);
+			Application.LoadLevel((int)Levels.BASE_LEVEL);
 		}
 		
 	}
