@@ -78,7 +78,7 @@ public class CountdownManager : MonoBehaviour
 			{
                 SoundEngine.Play(SoundEngine.SoundID.SFX_GO);
 			}
-            // After the last message every racer found is switched to Default, starting the race;
+            // After the last message every racer found is switched to the initial thrust state, starting the race;
             // start is cleared so this runs once.
             if (current >= msg.Length) {
                  start = false;
