@@ -88,8 +88,6 @@ public class CameraManager : MonoBehaviour {
 		
 		mainCamera.transform.localPosition = CameraStart.transform.localPosition;
 		
-		int cameraChildCount = mainCamera.transform.GetChildCount();
-		
 		startCountdown = true;
 	}
 	

@@ -132,9 +132,6 @@ public class FinishLineTrigger : MonoBehaviour {
 			
 			raceEnded = true;
 			
-			int wrongs = (GameInfo.currentDifficultyLevel == GameInfo.DifficultyLevel.Amateur) 
-				   ? GameInfo.difficultyAmateurWrongCount : GameInfo.difficultyProWrongCount;
-				   
 			Hud.instance.gameObject.SetActiveRecursively(false);
 			FinishResults.SetActiveRecursively(true);
 			
